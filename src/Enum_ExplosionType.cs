@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public enum Enum_ExplosionType
+{
+    /// <summary>
+    /// The default value of zero marks an explosion type that was never set.
+    /// </summary>
+    EXPLOSION_TYPE_NOT_SET_ERROR,
+    SHIP_FIXTURE_REACTOR_EXPLODING,
+    SHIP_FIXTURE_SMALL_THRUSTER_EXPLODING,
+    SHIP_FIXTURE_BIG_THRUSTER_EXPLODING,
+    SHIP_FIXTURE_SHIELDGENERATOR_EXPLODING,
+    SHIP_FIXTURE_WEAPONBLOCK_EXPLODING,
+    SHIP_SELF_DESTRUCT,
+    PROJECTILE_MISSILE,
+    PROJECTILE_MINE_DEPLOYER_MINE_HE,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marker component for the step prefab.
+/// </summary>
+public class GridMirroringTool_Step : UnityEngine.MonoBehaviour
+{
+}

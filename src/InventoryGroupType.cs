@@ -1,0 +1,9 @@
+public enum InventoryGroupType
+{
+    NormalBlock,
+    ArmoredBlock,
+    Thrusters,
+    Weapons,
+    ShieldGenerators,
+    Engine
+}

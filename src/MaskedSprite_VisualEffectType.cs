@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum MaskedSprite_VisualEffectType
+{
+    ExplosionFromMissileLauncherProjectile,
+    BurstLaserProjectileHitEffect,
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class ShipBuilder_ShipSelector : MonoBehaviour
+{
+}

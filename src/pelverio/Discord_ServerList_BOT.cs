@@ -1,0 +1,10 @@
+using Mirror;
+using UnityEngine;
+
+namespace pelverio
+{
+    public class Discord_ServerList_BOT : MonoBehaviour
+    {
+
+    }
+}
