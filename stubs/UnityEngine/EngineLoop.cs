@@ -34,7 +34,7 @@ namespace UnityEngine
         {
             Time.BeginFrame();
             Lifecycle.RunStarts();
-            while (Time.fixedTime + Time.fixedDeltaTime <= Time.time && Time.fixedDeltaTime > 0f)
+            while (Time.NextFixedStepDue())
             {
                 Time.BeginFixedStep();
                 Raise(BeforeFixedUpdate);

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.JsonUtility: Unity's field rules (public and [SerializeField] fields, no properties) over Newtonsoft.Json.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using Newtonsoft.Json;
@@ -37,8 +38,14 @@ namespace UnityEngine
         };
 
         public static string ToJson(object obj) => ToJson(obj, false);
-        public static string ToJson(object obj, bool prettyPrint) =>
-            obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, s_Settings);
+        public static string ToJson(object obj, bool prettyPrint)
+        {
+            if (obj == null) return "";
+            var text = new StringWriter();
+            using (var writer = new JsonTextWriter(text) { Formatting = prettyPrint ? Formatting.Indented : Formatting.None, Indentation = 4 })
+                JsonSerializer.Create(s_Settings).Serialize(writer, obj);
+            return text.ToString();
+        }
 
         public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
         public static object FromJson(string json, Type type)

@@ -33,7 +33,7 @@ namespace UnityEngine
             set => this = Euler(value);
         }
 
-        static float Wrap(float a) { a %= 360f; if (a < 0) a += 360f; return a >= 359.9999f && a - 360f > -0.0001f ? 0f : a; }
+        static float Wrap(float a) { a = a % 360f + 0f; if (a < 0) a += 360f; return a >= 359.9999f && a - 360f > -0.0001f ? 0f : a; }
 
         public Quaternion normalized { get { float m = Mathf.Sqrt(Dot(this, this)); return m < 1e-12f ? identity : new Quaternion(x / m, y / m, z / m, w / m); } }
         public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
