@@ -23,6 +23,17 @@ namespace UnityEngine
         /// <summary>Unscaled length of one frame in seconds (1/60 unless a test sets it).</summary>
         public static float FrameDuration { get; set; } = 1f / 60f;
 
+        internal static bool s_CreatingPrefab;
+
+        /// <summary>Makes an object that stands for a prefab asset (stand-in only): it gets no messages, no Find query or scene
+        /// load sees it, and Instantiate of it gives a normal scene object. Children parented under it count as part of it.</summary>
+        public static GameObject CreatePrefab(string name, params Type[] components)
+        {
+            s_CreatingPrefab = true;
+            try { return new GameObject(name, components); }
+            finally { s_CreatingPrefab = false; }
+        }
+
         static readonly List<(Object obj, float due)> s_PendingDestroys = new List<(Object, float)>();
 
         public static void RunFrames(int n)
@@ -156,7 +167,7 @@ namespace UnityEngine
 
         internal static void Wake(MonoBehaviour mb)
         {
-            if (mb.m_Destroyed) return;
+            if (mb.m_Destroyed || mb.gameObject.IsPrefab) return;
             if (!mb.m_Awoken) { mb.m_Awoken = true; Call(mb, "Awake"); }
             if (!mb.m_Destroyed && mb.enabled && !mb.m_EnabledNow && mb.gameObject.activeInHierarchy) { mb.m_EnabledNow = true; Call(mb, "OnEnable"); }
         }
@@ -234,6 +245,7 @@ namespace UnityEngine
                         foreach (Component c in g.m_Components) Forget(c);
                     }
                     AllGameObjects.RemoveAll(g => g.m_Destroyed);
+                    Behaviours.RemoveAll(b => b.m_Destroyed);
                     break;
                 case Transform t:
                     Debug.LogError($"Destroying the Transform of '{t.name}' is not allowed; destroy the GameObject instead.");
@@ -246,6 +258,7 @@ namespace UnityEngine
                     }
                     c.gameObject?.m_Components.Remove(c);
                     Forget(c);
+                    if (c is MonoBehaviour) Behaviours.Remove((MonoBehaviour)c);
                     break;
                 default:
                     if (obj is ScriptableObject) { Call(obj, "OnDisable"); Call(obj, "OnDestroy"); }
@@ -260,7 +273,6 @@ namespace UnityEngine
             c.m_Destroyed = true;
             if (c is MonoBehaviour mb)
             {
-                Behaviours.Remove(mb);
                 Coroutines.StopAll(mb);
                 Invokes.Cancel(mb, null);
             }
@@ -270,7 +282,7 @@ namespace UnityEngine
         {
             foreach (GameObject g in AllGameObjects.ToArray())
             {
-                if (g.m_Destroyed || !(includeInactive || g.activeInHierarchy)) continue;
+                if (g.m_Destroyed || g.IsPrefab || !(includeInactive || g.activeInHierarchy)) continue;
                 if (type.IsInstanceOfType(g)) yield return g;
                 foreach (Component c in g.m_Components.ToArray()) if (type.IsInstanceOfType(c) && !c.m_Destroyed) yield return c;
             }

@@ -11,6 +11,7 @@ namespace UnityEngine
         internal readonly List<Component> m_Components = new List<Component>();
         internal bool m_ActiveSelf = true;
         internal Scene m_Scene;
+        internal readonly bool m_IsPrefab = EngineLoop.s_CreatingPrefab;
         Transform m_Transform;
 
         public GameObject() : this("New Game Object") { }
@@ -20,13 +21,14 @@ namespace UnityEngine
             this.name = name;
             Type transformType = components.FirstOrDefault(t => typeof(Transform).IsAssignableFrom(t)) ?? typeof(Transform);
             m_Transform = (Transform)Lifecycle.CreateComponent(this, transformType);
-            m_Scene = SceneManager.CreationScene;
+            m_Scene = m_IsPrefab ? default : SceneManager.CreationScene;
             Lifecycle.Register(this);
             foreach (Type t in components)
                 if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
         }
 
         public Transform transform => m_Transform;
+        internal bool IsPrefab => m_Transform.root.gameObject.m_IsPrefab;
         public GameObject gameObject => this;
         public int layer { get; set; }
         public string tag { get; set; } = "Untagged";
@@ -89,18 +91,18 @@ namespace UnityEngine
             if (name.Contains('/'))
             {
                 string path = name.TrimStart('/'), first = path.Split('/')[0], rest = path.Substring(first.Length).TrimStart('/');
-                foreach (GameObject root in Lifecycle.AllGameObjects.Where(g => g.transform.parent == null && g.name == first && g.activeInHierarchy))
+                foreach (GameObject root in Lifecycle.AllGameObjects.Where(g => g.transform.parent == null && g.name == first && g.activeInHierarchy && !g.IsPrefab))
                 {
                     Transform found = rest.Length == 0 ? root.transform : root.transform.Find(rest);
                     if (found != null && found.gameObject.activeInHierarchy) return found.gameObject;
                 }
                 return null;
             }
-            return Lifecycle.AllGameObjects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+            return Lifecycle.AllGameObjects.FirstOrDefault(g => g.name == name && g.activeInHierarchy && !g.IsPrefab);
         }
 
         public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject FindGameObjectWithTag(string tag) => Lifecycle.AllGameObjects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Lifecycle.AllGameObjects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
+        public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
+        public static GameObject[] FindGameObjectsWithTag(string tag) => Lifecycle.AllGameObjects.Where(g => g.tag == tag && g.activeInHierarchy && !g.IsPrefab).ToArray();
     }
 }

@@ -87,7 +87,7 @@ namespace UnityEngine.SceneManagement
                 Scene old = s_Active;
                 if (mode == LoadSceneMode.Single)
                 {
-                    foreach (GameObject root in Lifecycle.Roots().Select(t => t.gameObject).Where(g => g.m_Scene != DontDestroyOnLoadScene).ToList())
+                    foreach (GameObject root in Lifecycle.Roots().Select(t => t.gameObject).Where(g => g.m_Scene != DontDestroyOnLoadScene && !g.m_IsPrefab).ToList())
                         if (!Object.IsNull(root)) Lifecycle.DestroyNow(root);
                     foreach (var pair in s_Scenes.Where(p => p.Key != DontDestroyOnLoadScene.m_Handle && p.Value.loaded).ToList())
                     {
