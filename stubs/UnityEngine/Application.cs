@@ -14,7 +14,7 @@ namespace UnityEngine
         public static event Action quitting;
 
         static bool s_Focused = true;
-        static bool s_InLogCallback;
+        [ThreadStatic] static bool s_InLogCallback;
 
         /// <summary>True when the process was started with -batchmode; the setter is the stand-in's own, for tests.</summary>
         public static bool isBatchMode { get; set; } = StartedInBatchMode();

@@ -28,8 +28,8 @@ namespace UnityEngine
 
         public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0f, bool depthTest = true) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0f, bool depthTest = true) { }
-        /// <summary>Pauses the editor in Unity; there is no editor here, so it only notes the call.</summary>
-        public static void Break() => Write(LogType.Log, "Debug.Break()");
+        /// <summary>Pauses the editor in Unity; a player (as here) goes on.</summary>
+        public static void Break() { }
 
         static void Write(LogType type, object message, string stackTrace = null)
         {

@@ -16,7 +16,7 @@ namespace UnityEngine
             protected override List<MemberInfo> GetSerializableMembers(Type objectType)
             {
                 var fields = new List<MemberInfo>();
-                for (Type t = objectType; t != null && t != typeof(object); t = t.BaseType)
+                for (Type t = objectType; t != null && t != typeof(object) && !(typeof(Object).IsAssignableFrom(t) && t.Assembly == typeof(Object).Assembly); t = t.BaseType)
                     fields.InsertRange(0, t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                         .Where(f => !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), true))));
                 return fields;
