@@ -153,13 +153,6 @@ namespace UnityEngine
             return c;
         }
 
-        internal static void RequireComponents(GameObject go, Type type)
-        {
-            foreach (RequireComponent r in type.GetCustomAttributes<RequireComponent>(true))
-                foreach (Type t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (t != null && go.GetComponent(t) == null && !typeof(Transform).IsAssignableFrom(t)) go.AddComponent(t);
-        }
-
         internal static void OnComponentAdded(Component c)
         {
             if (c is MonoBehaviour mb && c.gameObject.activeInHierarchy) Wake(mb);

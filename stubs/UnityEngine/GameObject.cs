@@ -48,7 +48,6 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type componentType)
         {
-            Lifecycle.RequireComponents(this, componentType);
             Component c = Lifecycle.CreateComponent(this, componentType);
             Lifecycle.OnComponentAdded(c);
             return c;
