@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.Application: process state, quit, URLs and the log event.
 using System;
-using System.IO;
 using System.Linq;
 
 namespace UnityEngine
@@ -10,33 +9,18 @@ namespace UnityEngine
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
         public static event LogCallback logMessageReceived;
-        public static event Action<bool> focusChanged;
-        public static event Action quitting;
 
-        static bool s_Focused = true;
         [ThreadStatic] static bool s_InLogCallback;
 
         /// <summary>True when the process was started with -batchmode; the setter is the stand-in's own, for tests.</summary>
         public static bool isBatchMode { get; set; } = StartedInBatchMode();
-        /// <summary>Whether the player has focus; the setter is the stand-in's own and raises focusChanged.</summary>
-        public static bool isFocused
-        {
-            get => s_Focused;
-            set
-            {
-                if (s_Focused == value) return;
-                s_Focused = value;
-                focusChanged?.Invoke(value);
-                Lifecycle.SendToAll("OnApplicationFocus", value);
-            }
-        }
+        /// <summary>Whether the player has focus; the setter is the stand-in's own, for tests.</summary>
+        public static bool isFocused { get; set; } = true;
 
         public static bool isEditor => false;
         public static bool isPlaying => true;
         public static string version => "1.0";
-        public static string persistentDataPath => Directory.GetCurrentDirectory();
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
         /// <summary>The last address given to OpenURL (stand-in only, for tests).</summary>
         public static string LastOpenedURL { get; private set; }
 
@@ -52,7 +36,6 @@ namespace UnityEngine
             if (EngineLoop.QuitRequested) return;
             EngineLoop.QuitRequested = true;
             Lifecycle.SendToAll("OnApplicationQuit");
-            quitting?.Invoke();
         }
 
         static bool StartedInBatchMode() => Environment.GetCommandLineArgs().Any(a => a.Equals("-batchmode", StringComparison.OrdinalIgnoreCase));
@@ -72,12 +55,9 @@ namespace UnityEngine
         internal static void Reset()
         {
             logMessageReceived = null;
-            focusChanged = null;
-            quitting = null;
-            s_Focused = true;
+            isFocused = true;
             isBatchMode = StartedInBatchMode();
             targetFrameRate = -1;
-            runInBackground = false;
             LastOpenedURL = null;
         }
     }

@@ -99,9 +99,5 @@ namespace UnityEngine
             }
             return Lifecycle.AllGameObjects.FirstOrDefault(g => g.name == name && g.activeInHierarchy && !g.IsPrefab);
         }
-
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Lifecycle.AllGameObjects.Where(g => g.tag == tag && g.activeInHierarchy && !g.IsPrefab).ToArray();
     }
 }
