@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Rigidbody2D: a body's state; Physics2D.Simulate moves it by its velocity (no collision is computed).
+// Stand-in for UnityEngine.Rigidbody2D: a body's state, mass from its shapes; Physics2D.Simulate moves it by its velocity (no collision is computed).
 namespace UnityEngine
 {
     public enum RigidbodyType2D { Dynamic = 0, Kinematic = 1, Static = 2 }
@@ -7,12 +7,10 @@ namespace UnityEngine
 
     public sealed class Rigidbody2D : Component
     {
-        /// <summary>No shapes give the body a moment of inertia here, so a fixed one is used.</summary>
-        const float k_Inertia = 1f;
-
         Vector2 m_Force;
         float m_Torque;
         float m_Mass = 1f;
+        Vector2? m_CenterOfMass;
 
         public Vector2 velocity { get; set; }
         public float angularVelocity { get; set; }
@@ -22,22 +20,40 @@ namespace UnityEngine
         public RigidbodyType2D bodyType { get; set; }
         public RigidbodySleepMode2D sleepMode { get; set; } = RigidbodySleepMode2D.StartAwake;
         public PhysicsMaterial2D sharedMaterial { get; set; }
-        public Vector2 centerOfMass { get; set; }
 
-        public float mass { get => m_Mass; set => m_Mass = Mathf.Max(value, 0.0001f); }
+        /// <summary>With useAutoMass the mass is the attached shapes' area times their density, as in Unity.</summary>
+        public float mass
+        {
+            get { if (!useAutoMass) return m_Mass; float m = MassProperties().mass; return m > 0f ? m : m_Mass; }
+            set => m_Mass = Mathf.Max(value, 0.0001f);
+        }
+
+        /// <summary>In the body's local space: the attached shapes' centroid, weighted by density, unless set.</summary>
+        public Vector2 centerOfMass { get => m_CenterOfMass ?? MassProperties().centre; set => m_CenterOfMass = value; }
+
+        /// <summary>The moment of inertia about the centre of mass, from the attached shapes (1 when there are none).</summary>
+        float inertia
+        {
+            get
+            {
+                var (shapeMass, _, shapeInertia) = MassProperties();
+                return shapeMass > 0f && shapeInertia > 0f ? shapeInertia * mass / shapeMass : 1f;
+            }
+        }
+
         public Vector2 position { get => transform.position; set => transform.position = new Vector3(value.x, value.y, transform.position.z); }
         public float rotation { get => transform.eulerAngles.z; set => transform.rotation = Quaternion.Euler(0f, 0f, value); }
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
         {
-            if (mode == ForceMode2D.Impulse) velocity += force / m_Mass;
+            if (mode == ForceMode2D.Impulse) velocity += force / mass;
             else m_Force += force;
         }
 
         /// <summary>Torque in newton-metres; the angular velocity it gives is in degrees per second, as in Unity.</summary>
         public void AddTorque(float torque, ForceMode2D mode = ForceMode2D.Force)
         {
-            if (mode == ForceMode2D.Impulse) angularVelocity += torque / k_Inertia * Mathf.Rad2Deg;
+            if (mode == ForceMode2D.Impulse) angularVelocity += torque / inertia * Mathf.Rad2Deg;
             else m_Torque += torque;
         }
 
@@ -48,7 +64,40 @@ namespace UnityEngine
             AddTorque(arm.x * force.y - arm.y * force.x, mode);
         }
 
-        /// <summary>No shapes are kept here: the closest point of the body is its own position.</summary>
+        /// <summary>
+        /// Mass, centroid (body-local) and inertia about the centroid of the enabled box and circle colliders
+        /// attached to this body; other shapes have no area.
+        /// </summary>
+        (float mass, Vector2 centre, float inertia) MassProperties()
+        {
+            var shapes = new System.Collections.Generic.List<(float mass, Vector2 centre, float ownInertia)>();
+            foreach (Collider2D collider in GetComponentsInChildren<Collider2D>())
+            {
+                if (!collider.enabled || collider.attachedRigidbody != this) continue;
+                Vector3 scale = collider.transform.lossyScale;
+                Vector2 centre = transform.InverseTransformPoint(collider.transform.TransformPoint(collider.offset));
+                if (collider is BoxCollider2D box)
+                {
+                    float w = Mathf.Abs(box.size.x * scale.x), h = Mathf.Abs(box.size.y * scale.y), m = w * h * box.density;
+                    shapes.Add((m, centre, m * (w * w + h * h) / 12f));
+                }
+                else if (collider is CircleCollider2D circle)
+                {
+                    float r = circle.radius * Mathf.Max(Mathf.Abs(scale.x), Mathf.Abs(scale.y)), m = Mathf.PI * r * r * circle.density;
+                    shapes.Add((m, centre, m * r * r / 2f));
+                }
+            }
+            float total = 0f;
+            Vector2 weighted = Vector2.zero;
+            foreach (var shape in shapes) { total += shape.mass; weighted += shape.centre * shape.mass; }
+            if (total <= 0f) return (0f, Vector2.zero, 0f);
+            Vector2 centroid = weighted / total;
+            float inertiaAboutCentroid = 0f;
+            foreach (var shape in shapes) inertiaAboutCentroid += shape.ownInertia + shape.mass * (shape.centre - centroid).sqrMagnitude;
+            return (total, centroid, inertiaAboutCentroid);
+        }
+
+        /// <summary>The body's shapes are not searched for the nearest edge: its closest point is taken as its position.</summary>
         public Vector2 ClosestPoint(Vector2 position) => this.position;
 
         /// <summary>One physics step: forces and damping change a dynamic body's velocities, which then move its transform.</summary>
@@ -56,8 +105,8 @@ namespace UnityEngine
         {
             if (bodyType == RigidbodyType2D.Dynamic)
             {
-                velocity += m_Force / m_Mass * dt;
-                angularVelocity += m_Torque / k_Inertia * Mathf.Rad2Deg * dt;
+                velocity += m_Force / mass * dt;
+                angularVelocity += m_Torque / inertia * Mathf.Rad2Deg * dt;
                 velocity *= 1f / (1f + drag * dt);
                 angularVelocity *= 1f / (1f + angularDrag * dt);
             }
