@@ -9,7 +9,7 @@ namespace I2.Loc
 {
     public static class LocalizationManager
     {
-        /// <summary>The language source shipped with the game, beside the program (or in the working directory).</summary>
+        /// <summary>The language source shipped with the game: beside the program, in its data folder, or in the working directory.</summary>
         public const string LanguageSourceFileName = "I2Languages.csv";
 
         public delegate void OnLocalizeCallback();
@@ -30,9 +30,13 @@ namespace I2.Loc
         {
             if (initialized) return;
             initialized = true;
-            string path = Path.Combine(AppContext.BaseDirectory, LanguageSourceFileName);
-            if (!File.Exists(path)) path = Path.Combine(Directory.GetCurrentDirectory(), LanguageSourceFileName);
-            if (!File.Exists(path))
+            string path = Array.Find(new[]
+            {
+                Path.Combine(AppContext.BaseDirectory, LanguageSourceFileName),
+                Path.Combine(AppContext.BaseDirectory, "data", LanguageSourceFileName),
+                Path.Combine(Directory.GetCurrentDirectory(), LanguageSourceFileName),
+            }, File.Exists);
+            if (path == null)
             {
                 Debug.LogError("[I2] No language source: " + LanguageSourceFileName + " was not found");
                 return;
