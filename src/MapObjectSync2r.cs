@@ -13,7 +13,7 @@ public class MapObjectSync2r : NetworkBehaviour
     [SerializeField] float _timeToCloseClientOffsetGap = 0.2f;
 
     // Data that is received on the client and sent by client.
-    struct SyncData
+    public struct SyncData
     {
         public Vector3 Position;
         public Quaternion Rotation;

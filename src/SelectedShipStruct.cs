@@ -1,10 +1,10 @@
 /// <summary>
 /// Pairs a player ID with a ship ID; both are fixed after construction.
 /// </summary>
-public readonly struct SelectedShipStruct {
+public struct SelectedShipStruct {
 
-	public readonly ulong playerID;
-	public readonly ulong shipID;
+	public ulong playerID;
+	public ulong shipID;
 
 
 	public SelectedShipStruct (ulong playerID, ulong shipID) {

@@ -6,14 +6,14 @@ using Mirror;
 /// Immutable snapshot of the six movement flags, one per direction, so a whole movement state can
 /// be passed or compared as one value.
 /// </summary>
-public readonly struct Struct_ShipMovementStruct
+public struct Struct_ShipMovementStruct
 {
-    public readonly bool isMoveForward;
-    public readonly bool isMoveReverse;
-    public readonly bool isMoveStrafeRight;
-    public readonly bool isMoveStrafeLeft;
-    public readonly bool isMoveRotateRight;
-    public readonly bool isMoveRotateLeft;
+    public bool isMoveForward;
+    public bool isMoveReverse;
+    public bool isMoveStrafeRight;
+    public bool isMoveStrafeLeft;
+    public bool isMoveRotateRight;
+    public bool isMoveRotateLeft;
 
     public Struct_ShipMovementStruct(bool isMoveForward, bool isMoveReverse, bool isMoveStrafeRight, bool isMoveStrafeLeft,
     bool isMoveRotateRight, bool isMoveRotateLeft)

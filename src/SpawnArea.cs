@@ -9,7 +9,7 @@ using UnityEngine.SceneManagement;
 /// manager, compass and minimap. The team number is the one synced field and is pushed down to
 /// every spawn point and the shield.
 /// </summary>
-public class SpawnArea : NetworkBehaviour {
+public partial class SpawnArea : NetworkBehaviour {
 
     [SerializeField]
     public short spawnAreaTypeID = -1;

@@ -3,12 +3,12 @@ using Unity.Mathematics;
 /// <summary>
 /// Snapshot of capture-point state, stamped with the game time at which it was filled.
 /// </summary>
-public readonly struct Struct_CaptureThePoint_PointCaptureData
+public struct Struct_CaptureThePoint_PointCaptureData
 {
-    public readonly double gameTime_structUpdated;
-    public readonly float point_captureProgress;
-    public readonly byte numberOfTeam1PlayersOnPoint;
-    public readonly byte numberOfTeam2PlayersOnPoint;
+    public double gameTime_structUpdated;
+    public float point_captureProgress;
+    public byte numberOfTeam1PlayersOnPoint;
+    public byte numberOfTeam2PlayersOnPoint;
 
     public Struct_CaptureThePoint_PointCaptureData(double gameTime_structUpdated, float point_captureProgress, byte numberOfTeam1PlayersOnPoint, byte numberOfTeam2PlayersOnPoint)
     {

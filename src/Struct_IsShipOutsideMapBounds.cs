@@ -3,10 +3,10 @@ using Unity.Mathematics;
 /// <summary>
 /// Whether a ship is outside the map and how long it has been out there.
 /// </summary>
-public readonly struct Struct_IsShipOutsideMapBounds
+public struct Struct_IsShipOutsideMapBounds
 {
-    public readonly bool isOutsideMapBounds;
-    public readonly float time_counter_timeSpentOutsideMapBounds;
+    public bool isOutsideMapBounds;
+    public float time_counter_timeSpentOutsideMapBounds;
 
     public Struct_IsShipOutsideMapBounds(bool isOutsideMapBounds, float time_counter_timeSpentOutsideMapBounds)
     {
