@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Mirror;
+using pelverio;
+using UnityEngine;
+using Xunit;
+
+public class NetworkSerializationTests
+{
+    /// <summary>
+    /// The host sends the selected map and the lobby settings to its clients; what a client reads
+    /// must equal what the host wrote.
+    /// </summary>
+    [Fact]
+    public void SelectedMapAndLobbySettings_ReadBackEqual_AfterCrossingTheWire()
+    {
+        GeneratedNetworkCode.InitReadWriters();
+        try
+        {
+            Static_Local_ServerSettings.setStaticServerSettings_To_DefaultSettings_Server();
+            Static_Local_ServerSettings.setStaticServerSettings_To_DefaultSettings_GameMode();
+            Static_Local_ServerSettings.setStaticServerSettings_To_DefaultSettings_Bots();
+            Static_Local_ServerSettings.setStaticServerSettings_To_DefaultSettings_Ship();
+            Static_Local_ServerSettings.setStaticServerSettings_To_DefaultSettings_PowerupArea();
+
+            SavedMap_v4 savedMap = new SavedMap_v4
+            {
+                mapID = 4242, mapName = "Twin Rings", mapDescription = null, mapBuildVersionNumber = 31,
+                unixTime_lastTimeEdited = 1700000000L, last_edited_by_playerName = "Åsa", supported_mapPreview_version = 4,
+                numberOfTeam1SpawnPoints = 1, numberOfTeam2SpawnPoints = 0, mapSize = new Vector2_Serializable(160f, 90.5f),
+                gameModeType = 1, map_optional_intValue1 = -7, map_optional_floatValue1 = 0.25f, isMapPlayable = true
+            };
+            savedMap.addMapData(new MapData_v4_OuterMapBorder
+            {
+                mapObject_prefab_category_ID = MapSettings.MAP_OBJECT_CATEGORY_OUTER_MAP_BORDER, mapObject_prefab_ID = 1, mapObject_world_ID = 1,
+                position = new Vector2_Serializable(0f, 0f), borderWidth = 2f, offset = new Vector2_Serializable(0.5f, -0.5f),
+                list_colliderPoints = new List<Vector2_Serializable> { new Vector2_Serializable(-80f, 45f), null, new Vector2_Serializable(80f, -45f) }
+            });
+            savedMap.addMapData(new MapData_v4_SpawnArea
+            {
+                mapObject_prefab_category_ID = MapSettings.MAP_OBJECT_CATEGORY_SPAWN_AREA, mapObject_world_ID = 2,
+                spawnAreaPosition = new Vector2_Serializable(-60f, 0f), spawnAreaRotation = 90f, spawnAreaTeamNumber = 1, spawnAreaSize = 5
+            });
+            savedMap.addMapData(new MapData_v4_ShipSpawnPoint
+            {
+                mapObject_prefab_category_ID = MapSettings.MAP_OBJECT_CATEGORY_SPAWN_POINT, mapObject_world_ID = 3, parent_mapObject_world_ID = 2,
+                position = new Vector2_Serializable(-60f, 3f), spawnPointNumber = 1, teamNumber = 1, optional_float_value1 = 1.5f
+            });
+            SavedMap_v4_packet sentMap = new SavedMap_v4_packet(savedMap);
+
+            NetworkWriter writer = new NetworkWriter();
+            writer.Write(sentMap);
+            writer.Write(Static_Local_ServerSettings.struct_Networked_ServerSettings_Server);
+            writer.Write(Static_Local_ServerSettings.struct_Networked_ServerSettings_GameMode);
+            writer.Write(Static_Local_ServerSettings.struct_Networked_ServerSettings_Bots);
+            writer.Write(Static_Local_ServerSettings.struct_Networked_ServerSettings_Ship);
+            writer.Write(Static_Local_ServerSettings.struct_Networked_ServerSettings_PowerupArea);
+
+            NetworkReader reader = new NetworkReader(writer.ToArray());
+            Assert.Equivalent(sentMap, reader.Read<SavedMap_v4_packet>(), strict: true);
+            Assert.Equal(Static_Local_ServerSettings.struct_Networked_ServerSettings_Server, reader.Read<Struct_Networked_ServerSettings_Server>());
+            Assert.Equal(Static_Local_ServerSettings.struct_Networked_ServerSettings_GameMode, reader.Read<Struct_Networked_ServerSettings_GameMode>());
+            Assert.Equal(Static_Local_ServerSettings.struct_Networked_ServerSettings_Bots, reader.Read<Struct_Networked_ServerSettings_Bots>());
+            Assert.Equal(Static_Local_ServerSettings.struct_Networked_ServerSettings_Ship, reader.Read<Struct_Networked_ServerSettings_Ship>());
+            Assert.Equal(Static_Local_ServerSettings.struct_Networked_ServerSettings_PowerupArea, reader.Read<Struct_Networked_ServerSettings_PowerupArea>());
+            Assert.Equal(0, reader.Remaining);
+        }
+        finally
+        {
+            Static_Local_ServerSettings.struct_Networked_ServerSettings_Server = default;
+            Static_Local_ServerSettings.struct_Networked_ServerSettings_GameMode = default;
+            Static_Local_ServerSettings.struct_Networked_ServerSettings_Bots = default;
+            Static_Local_ServerSettings.struct_Networked_ServerSettings_Ship = default;
+            Static_Local_ServerSettings.struct_Networked_ServerSettings_PowerupArea = default;
+        }
+    }
+
+    /// <summary>
+    /// On a host, the server setting the game mode reaches the mode's SyncVar hook once, with the
+    /// old and the new value, and not again on later frames.
+    /// </summary>
+    [Fact]
+    public void GameModeSetOnHost_ReachesItsHookOnce_WithOldAndNewValue()
+    {
+        string previousDirectory = Directory.GetCurrentDirectory();
+        string testDirectory = Path.Combine(Path.GetTempPath(), "NetworkSerializationTests_" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(testDirectory);
+        Directory.SetCurrentDirectory(testDirectory);
+        List<string> log = new List<string>();
+        Application.LogCallback collectLog = (message, stackTrace, type) => log.Add(message);
+        Application.logMessageReceived += collectLog;
+        try
+        {
+            // Inactive, so the GameMaster's own start-up does not run; the synced state only
+            // registers with it.
+            GameObject gameMasterObject = new GameObject("GameMaster");
+            gameMasterObject.SetActive(false);
+            GameMaster.GM = gameMasterObject.AddComponent<GameMaster>();
+
+            NetworkManager networkManager = new GameObject("NetworkManager").AddComponent<NetworkManager>();
+            networkManager.autoCreatePlayer = false;
+            networkManager.StartHost();
+
+            GameObject gameSyncVarsObject = new GameObject("GameSyncVars");
+            gameSyncVarsObject.AddComponent<NetworkIdentity>();
+            GameSyncVars gameSyncVars = gameSyncVarsObject.AddComponent<GameSyncVars>();
+            NetworkServer.Spawn(gameSyncVarsObject);
+            EngineLoop.RunFrames(1);
+
+            gameSyncVars.set_GAME_MODE(Enum_GameMode.CAPTURE_THE_POINT);
+            EngineLoop.RunFrames(3);
+
+            byte captureThePoint = (byte)Enum_GameMode.CAPTURE_THE_POINT;
+            Assert.Equal(captureThePoint, gameSyncVars.get_GAME_MODE_TYPE_ID());
+            Assert.Equal(new[] { "[GameSyncVars] hook_GAME_MODE_TYPE_ID_changed: " + captureThePoint + ", old_value: 0" },
+                log.FindAll(message => message.StartsWith("[GameSyncVars] hook_GAME_MODE_TYPE_ID_changed")));
+        }
+        finally
+        {
+            Application.logMessageReceived -= collectLog;
+            NetworkManager.ResetStatics();
+            GameMaster.GM = null;
+            EngineLoop.Reset();
+            Directory.SetCurrentDirectory(previousDirectory);
+            Directory.Delete(testDirectory, true);
+        }
+    }
+}
