@@ -52,6 +52,10 @@ namespace Mirror
             }
         }
 
+        /// <summary>
+        /// The host client lets go of an object. A player object stays localPlayer until it is
+        /// destroyed, so its scripts still see isLocalPlayer while they stop and in OnDestroy.
+        /// </summary>
         internal static void RemoveHostObject(NetworkIdentity identity)
         {
             pendingHostSpawns.Remove(identity);
@@ -63,7 +67,6 @@ namespace Mirror
             identity.clientStarted = false;
             identity.isClient = false;
             identity.localPlayerStarted = false;
-            if (localPlayer == identity) localPlayer = null;
         }
 
         /// <summary>The host client tells its server it has loaded the scene: OnServerReady runs for its connection.</summary>
