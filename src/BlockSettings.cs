@@ -125,6 +125,8 @@ public static class BlockSettings
         return pelverio.ENUM_ShipBlockID.Empty;
     }
 
+    public enum ENUM_2x2Block_Position { None, TopLeft, TopRight, BottomLeft, BottomRight }
+
     //BLOCK STUFF
     public static short empty = 0;
 

@@ -174,7 +174,7 @@ public class BuildingGrid_GridCell : UnityEngine.MonoBehaviour, IPointerDownHand
 
                 pelverio.STRUCT_SpacecraftSpriteSelection spriteSelection = spacecraftTextureResolver.GetSpriteSelectionForShipCell(
                     blockInt_previewed,
-                    ENUM_ShipFixture_DamagedState.Normal,
+                    ENUM_ShipFixture_DamagedState.No_Damage,
                     shipCellLayer_isRectangleBuildingFooprintTile,
                     index_x,
                     index_y,
@@ -237,7 +237,7 @@ public class BuildingGrid_GridCell : UnityEngine.MonoBehaviour, IPointerDownHand
 
                 pelverio.STRUCT_SpacecraftSpriteSelection spriteSelection = spacecraftTextureResolver.GetSpriteSelectionForShipCell(
                     blockInt_placed,
-                    ENUM_ShipFixture_DamagedState.Normal,
+                    ENUM_ShipFixture_DamagedState.No_Damage,
                     shipCellLayer_isRectangleBuildingFooprintTile,
                     index_x,
                     index_y,

@@ -3,11 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Mirror;
 
-public enum Enum_ION_Explosion_Type
-{
-    PROJECTILE_ION_CANNON
-}
-
 public class ION_Explosion : MonoBehaviour
 {
     /* Explanation of ION_Explosion

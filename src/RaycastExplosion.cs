@@ -4,11 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 
-public enum Enum_ExplosionType {
-    PROJECTILE_MISSILE,
-    PROJECTILE_ION_CANNON,
-}
-
 /// <summary>
 /// Blast made of 64 rays cast outward. Each ray carries energy that is spent on the parts it passes
 /// through, nearest first. An object damaged by one ray blocks every later ray that reaches it.

@@ -14,7 +14,7 @@ public class Weapon_MineDeployer_ION : MonoBehaviour , IWeapon
     public void fireWeapon(ShipFixture_Weapon shipFixture_Weapon)
     {
         // Instantiate projectile
-        GameObject projectileObj = Instantiate(GameMaster.GM.Get_SO_WeaponLibrary().Get_SO_WeaponBase_by_Weapon_ID(shipFixture_Weapon.Get_Selected_Weapon_ID()).Get_pf_WeaponProjectile(), shipFixture_Weapon.weaponBarrel.weaponBarrelExitPosition.transform.position, shipFixture_Weapon.weaponBarrel.weaponBarrelExitPosition.transform.rotation); // instantiate projectile at barrel end position
+        GameObject projectileObj = Instantiate(GameMaster.GM.Get_SO_WeaponLibrary().Get_SO_WeaponBase_by_Weapon_ID(shipFixture_Weapon.get_Selected_Weapon_ID()).Get_pf_WeaponProjectile(), shipFixture_Weapon.weaponBarrel.weaponBarrelExitPosition.transform.position, shipFixture_Weapon.weaponBarrel.weaponBarrelExitPosition.transform.rotation); // instantiate projectile at barrel end position
         ProjectileManager.setLayerIDToProjectileGameObject(Enum_ProjectileType.MineDeployerMine, projectileObj, shipFixture_Weapon.shipFixture.shipBody.ship.player.getTeamNumber());
 
         // The first child object gets the same team layer as the root, so both follow the same
@@ -41,7 +41,7 @@ public class Weapon_MineDeployer_ION : MonoBehaviour , IWeapon
             }
         }
 
-        projectile.getProjectileBase().setSyncVar_weaponFixture_ammoInMagazineAfterFiring(shipFixture_Weapon.Get_ammoInMagazine());
+        projectile.getProjectileBase().setSyncVar_weaponFixture_ammoInMagazineAfterFiring(shipFixture_Weapon.ammoInMagazine);
 
 
 
