@@ -209,7 +209,7 @@ public class EscMenu_UI : MonoBehaviour
                     && (!GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer().getSyncVar_hasPlayerSelectedShipAfterSelectingTeam()
                         || (GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer().getSyncVar_isPlayerForcedToSelectNewShipAfterShipStorageRemoval()
                             && GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer().getActiveShip() == null)
-                        || (GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer().Get_syncVar_ENUM_ShipSelecter_Select_What_To_Do_When_Respawning() == FinalSettings.ENUM_ShipSelecter_Select_What_To_Do_When_Respawning.RespawnIntoShip && GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer().getActiveShip() == null && !GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer().Get_has_Server_Confirmed_New_Ship_Selection_Waiting_To_Respawn_LocalOnly())
+                        || (GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer().Get_syncVar_ENUM_ShipSelecter_Select_What_To_Do_When_Respawning() == pelverio.ENUM_ShipSelecter_Select_What_To_Do_When_Respawning.Respawn_Instantly && GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer().getActiveShip() == null && !GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer().Get_has_Server_Confirmed_New_Ship_Selection_Waiting_To_Respawn_LocalOnly())
                     )
                     )
                 {

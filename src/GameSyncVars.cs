@@ -113,7 +113,7 @@ public partial class GameSyncVars : NetworkBehaviour
 
         // Ship spawning happens at the countdown-done state, one step before IN_GAME, so ships
         // exist when the match goes live.
-        if (new_value == (byte)Enum_GameState.BEFORE_DONE_WITH_COUNTDOWN_BEFORE_GAME_IN_PROGRESS__CAN_SPAWN__SHIP_SELECT__SPEED_BOOST)
+        if (new_value == (byte)Enum_GameState.IS_COUNTING_DOWN_AND_HAS_STARTED_SPAWNING_SHIPS_BEFORE_GAME_STARTS)
         {
             // Hooks run on every client as well as on the host, so only the active server spawns
             // ships; without this check each client would try to spawn them too.
@@ -125,7 +125,7 @@ public partial class GameSyncVars : NetworkBehaviour
         }
 
         // ui updates
-        if (new_value == (byte)Enum_GameState.DOING_WARMUP_BEFORE_GAME_START__CAN_SPAWN__SHIP_SELCT__SPEED_BOOST)
+        if (new_value == (byte)Enum_GameState.IS_WAITING_FOR_ENOUGH_PLAYERS_TO_SELECT_SHIP_TO_START_COUNTDOWN)
         {
             // if new game state is in game, show it
             if (GameMaster.GM.getGameManager() != null)
@@ -140,7 +140,7 @@ public partial class GameSyncVars : NetworkBehaviour
             }
 
         }
-        else if (new_value == (byte)Enum_GameState.DONE_WITH_WARMUP__BEGIN_GAME_COUNTDOWN__CAN_SPAWN__SHIP_SELECT__SPEED_BOOST)
+        else if (new_value == (byte)Enum_GameState.IS_COUNTING_DOWN)
         {
             // if new game state is in game, show it
             if (GameMaster.GM.getGameManager() != null)
@@ -155,7 +155,7 @@ public partial class GameSyncVars : NetworkBehaviour
             }
 
         }
-        else if (new_value == (byte)Enum_GameState.BEFORE_DONE_WITH_COUNTDOWN_BEFORE_GAME_IN_PROGRESS__CAN_SPAWN__SHIP_SELECT__SPEED_BOOST)
+        else if (new_value == (byte)Enum_GameState.IS_COUNTING_DOWN_AND_HAS_STARTED_SPAWNING_SHIPS_BEFORE_GAME_STARTS)
         {
             // if new game state is in game, show it
             if (GameMaster.GM.getGameManager() != null)
@@ -170,7 +170,7 @@ public partial class GameSyncVars : NetworkBehaviour
             }
 
         }
-        else if (new_value == (byte)Enum_GameState.IN_GAME__CAN_SPAWN__SHIP_SELECT__SPEED_BOOST)
+        else if (new_value == (byte)Enum_GameState.GAME_IN_PROGRESS)
         {
             // only on game start;
             gameEvent_GameStarted.Raise();
@@ -197,11 +197,11 @@ public partial class GameSyncVars : NetworkBehaviour
                 }
             }
         }
-        else if (new_value == (byte)Enum_GameState.IN_GAME_OVERTIME__CAN_SPAWN__SHIP_SELECT__SPEED_BOOST)
+        else if (new_value == (byte)Enum_GameState.GAME_IN_OVERTIME)
         {
             // don't show anything
         }
-        else if (new_value == (byte)Enum_GameState.END_GAME)
+        else if (new_value == (byte)Enum_GameState.GAME_ENDED)
         {
             // don't show anything
         }

@@ -54,6 +54,7 @@ public static class MapSettings
     //Each spawn area can have many spawn points
     public static ushort MAP_OBJECT_ID_SPAWN_AREA_TYPE_NOT_SET = 0;
     public static ushort MAP_OBJECT_ID_SPAWN_AREA_TYPE_RJB_5_SPAWN_POINTS = 100;//rjb = rectangle, jus edges = circles, 5 spawn points thats it.
+    public static ushort MAP_OBJECT_ID_SPAWN_AREA_TYPE_VALMETRO_5_SPAWN_POINTS = MAP_OBJECT_ID_SPAWN_AREA_TYPE_RJB_5_SPAWN_POINTS; // the same five-point spawn area, as the map preview names it
 
     public static ushort MAP_OBJECT_ID_SPAWN_POINT_NORMAL1 = 100;
 

@@ -68,7 +68,7 @@ public class MultiplayerLobbyUI_GameMode : MonoBehaviour
         string input_string = null;
         // A mode with no matching string gets a null label.
         if (input_index == (byte)Enum_GameMode.CAPTURE_THE_POINT) input_string = StringSettings.GAMEMODE_CAPTURE_THE_POINT;
-        else if (input_index == (byte)Enum_GameMode.SHIP_SCENE) input_string = StringSettings.GAMEMODE_TEST_SHIP_SCENE;
+        else if (input_index == (byte)Enum_GameMode.TESTING_SHIP) input_string = StringSettings.GAMEMODE_TEST_SHIP_SCENE;
         else input_string = null;
 
         game_mode?.Set_selected_value(

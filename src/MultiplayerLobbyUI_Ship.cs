@@ -158,10 +158,10 @@ public class MultiplayerLobbyUI_Ship : MonoBehaviour
     public void Set_radar_mode(byte input_index)
     {
         string input_string = null;
-        if (input_index == (byte)Enum_ShipRadarMode.NORMAL) input_string = StringSettings.MULTIPLAYERLOBBY_SETTINGS_SPACECRAFT_RADAR_MODE_NORMAL;
-        else if (input_index == (byte)Enum_ShipRadarMode.HIDE_ENEMIES) input_string = StringSettings.MULTIPLAYERLOBBY_SETTINGS_SPACECRAFT_RADAR_MODE_HIDE_ENEMIES;
-        else if (input_index == (byte)Enum_ShipRadarMode.HIDE_EVERYONE) input_string = StringSettings.MULTIPLAYERLOBBY_SETTINGS_SPACECRAFT_RADAR_MODE_HIDE_EVERYONE;
-        else if (input_index == (byte)Enum_ShipRadarMode.DISPLAY_EVERYONE_PERMANENTLY) input_string = StringSettings.MULTIPLAYERLOBBY_SETTINGS_SPACECRAFT_RADAR_MODE_DISPLAY_EVERYONE_PERMANENTLY;
+        if (input_index == (byte)Enum_ShipRadarMode.Normal) input_string = StringSettings.MULTIPLAYERLOBBY_SETTINGS_SPACECRAFT_RADAR_MODE_NORMAL;
+        else if (input_index == (byte)Enum_ShipRadarMode.Hide_enemies) input_string = StringSettings.MULTIPLAYERLOBBY_SETTINGS_SPACECRAFT_RADAR_MODE_HIDE_ENEMIES;
+        else if (input_index == (byte)Enum_ShipRadarMode.Hide_enemies_and_friends) input_string = StringSettings.MULTIPLAYERLOBBY_SETTINGS_SPACECRAFT_RADAR_MODE_HIDE_EVERYONE;
+        else if (input_index == (byte)Enum_ShipRadarMode.Show_everyone_permanently) input_string = StringSettings.MULTIPLAYERLOBBY_SETTINGS_SPACECRAFT_RADAR_MODE_DISPLAY_EVERYONE_PERMANENTLY;
         // The selector gets both the index and the label. The arrow handlers read that index back
         // through GetOption_selected, so it must stay in step with the enum order.
         radar_mode?.Set_selected_value(input_index, input_string);

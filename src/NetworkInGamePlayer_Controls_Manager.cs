@@ -356,7 +356,7 @@ public class NetworkInGamePlayer_Controls_Manager
                 }
 
                 // Check if client is "Waiting to respawn" + has to select a new ship + is already open
-                if (networkInGamePlayer.getPlayer().Get_syncVar_ENUM_ShipSelecter_Select_What_To_Do_When_Respawning() == NetworkInGamePlayer.ENUM_ShipSelecter_Select_What_To_Do_When_Respawning.NWPC_playerHaveToSelectNewShip &&
+                if (networkInGamePlayer.getPlayer().Get_syncVar_ENUM_ShipSelecter_Select_What_To_Do_When_Respawning() == pelverio.ENUM_ShipSelecter_Select_What_To_Do_When_Respawning.Open_Spacecraft_Selecter &&
                     networkInGamePlayer.getPlayer().getActiveShip() == null && 
                     !networkInGamePlayer.getPlayer().Get_has_Server_Confirmed_New_Ship_Selection_Waiting_To_Respawn_LocalOnly() && 
                     GameMaster.GM.getGameManager().inGameUIManager.getShipSelector().isShipSelectorMenuOpen)
@@ -540,7 +540,7 @@ public class NetworkInGamePlayer_Controls_Manager
                 {
                     // When in game + select new ship
                     if (networkInGamePlayer.getPlayer().getSyncVar_hasPlayerSelectedShipAfterSelectingTeam() &&
-                        (networkInGamePlayer.getPlayer().Get_syncVar_ENUM_ShipSelecter_Select_What_To_Do_When_Respawning() != NetworkInGamePlayer.ENUM_ShipSelecter_Select_What_To_Do_When_Respawning.NWPC_playerHaveToSelectNewShip || networkInGamePlayer.getPlayer().getActiveShip() != null ||
+                        (networkInGamePlayer.getPlayer().Get_syncVar_ENUM_ShipSelecter_Select_What_To_Do_When_Respawning() != pelverio.ENUM_ShipSelecter_Select_What_To_Do_When_Respawning.Open_Spacecraft_Selecter || networkInGamePlayer.getPlayer().getActiveShip() != null ||
                         networkInGamePlayer.getPlayer().Get_has_Server_Confirmed_New_Ship_Selection_Waiting_To_Respawn_LocalOnly()))
                     {
                         // Check if local player have been forced to select new ship after destroyed ship removal

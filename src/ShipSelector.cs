@@ -695,7 +695,7 @@ public class ShipSelector : MonoBehaviour
     {
         // The detailed respawn wording applies only in this respawn mode, after the first ship
         // choice, and in game states 4, 5 and 6. Every other case uses the simple wording below.
-        if (pelverio.ShipSelecter_Select_What_To_Do_When_Respawning.STATIC_ENUM_ShipSelecter_Select_What_To_Do_When_Respawning == pelverio.Enum_What_To_Do_When_Respawning.If_Active_Ship_Micromanage_Weapons_Else_Select_New_Ship &&
+        if (pelverio.ShipSelecter_Select_What_To_Do_When_Respawning.STATIC_ENUM_ShipSelecter_Select_What_To_Do_When_Respawning == pelverio.ENUM_ShipSelecter_Select_What_To_Do_When_Respawning.Open_Spacecraft_Selecter &&
             GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer().getSyncVar_hasPlayerSelectedShipAfterSelectingTeam() &&
             (GameMaster.GM.getGameManager().getGameSyncVars().get_GAME_STATE_NUMBER() == 5 ||
             GameMaster.GM.getGameManager().getGameSyncVars().get_GAME_STATE_NUMBER() == 6 ||
@@ -2156,7 +2156,7 @@ public class ShipSelector : MonoBehaviour
             && GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer().getActiveShip() == null)
             return;
 
-        if (GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer().Get_syncVar_ENUM_ShipSelecter_Select_What_To_Do_When_Respawning() == pelverio.Enum_What_To_Do_When_Respawning.If_Active_Ship_Micromanage_Weapons_Else_Select_New_Ship)
+        if (GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer().Get_syncVar_ENUM_ShipSelecter_Select_What_To_Do_When_Respawning() == pelverio.ENUM_ShipSelecter_Select_What_To_Do_When_Respawning.Open_Spacecraft_Selecter)
         {
             // In this respawn mode, a player without a ship must wait for the server to confirm a
             // new choice before closing.

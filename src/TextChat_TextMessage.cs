@@ -155,7 +155,7 @@ public class TextChat_TextMessage : MonoBehaviour
         {
             // Only the pairing of Undefined type with player ID 0 is blocked; either on its own
             // still opens the actions.
-            if(messageType == Enum_TextChat_MessageType.Undefined && playerID == 0)
+            if(messageType == Enum_TextChat_MessageType.System && playerID == 0)
             {
                 //can't do anything to an undefined player
                 return;
