@@ -31,7 +31,7 @@ public class MultiplayerLobby_Setting_InputField : MonoBehaviour
         lobby_Setting_Modified_Methods?.checkIfSettingIsModified();
     }
 
-    public void Set_default_value_and_listeners(AdjustableGameSetting_Byte adjustableGameSetting, UnityAction<string> onValueChanged_call, UnityAction<string> onEndEdit_call, string localization_term)
+    public void Set_default_value_and_listeners(AdjustableGameSetting_Byte adjustableGameSetting, UnityAction<string> onValueChanged_call, UnityAction<string> onEndEdit_call, string localization_term = null)
     {
         string default_value = adjustableGameSetting.value.ToString();
 
@@ -42,7 +42,7 @@ public class MultiplayerLobby_Setting_InputField : MonoBehaviour
 
         Set_default_value_and_listeners2(default_value, onValueChanged_call, onEndEdit_call, localization_term);
     }
-    public void Set_default_value_and_listeners(AdjustableGameSetting_Short adjustableGameSetting, UnityAction<string> onValueChanged_call, UnityAction<string> onEndEdit_call, string localization_term)
+    public void Set_default_value_and_listeners(AdjustableGameSetting_Short adjustableGameSetting, UnityAction<string> onValueChanged_call, UnityAction<string> onEndEdit_call, string localization_term = null)
     {
         string default_value = adjustableGameSetting.value.ToString();
 
@@ -51,7 +51,7 @@ public class MultiplayerLobby_Setting_InputField : MonoBehaviour
 
         Set_default_value_and_listeners2(default_value, onValueChanged_call, onEndEdit_call, localization_term);
     }
-    public void Set_default_value_and_listeners(AdjustableGameSetting_Int adjustableGameSetting, UnityAction<string> onValueChanged_call, UnityAction<string> onEndEdit_call, string localization_term)
+    public void Set_default_value_and_listeners(AdjustableGameSetting_Int adjustableGameSetting, UnityAction<string> onValueChanged_call, UnityAction<string> onEndEdit_call, string localization_term = null)
     {
         string default_value = adjustableGameSetting.value.ToString();
 
@@ -60,7 +60,7 @@ public class MultiplayerLobby_Setting_InputField : MonoBehaviour
 
         Set_default_value_and_listeners2(default_value, onValueChanged_call, onEndEdit_call, localization_term);
     }
-    public void Set_default_value_and_listeners(AdjustableGameSetting_Float adjustableGameSetting, UnityAction<string> onValueChanged_call, UnityAction<string> onEndEdit_call, string localization_term)
+    public void Set_default_value_and_listeners(AdjustableGameSetting_Float adjustableGameSetting, UnityAction<string> onValueChanged_call, UnityAction<string> onEndEdit_call, string localization_term = null)
     {
         string default_value = adjustableGameSetting.value.ToString();
 

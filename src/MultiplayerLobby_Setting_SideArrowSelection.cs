@@ -44,7 +44,7 @@ public class MultiplayerLobby_Setting_SideArrowSelection : MonoBehaviour
     /// Each call adds another click entry to both triggers; repeated calls invoke the callbacks
     /// more than once per click.
     /// </summary>
-    public void Set_default_value_and_listeners(short default_value, UnityAction onValueChanged_previous, UnityAction onValueChanged_next, string localization_term)
+    public void Set_default_value_and_listeners(short default_value, UnityAction onValueChanged_previous, UnityAction onValueChanged_next, string localization_term = null)
     {
         lobby_Setting_Modified_Methods?.Set_Default_Value(default_value);
 

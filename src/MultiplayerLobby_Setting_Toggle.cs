@@ -22,7 +22,7 @@ public class MultiplayerLobby_Setting_Toggle : MonoBehaviour
         lobby_Setting_Modified_Methods?.checkIfSettingIsModified();
     }
 
-    public void Set_default_value_and_listeners(bool default_value, UnityAction<bool> onValueChanged_call, string localization_term)
+    public void Set_default_value_and_listeners(bool default_value, UnityAction<bool> onValueChanged_call, string localization_term = null)
     {
         lobby_Setting_Modified_Methods?.Set_Default_Value(default_value);
 

@@ -87,7 +87,7 @@ public class NetworkInGamePlayer_Controls_Manager
                 !networkInGamePlayer.getPlayer().getActiveShip().mainShipBody.isDestroyed &&
                 GameMaster.GM.getGameManager().inGameUIManager != null &&
                 !GameMaster.GM.getGameManager().inGameUIManager.getShipSelector().isShipSelectorMenuOpen &&
-                !GameMaster.GM.getGameManager().inGameUIManager.getScoreboard().isScoreboardOpen &&
+                !GameMaster.GM.getGameManager().inGameUIManager.getScoreboard().get_isScoreboardOpen() &&
                 GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer() != null &&
                 GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer() != null &&
                 GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer().getActiveShip() != null &&
@@ -239,7 +239,7 @@ public class NetworkInGamePlayer_Controls_Manager
                 {
                     if (!GameMaster.GM.getGameManager().inGameUIManager.getShipSelector().isShipSelectorMenuOpen && 
                         !GameMaster.GM.getGameManager().inGameUIManager.getEscMenu_UI().getIsEscMenu_open() && 
-                        !GameMaster.GM.getGameManager().inGameUIManager.getScoreboard().isScoreboardOpen)
+                        !GameMaster.GM.getGameManager().inGameUIManager.getScoreboard().get_isScoreboardOpen())
                     {
                         controls_Player_Ingame_ShipInputPacketSender.setShootingPressed(true);
 
@@ -284,7 +284,7 @@ public class NetworkInGamePlayer_Controls_Manager
             {
                 if (!GameMaster.GM.getGameManager().inGameUIManager.getShipSelector().isShipSelectorMenuOpen &&
                     !GameMaster.GM.getGameManager().inGameUIManager.getEscMenu_UI().getIsEscMenu_open() &&
-                    !GameMaster.GM.getGameManager().inGameUIManager.getScoreboard().isScoreboardOpen)
+                    !GameMaster.GM.getGameManager().inGameUIManager.getScoreboard().get_isScoreboardOpen())
                 {
                     networkInGamePlayer.network_commands.Cmd_ReleaseGrapplingHookPressed();
                 }

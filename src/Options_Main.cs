@@ -43,7 +43,7 @@ public class Options_Main : MonoBehaviour
         //  if currently in main menu, show the main menu buttons.
         if(SceneManager.GetActiveScene().name == FinalSettings.sceneName_mainMenu)
         {
-            obj_mainMenu.GetComponent<MainMenu>().setShowMainMenuButtons(showMainMenuButtons: true);
+            obj_mainMenu.GetComponent<MainMenu>().setShowMainMenuButtons(isShowMainMenuButtons: true);
         }
     }
 

@@ -138,7 +138,7 @@ public class Options_Video_BackgroundSettings : MonoBehaviour
             {
                 // giveFeedback false keeps the background manager from reacting as if the player
                 // asked for it in match.
-                GameMaster.GM.getGameManager().backgroundManager.setBackgroundIndex(STATIC_SELECTED_BACKGROUND_PREVIEW_INDEX, giveFeedback: false);
+                GameMaster.GM.getGameManager().backgroundManager.setBackgroundIndex(STATIC_SELECTED_BACKGROUND_PREVIEW_INDEX, isUpdateOptionsBackgroundPreview: false);
             }
         }
     }
@@ -161,7 +161,7 @@ public class Options_Video_BackgroundSettings : MonoBehaviour
             //  update background manager to actively display the newly selected foreground
             if(GameMaster.GM != null && GameMaster.GM.getGameManager() != null && GameMaster.GM.getGameManager().backgroundManager != null)
             {
-                GameMaster.GM.getGameManager().backgroundManager.setForegroundIndex(STATIC_SELECTED_FOREGROUND_PREVIEW_INDEX, giveFeedback: false);
+                GameMaster.GM.getGameManager().backgroundManager.setForegroundIndex(STATIC_SELECTED_FOREGROUND_PREVIEW_INDEX, isUpdateOptionsBackgroundPreview: false);
             }
         }
     }

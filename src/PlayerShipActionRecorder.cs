@@ -136,7 +136,7 @@ public class PlayerShipActionRecorder : MonoBehaviour
 
         // Triggers the play input as recording begins, so dummies that have loaded a recording
         // begin replaying at the same moment.
-        pelverio.Player_Input_Manager.player_Input_Manager.getControls_DevInput().PlayerShipActionRecorder_Play(isTriggered: true);
+        pelverio.Player_Input_Manager.player_Input_Manager.getControls_DevInput().PlayerShipActionRecorder_Play(isPressed: true);
     }
 
     void end_RecordingShipActions(bool is_save_PlayerShipAction_Recording)

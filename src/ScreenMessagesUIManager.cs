@@ -58,7 +58,7 @@ public class ScreenMessagesUIManager : MonoBehaviour
         screenMessage.initMessage(message_duration);
     }
 
-    public void addSreenMessage(ScreenMessageType screen_message_type, string optionalTextInfo)
+    public void addSreenMessage(ScreenMessageType screen_message_type, string optionalTextInfo = null)
     {
         //instantiate new game object
         GameObject gameObject_newScreenMessage = Instantiate(prefab_ScreenMessage, rt_screenMessages_parent);

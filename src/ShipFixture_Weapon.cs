@@ -305,7 +305,7 @@ public class ShipFixture_Weapon : MonoBehaviour {
 				else {
 					if (ammoInMagazine == 0) {
 						if (GameSettingsManager.getCurrentGameSettings().isRemoveWeaponPickupsAfterFiring) {
-							shipFixture.shipBody.ship.player.removeAvailableWeaponFromPlayer(get_Selected_Weapon_ID());
+							shipFixture.shipBody.ship.player.removeAvailableWeaponFromPlayer(get_Selected_Weapon_ID(), 1);
 						}
 					}
 

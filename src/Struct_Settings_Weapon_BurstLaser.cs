@@ -33,19 +33,19 @@ public struct Struct_Settings_Weapon_BurstLaser {
         baseSettings.changeWeapon_time_in = 2;
         baseSettings.changeWeapon_time_out = 2;
         // A 90 degree aim cone is the upper limit of its range.
-        baseSettings.aimCone_angle_in_degrees = new AdjustableGameSetting_Short(90, minimum_value: 0, maximum_value: 90);
+        baseSettings.aimCone_angle_in_degrees = new AdjustableGameSetting_Short(90, min_value: 0, max_value: 90);
         baseSettings.is_weapon_item_pickup = false;
-        baseSettings.number_of_starting_weapons = new AdjustableGameSetting_Byte(1, minimum_value: 0, maximum_value: 10);
+        baseSettings.number_of_starting_weapons = new AdjustableGameSetting_Byte(1, min_value: 0, max_value: 10);
         // Magazine holds 6 shots, refilling one every 0.66 seconds with 0.2 seconds between shots,
         // so a full burst of 6 takes about 1 second.
-        baseSettings.magazine_capacity = new AdjustableGameSetting_Byte(6, minimum_value: 1, maximum_value: 10);
-        baseSettings.recharge_ammo_time = new AdjustableGameSetting_Float(0.66f, minimum_value: 0.1f, maximum_value: 5);
-        baseSettings.time_between_shots = new AdjustableGameSetting_Float(0.2f, minimum_value: 0.1f, maximum_value: 5);
+        baseSettings.magazine_capacity = new AdjustableGameSetting_Byte(6, min_value: 1, max_value: 10);
+        baseSettings.recharge_ammo_time = new AdjustableGameSetting_Float(0.66f, min_value: 0.1f, max_value: 5);
+        baseSettings.time_between_shots = new AdjustableGameSetting_Float(0.2f, min_value: 0.1f, max_value: 5);
 
         projectile_velocity = 500f;
         projectile_fixture_density = 0.01f;
         // Damage defaults to 150, adjustable from 1 to 1000.
-        projectile_damage = new AdjustableGameSetting_Short(150, minimum_value: 1, maximum_value: 1000);
+        projectile_damage = new AdjustableGameSetting_Short(150, min_value: 1, max_value: 1000);
     }
 
     /// <summary>
