@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;
-using static BlockCategoryAndTypeID_Static_Methods;
 
 /// <summary>
 /// Packs flags eight per byte, first flag in the high bit, and unpacks them in the same order.

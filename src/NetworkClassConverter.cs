@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using static ColorsHex;
 
 /// <summary>
 /// Converts between local ShipStorage_Multiplayer objects and the packet types sent over the

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.InputSystem;
-using pelverio.Player_Input_Manager;
+using static pelverio.Player_Input_Manager;
 using System;
 
 /*

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 using UnityEngine.Video;  
-using Ingame_UI_Abilities;
  
 /// <summary>
 /// Pause-menu panel for the match overview panel's size and opacity. Values are percentages. Each

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Mirror;
-using Project.External;
 using UnityEngine;
 using UnityEngine.InputSystem;
 

@@ -22,7 +22,6 @@ using static Heathen.SteamworksIntegration.M_Controller;
 using static UnityEngine.GraphicsBuffer;
 using Int2 = UnityEngine.Vector2Int;
 using static UnityEngine.Networking.UnityWebRequest;
-using static ENUM;
 using static BlockSettings;
 using static ClientSettings;
 using static UnityEngine.Mesh;

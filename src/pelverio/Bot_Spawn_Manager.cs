@@ -3,7 +3,6 @@ namespace pelverio
     using Mirror;
     using System;
     using UnityEngine;
-    using static Game_Overlay_Manager_InGame;
     using UnityEngine.SceneManagement;
 
     /// <summary>

@@ -7,8 +7,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.Rendering;
 using Mirror;
 using System;
-using pelverio.ui;
-using pelverio.networking;
 
 namespace pelverio
 {

@@ -6,8 +6,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using DG.Tweening;
 using TMPro;
-using pelverio.networking;
-using pelverio.ui;
 
 namespace pelverio
 {

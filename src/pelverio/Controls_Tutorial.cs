@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.InputSystem;
-using pelverio.tutorial;
 namespace pelverio
 {
     /// <summary>
