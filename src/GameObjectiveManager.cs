@@ -65,7 +65,7 @@ public class GameObjectiveManager : MonoBehaviour
     /// </summary>
     public bool hasGameModeManagerSetUp()
     {
-        if (GameMaster.GM.getGameManager().getGameSyncVars().get_GAME_MODE_TYPE_ID() == (int)gameModeTypes_Enum.CAPTURE_THE_POINT
+        if (GameMaster.GM.getGameManager().getGameSyncVars().get_GAME_MODE_TYPE_ID() == (int)Enum_GameMode.CAPTURE_THE_POINT
             && captureThePointManager != null)
         {
             return true;
@@ -81,7 +81,7 @@ public class GameObjectiveManager : MonoBehaviour
     /// </summary>
     public void setFriendlyEnemyColors()
     {
-        if (GameMaster.GM.getGameManager().getGameSyncVars().get_GAME_MODE_TYPE_ID() == (int)gameModeTypes_Enum.CAPTURE_THE_POINT)
+        if (GameMaster.GM.getGameManager().getGameSyncVars().get_GAME_MODE_TYPE_ID() == (int)Enum_GameMode.CAPTURE_THE_POINT)
         {
             captureThePointManager.updateFriendlyEnemyTeams();
         }

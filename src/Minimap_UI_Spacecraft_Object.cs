@@ -63,7 +63,7 @@ public class Minimap_UI_Spacecraft_Object : MonoBehaviour
                 list_minimap_images[i].color = Color.white;
                 color_spacecraft_spotted_circle = Color.white;
             }
-            if (GameSettingsManager.getCurrentGameSettings().settings_Ship.radar_mode == (int)RadarModeType.Radar_Mode___Team)
+            if (GameSettingsManager.getCurrentGameSettings().settings_Ship.radar_mode == (int)Enum_ShipRadarMode.Normal)
             {
                 rt_Spacecraft_Radar_Radius.gameObject.SetActive(true);
             }
@@ -79,7 +79,7 @@ public class Minimap_UI_Spacecraft_Object : MonoBehaviour
                 list_minimap_images[i].color = StaticColorVariables.teamColor_friendly;
                 color_spacecraft_spotted_circle = StaticColorVariables.teamColor_friendly;
             }
-            if (GameSettingsManager.getCurrentGameSettings().settings_Ship.radar_mode == (int)RadarModeType.Radar_Mode___Team)
+            if (GameSettingsManager.getCurrentGameSettings().settings_Ship.radar_mode == (int)Enum_ShipRadarMode.Normal)
             {
                 rt_Spacecraft_Radar_Radius.gameObject.SetActive(true);
             }
@@ -110,7 +110,7 @@ public class Minimap_UI_Spacecraft_Object : MonoBehaviour
             //Always will show in minimap always.
             Set_is_show_Spacecraft_in_minimap(true);
         }
-        else if (GameSettingsManager.getCurrentGameSettings().settings_Ship.radar_mode == (int)RadarModeType.Radar_Mode___Team)//this is the mode where teammates show in minimap always
+        else if (GameSettingsManager.getCurrentGameSettings().settings_Ship.radar_mode == (int)Enum_ShipRadarMode.Normal)//this is the mode where teammates show in minimap always
         {
 
             if (minimap_UI_Spacecraft_Object_TeamType == Minimap_UI_Spacecraft_Object_TeamType.Friendly)
@@ -131,7 +131,7 @@ public class Minimap_UI_Spacecraft_Object : MonoBehaviour
                 }
             }
         }
-        else if (GameSettingsManager.getCurrentGameSettings().settings_Ship.radar_mode == (int)RadarModeType.Radar_Mode___Anyone)
+        else if (GameSettingsManager.getCurrentGameSettings().settings_Ship.radar_mode == (int)Enum_ShipRadarMode.Hide_enemies)
         {//Do not show enemies
             if (minimap_UI_Spacecraft_Object_TeamType == Minimap_UI_Spacecraft_Object_TeamType.Enemy)
             {
@@ -142,7 +142,7 @@ public class Minimap_UI_Spacecraft_Object : MonoBehaviour
                 Set_is_show_Spacecraft_in_minimap(true);
             }
         }
-        else if (GameSettingsManager.getCurrentGameSettings().settings_Ship.radar_mode == (int)RadarModeType.Radar_Mode___Birds_Eye)
+        else if (GameSettingsManager.getCurrentGameSettings().settings_Ship.radar_mode == (int)Enum_ShipRadarMode.Hide_enemies_and_friends)
         {
             if (minimap_UI_Spacecraft_Object_TeamType == Minimap_UI_Spacecraft_Object_TeamType.Self)
             {
@@ -153,7 +153,7 @@ public class Minimap_UI_Spacecraft_Object : MonoBehaviour
                 Set_is_show_Spacecraft_in_minimap(false);
             }
         }
-        else if (GameSettingsManager.getCurrentGameSettings().settings_Ship.radar_mode == (int)RadarModeType.Radar_Mode___All_Knowing_Radar)
+        else if (GameSettingsManager.getCurrentGameSettings().settings_Ship.radar_mode == (int)Enum_ShipRadarMode.Show_everyone_permanently)
         {
             Set_is_show_Spacecraft_in_minimap(true);
         }
