@@ -26,7 +26,10 @@ public class TextChatManager : MonoBehaviour
 
     [Header("SET THESE IN EDITOR")]
     [SerializeField] private Canvas canvas_textChat;
-    [SerializeField] private GraphicRaycaster graphicRaycaster_textChat;
+    /// <summary>
+    /// On the chat canvas root; it decides whether the chat takes clicks at all.
+    /// </summary>
+    [SerializeField] private CanvasGroup canvasGroup_textChat;
     [SerializeField] private RectTransform rt_textChatWindow;
     /// <summary>
     /// Background, scroll bar, channel label and input field: everything that shows only while the
@@ -209,7 +212,7 @@ public class TextChatManager : MonoBehaviour
             if (inGameUIManager.getShipSelector() != null && inGameUIManager.getShipSelector().isShipSelectorMenuOpen) isEnableRaycasting = false;
         }
 
-        graphicRaycaster_textChat.enabled = isEnableRaycasting;
+        canvasGroup_textChat.blocksRaycasts = isEnableRaycasting;
     }
 
     /// <summary>
