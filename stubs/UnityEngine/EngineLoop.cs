@@ -88,6 +88,7 @@ namespace UnityEngine
         /// <summary>Destroys every object and clears the stand-in's statics (tests call it between runs).</summary>
         public static void Reset()
         {
+            SceneManager.UnloadAll();
             foreach (GameObject root in Lifecycle.AllGameObjects.Where(g => g.transform.parent == null).ToList())
                 if (!Object.IsNull(root)) Lifecycle.DestroyNow(root);
             foreach (Object o in Lifecycle.Others.ToList()) if (!Object.IsNull(o)) Lifecycle.DestroyNow(o);

@@ -87,13 +87,12 @@ namespace UnityEngine.SceneManagement
                 Scene old = s_Active;
                 if (mode == LoadSceneMode.Single)
                 {
+                    // As in Unity, an object destroyed by the unload already sees its scene as not loaded.
+                    var unloaded = s_Scenes.Where(p => p.Key != DontDestroyOnLoadScene.m_Handle && p.Value.loaded).ToList();
+                    foreach (var pair in unloaded) pair.Value.loaded = false;
                     foreach (GameObject root in Lifecycle.Roots().Select(t => t.gameObject).Where(g => g.m_Scene != DontDestroyOnLoadScene && !g.m_IsPrefab).ToList())
                         if (!Object.IsNull(root)) Lifecycle.DestroyNow(root);
-                    foreach (var pair in s_Scenes.Where(p => p.Key != DontDestroyOnLoadScene.m_Handle && p.Value.loaded).ToList())
-                    {
-                        pair.Value.loaded = false;
-                        sceneUnloaded?.Invoke(new Scene(pair.Key));
-                    }
+                    foreach (var pair in unloaded) sceneUnloaded?.Invoke(new Scene(pair.Key));
                 }
                 Scene scene = NewScene(name);
                 if (mode == LoadSceneMode.Single) s_Active = scene;
@@ -110,6 +109,9 @@ namespace UnityEngine.SceneManagement
         static Scene s_Loading;
         /// <summary>The scene a new GameObject goes into: the one being built, or else the active one.</summary>
         internal static Scene CreationScene => s_Loading.m_Handle != 0 ? s_Loading : s_Active;
+
+        /// <summary>Marks every scene as not loaded, as when the player quits (before EngineLoop.Reset destroys everything).</summary>
+        internal static void UnloadAll() { foreach (SceneInfo info in s_Scenes.Values) info.loaded = false; }
 
         internal static void Reset()
         {
