@@ -22,6 +22,9 @@ namespace UnityEngine
 
     public sealed class PolygonCollider2D : Collider2D
     {
+        Vector2[] m_Points = new Vector2[0];
+
+        public Vector2[] points { get => (Vector2[])m_Points.Clone(); set => m_Points = (Vector2[])value.Clone(); }
     }
 
     public sealed class EdgeCollider2D : Collider2D

@@ -18,6 +18,7 @@ namespace UnityEngine
         public float angularDrag { get; set; } = 0.05f;
         public bool useAutoMass { get; set; }
         public RigidbodyType2D bodyType { get; set; }
+        public bool isKinematic { get => bodyType == RigidbodyType2D.Kinematic; set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
         public RigidbodySleepMode2D sleepMode { get; set; } = RigidbodySleepMode2D.StartAwake;
         public PhysicsMaterial2D sharedMaterial { get; set; }
 
@@ -30,6 +31,7 @@ namespace UnityEngine
 
         /// <summary>In the body's local space: the attached shapes' centroid, weighted by density, unless set.</summary>
         public Vector2 centerOfMass { get => m_CenterOfMass ?? MassProperties().centre; set => m_CenterOfMass = value; }
+        public Vector2 worldCenterOfMass => transform.TransformPoint(centerOfMass);
 
         /// <summary>The moment of inertia about the centre of mass, from the attached shapes (1 when there are none).</summary>
         float inertia
@@ -60,13 +62,13 @@ namespace UnityEngine
         public void AddForceAtPosition(Vector2 force, Vector2 position, ForceMode2D mode = ForceMode2D.Force)
         {
             AddForce(force, mode);
-            Vector2 arm = position - (Vector2)transform.TransformPoint(centerOfMass);
+            Vector2 arm = position - worldCenterOfMass;
             AddTorque(arm.x * force.y - arm.y * force.x, mode);
         }
 
         /// <summary>
-        /// Mass, centroid (body-local) and inertia about the centroid of the enabled box and circle colliders
-        /// attached to this body; other shapes have no area.
+        /// Mass, centroid (body-local) and inertia about the centroid of the enabled box, circle and polygon
+        /// colliders attached to this body; edges have no area.
         /// </summary>
         (float mass, Vector2 centre, float inertia) MassProperties()
         {
@@ -86,6 +88,10 @@ namespace UnityEngine
                     float r = circle.radius * Mathf.Max(Mathf.Abs(scale.x), Mathf.Abs(scale.y)), m = Mathf.PI * r * r * circle.density;
                     shapes.Add((m, centre, m * r * r / 2f));
                 }
+                else if (collider is PolygonCollider2D polygon)
+                {
+                    shapes.Add(PolygonMassProperties(polygon));
+                }
             }
             float total = 0f;
             Vector2 weighted = Vector2.zero;
@@ -95,6 +101,28 @@ namespace UnityEngine
             float inertiaAboutCentroid = 0f;
             foreach (var shape in shapes) inertiaAboutCentroid += shape.ownInertia + shape.mass * (shape.centre - centroid).sqrMagnitude;
             return (total, centroid, inertiaAboutCentroid);
+        }
+
+        /// <summary>A polygon's mass, centroid and own inertia from its corners in the body's space (the shoelace sums).</summary>
+        (float mass, Vector2 centre, float ownInertia) PolygonMassProperties(PolygonCollider2D polygon)
+        {
+            Vector2[] local = polygon.points;
+            for (int i = 0; i < local.Length; i++) local[i] = transform.InverseTransformPoint(polygon.transform.TransformPoint(polygon.offset + local[i]));
+            float twiceArea = 0f, second = 0f;
+            Vector2 centroidSum = Vector2.zero;
+            for (int i = 0; i < local.Length; i++)
+            {
+                Vector2 a = local[i], b = local[(i + 1) % local.Length];
+                float cross = a.x * b.y - a.y * b.x;
+                twiceArea += cross;
+                centroidSum += (a + b) * cross;
+                second += cross * (Vector2.Dot(a, a) + Vector2.Dot(a, b) + Vector2.Dot(b, b));
+            }
+            if (Mathf.Abs(twiceArea) < 1e-9f) return (0f, Vector2.zero, 0f);
+            Vector2 centroid = centroidSum / (3f * twiceArea);
+            float mass = Mathf.Abs(twiceArea) / 2f * polygon.density;
+            float inertiaAboutOrigin = Mathf.Abs(second) / 12f * polygon.density;
+            return (mass, centroid, inertiaAboutOrigin - mass * centroid.sqrMagnitude);
         }
 
         /// <summary>The body's shapes are not searched for the nearest edge: its closest point is taken as its position.</summary>
