@@ -61,7 +61,7 @@ public class BlackHole : MonoBehaviour
     /// </summary>
     public void pull_RigidBody2D(Rigidbody2D rigidBody)
     {
-        Vector2 towardsCentre = (Vector2)transform.position - rigidBody.worldCenterOfMass;
+        Vector2 towardsCentre = (Vector2)(transform.position - rigidBody.transform.TransformPoint(rigidBody.centerOfMass));
         float distance = towardsCentre.magnitude;
         if (distance >= pull_radius || distance <= 0f)
             return;

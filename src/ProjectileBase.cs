@@ -193,7 +193,7 @@ public class ProjectileBase : NetworkBehaviour
         int layerMask = syncVar_teamNumber == FinalSettings.team1Number ? FinalSettings.layer_projectile_collider_team1 : FinalSettings.layer_projectile_collider_team2;
         Vector2 position_current = transform.position;
 
-        RaycastHit2D hit = Physics2D.Linecast(position_previous_fixedUpdate, position_current, layerMask);
+        RaycastHit2D hit = Physics2D.Raycast(position_previous_fixedUpdate, (position_current - position_previous_fixedUpdate).normalized, Vector2.Distance(position_previous_fixedUpdate, position_current), layerMask);
         position_previous_fixedUpdate = position_current;
         return hit;
     }

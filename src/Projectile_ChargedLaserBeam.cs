@@ -30,7 +30,7 @@ public class Projectile_ChargedLaserBeam : MonoBehaviour, IProjectile
         RaycastHit2D hit = Physics2D.Raycast(beamStartPosition, transform.up, beamLength, layerMask);
         if (hit.collider != null)
         {
-            beamLength = hit.distance;
+            beamLength = Vector2.Distance(beamStartPosition, hit.point);
         }
 
         boxCollider2D_beam.size = new Vector2(settings.projectile_beam_width, beamLength);

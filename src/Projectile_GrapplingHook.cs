@@ -68,8 +68,8 @@ public class Projectile_GrapplingHook : NetworkBehaviour, IProjectile
         if (grapplingHookState == Enum_GrapplingHookState.Active_in_motion)
         {
             int layerMask = projectileBase.syncVar_teamNumber == FinalSettings.team1Number ? FinalSettings.layer_projectile_grapplingHook_collision_IGNORE_SHIELDS_team1 : FinalSettings.layer_projectile_grapplingHook_collision_IGNORE_SHIELDS_team2;
-            Vector2 position_previous = (Vector2)transform.position - rigidBody.velocity * Time.deltaTime;
-            RaycastHit2D hit = Physics2D.Linecast(position_previous, transform.position, layerMask);
+            Vector2 step = rigidBody.velocity * Time.deltaTime;
+            RaycastHit2D hit = Physics2D.Raycast((Vector2)transform.position - step, step.normalized, step.magnitude, layerMask);
             if (hit.collider != null && !isOwnShipFixture(hit.collider))
             {
                 attach_SERVER_ONLY(hit.collider, hit.point);
@@ -205,7 +205,7 @@ public class Projectile_GrapplingHook : NetworkBehaviour, IProjectile
     {
         grapplingHookState = Enum_GrapplingHookState.Active_attached;
         rigidBody.velocity = Vector2.zero;
-        rigidBody.isKinematic = true;
+        rigidBody.bodyType = RigidbodyType2D.Kinematic;
 
         Vector3 attachWorldPosition = t_connected_to == null ? (Vector3)localPosition : t_connected_to.TransformPoint(localPosition);
         connected_to_object_GO = Instantiate(prefab_Projectile_GrapplingHook_Connected_to_object, attachWorldPosition, transform.rotation, t_connected_to);

@@ -137,13 +137,14 @@ public class Projectile_MineDeployer : NetworkBehaviour, IProjectile
     private void findTarget_SERVER_ONLY()
     {
         int layerMask = projectileBase.syncVar_teamNumber == FinalSettings.team1Number ? FinalSettings.layer_projectile_mineDeployer_check_for_target_layer_team1 : FinalSettings.layer_projectile_mineDeployer_check_for_target_layer_team2;
-        Collider2D[] colliders = Physics2D.OverlapCircleAll(transform.position, mine_seeking_distance, layerMask);
+        // A cast of no length finds everything the circle overlaps.
+        RaycastHit2D[] hits = Physics2D.CircleCastAll(transform.position, mine_seeking_distance, Vector2.zero, 0f, layerMask);
 
         ShipFixture nearestShipFixture = null;
         float nearestDistance = float.MaxValue;
-        for (int i = 0; i < colliders.Length; i++)
+        for (int i = 0; i < hits.Length; i++)
         {
-            ShipFixture shipFixture = colliders[i].GetComponent<ShipFixture>();
+            ShipFixture shipFixture = hits[i].collider.GetComponent<ShipFixture>();
             if (shipFixture == null || shipFixture.isDestroyed || shipFixture.Get_is_BOT_extra_fixture() || !isTargetTeam(shipFixture.shipBody.ship, is_seek_and_pursue_friendlies))
                 continue;
 

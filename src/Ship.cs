@@ -465,7 +465,7 @@ public class Ship : NetworkBehaviour
             {
                 shipBody.shipBody_Networked = shipBody_Networked;
                 shipBody_Networked.shipBody = shipBody;
-                shipBody.rigidBody.isKinematic = true;
+                shipBody.rigidBody.bodyType = RigidbodyType2D.Kinematic;
                 shipBody.transform.SetParent(shipBody_Networked.transform);
                 shipBody.hasSetShipBody_Networked = true;
             }

@@ -49,11 +49,12 @@ namespace pelverio
         {
             isDestroyed = true;
 
-            Collider2D[] colliders = Physics2D.OverlapCircleAll(transform.position, shockwave_radius);
+            // A cast of no length finds everything the circle overlaps.
+            RaycastHit2D[] hits = Physics2D.CircleCastAll(transform.position, shockwave_radius, Vector2.zero, 0f, ~0);
             System.Collections.Generic.List<Rigidbody2D> list_rigidbodies_pushed = new System.Collections.Generic.List<Rigidbody2D>();
-            for (int i = 0; i < colliders.Length; i++)
+            for (int i = 0; i < hits.Length; i++)
             {
-                Rigidbody2D rigidbody2D_hit = colliders[i].attachedRigidbody;
+                Rigidbody2D rigidbody2D_hit = hits[i].collider.attachedRigidbody;
                 if (rigidbody2D_hit == null || list_rigidbodies_pushed.Contains(rigidbody2D_hit))
                     continue;
 
@@ -67,7 +68,7 @@ namespace pelverio
                     continue;
 
                 list_rigidbodies_pushed.Add(rigidbody2D_hit);
-                Vector2 awayFromCentre = rigidbody2D_hit.worldCenterOfMass - (Vector2)transform.position;
+                Vector2 awayFromCentre = (Vector2)(rigidbody2D_hit.transform.TransformPoint(rigidbody2D_hit.centerOfMass) - transform.position);
                 float closeness = 1f - Mathf.Clamp01(awayFromCentre.magnitude / shockwave_radius);
                 rigidbody2D_hit.AddForce(awayFromCentre.normalized * shockwave_push_power * closeness, ForceMode2D.Impulse);
             }
