@@ -32,25 +32,25 @@ public class ProjectileBase : NetworkBehaviour
     public uint NetworksyncVar_ownerShip_netID
     {
         get { return syncVar_ownerShip_netID; }
-        set { syncVar_ownerShip_netID = value; }
+        set { SetSyncVar(value, ref syncVar_ownerShip_netID, nameof(syncVar_ownerShip_netID), null); }
     }
 
     public short NetworksyncVar_teamNumber
     {
         get { return syncVar_teamNumber; }
-        set { syncVar_teamNumber = value; }
+        set { SetSyncVar(value, ref syncVar_teamNumber, nameof(syncVar_teamNumber), null); }
     }
 
     public byte NetworksyncVar_weaponFixtureIndex
     {
         get { return syncVar_weaponFixtureIndex; }
-        set { syncVar_weaponFixtureIndex = value; }
+        set { SetSyncVar(value, ref syncVar_weaponFixtureIndex, nameof(syncVar_weaponFixtureIndex), null); }
     }
 
     public Vector2 NetworksyncVar_aimCursortargetPos
     {
         get { return syncVar_aimCursortargetPos; }
-        set { syncVar_aimCursortargetPos = value; }
+        set { SetSyncVar(value, ref syncVar_aimCursortargetPos, nameof(syncVar_aimCursortargetPos), null); }
     }
     #endregion
 

@@ -99,21 +99,13 @@ public class Ship : NetworkBehaviour
     public byte NetworkshipTeamNumber
     {
         get { return shipTeamNumber; }
-        set { shipTeamNumber = value; }
+        set { SetSyncVar(value, ref shipTeamNumber, nameof(shipTeamNumber), null); }
     }
 
     public bool NetworksyncVar_hasActivatedSelfDestructSequence
     {
         get { return syncVar_hasActivatedSelfDestructSequence; }
-        set
-        {
-            bool old_value = syncVar_hasActivatedSelfDestructSequence;
-            syncVar_hasActivatedSelfDestructSequence = value;
-            if (old_value != value)
-            {
-                hook_syncVar_hasActivatedSelfDestructSequence_changed(old_value, value);
-            }
-        }
+        set { SetSyncVar(value, ref syncVar_hasActivatedSelfDestructSequence, nameof(syncVar_hasActivatedSelfDestructSequence), hook_syncVar_hasActivatedSelfDestructSequence_changed); }
     }
     #endregion
 
