@@ -32,25 +32,25 @@ public class ProjectileBase : NetworkBehaviour
     public uint NetworksyncVar_ownerShip_netID
     {
         get { return syncVar_ownerShip_netID; }
-        set { syncVar_ownerShip_netID = value; }
+        set { SetSyncVar(value, ref syncVar_ownerShip_netID, nameof(syncVar_ownerShip_netID), null); }
     }
 
     public short NetworksyncVar_teamNumber
     {
         get { return syncVar_teamNumber; }
-        set { syncVar_teamNumber = value; }
+        set { SetSyncVar(value, ref syncVar_teamNumber, nameof(syncVar_teamNumber), null); }
     }
 
     public byte NetworksyncVar_weaponFixtureIndex
     {
         get { return syncVar_weaponFixtureIndex; }
-        set { syncVar_weaponFixtureIndex = value; }
+        set { SetSyncVar(value, ref syncVar_weaponFixtureIndex, nameof(syncVar_weaponFixtureIndex), null); }
     }
 
     public Vector2 NetworksyncVar_aimCursortargetPos
     {
         get { return syncVar_aimCursortargetPos; }
-        set { syncVar_aimCursortargetPos = value; }
+        set { SetSyncVar(value, ref syncVar_aimCursortargetPos, nameof(syncVar_aimCursortargetPos), null); }
     }
     #endregion
 
@@ -193,7 +193,7 @@ public class ProjectileBase : NetworkBehaviour
         int layerMask = syncVar_teamNumber == FinalSettings.team1Number ? FinalSettings.layer_projectile_collider_team1 : FinalSettings.layer_projectile_collider_team2;
         Vector2 position_current = transform.position;
 
-        RaycastHit2D hit = Physics2D.Linecast(position_previous_fixedUpdate, position_current, layerMask);
+        RaycastHit2D hit = Physics2D.Raycast(position_previous_fixedUpdate, (position_current - position_previous_fixedUpdate).normalized, Vector2.Distance(position_previous_fixedUpdate, position_current), layerMask);
         position_previous_fixedUpdate = position_current;
         return hit;
     }
