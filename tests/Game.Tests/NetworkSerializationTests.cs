@@ -18,6 +18,9 @@ public class NetworkSerializationTests
         GeneratedNetworkCode.InitReadWriters();
         try
         {
+            // As at the game's start: the default settings are made, and a host copies them
+            // into the lobby settings it sends.
+            GameSettingsManager.setCurrentGameSettings_to_DefaultSettings();
             Static_Local_ServerSettings.setStaticServerSettings_To_DefaultSettings_Server();
             Static_Local_ServerSettings.setStaticServerSettings_To_DefaultSettings_GameMode();
             Static_Local_ServerSettings.setStaticServerSettings_To_DefaultSettings_Bots();
@@ -68,6 +71,8 @@ public class NetworkSerializationTests
         }
         finally
         {
+            GameSettingsManager.defaultGameSettings = null;
+            GameSettingsManager.currentGameSettings = default;
             Static_Local_ServerSettings.struct_Networked_ServerSettings_Server = default;
             Static_Local_ServerSettings.struct_Networked_ServerSettings_GameMode = default;
             Static_Local_ServerSettings.struct_Networked_ServerSettings_Bots = default;
