@@ -13,5 +13,7 @@ namespace UnityEngine
         /// <summary>An int in [min, max); min when the range is empty.</summary>
         public static int Range(int minInclusive, int maxExclusive) =>
             minInclusive < maxExclusive ? s_Generator.Next(minInclusive, maxExclusive) : minInclusive > maxExclusive ? maxExclusive + 1 + s_Generator.Next(minInclusive - maxExclusive) : minInclusive;
+        /// <summary>A point inside the circle of radius 1, uniform over its area.</summary>
+        public static Vector2 insideUnitCircle { get { double angle = s_Generator.NextDouble() * 2 * System.Math.PI, radius = System.Math.Sqrt(s_Generator.NextDouble()); return new Vector2((float)(radius * System.Math.Cos(angle)), (float)(radius * System.Math.Sin(angle))); } }
     }
 }
