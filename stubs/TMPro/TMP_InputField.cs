@@ -49,12 +49,19 @@ namespace TMPro
         /// <summary>Leaving the field ends the edit, as in TMP: onEndEdit, then onDeselect.</summary>
         public override void OnDeselect(BaseEventData eventData)
         {
-            if (isFocused)
-            {
-                isFocused = false;
-                onEndEdit.Invoke(m_Text);
-            }
+            DeactivateInputField();
             onDeselect.Invoke(m_Text);
+        }
+
+        /// <summary>Focuses the field for typing.</summary>
+        public void ActivateInputField() => isFocused = true;
+
+        /// <summary>Ends the edit: a focused field loses focus and sends onEndEdit.</summary>
+        public void DeactivateInputField()
+        {
+            if (!isFocused) return;
+            isFocused = false;
+            onEndEdit.Invoke(m_Text);
         }
     }
 }
