@@ -806,14 +806,14 @@ public class ShipFixture_Weapon : MonoBehaviour {
 		GameObject raycastExplosion_GO = Instantiate(prefab_RaycastExplosion, transform.position, Quaternion.identity) as GameObject;
 		RaycastExplosion raycastExplosion = raycastExplosion_GO.GetComponent<RaycastExplosion>();
 		raycastExplosion.initExplosion(
-			isLocalExplosion: !NetworkServer.active,
-			enum_ExplosionType: Enum_ExplosionType.SHIP_FIXTURE_WEAPONBLOCK_EXPLODING,
+			isVisualsOnly: !NetworkServer.active,
+			explosion_type: Enum_ExplosionType.SHIP_FIXTURE_WEAPONBLOCK_EXPLODING,
 			explosionDamage: GameSettingsManager.getCurrentGameSettings().settings_Ship.weaponBlock_destroyed_explosion_damage,
 			explosionDamageRadius: GameSettingsManager.getCurrentGameSettings().settings_Ship.weaponBlock_destroyed_explosion_damageRadius,
 			explosionImpulsePower: GameSettingsManager.getCurrentGameSettings().settings_Ship.weaponBlock_destroyed_explosion_impulsePower,
 			explosionImpulseRadius: GameSettingsManager.getCurrentGameSettings().settings_Ship.weaponBlock_destroyed_explosion_impulseRadius,
-			raycastExplosionLayerMask: 304ul,
-			shipArrayGID_getting_hit: shipFixture.shipBody.ship.shipTeamNumber
+			ownerPlayerID: 304ul,
+			explosion_teamNumber: shipFixture.shipBody.ship.shipTeamNumber
 		);
 		if (ClientSettings.IS_ENABLE_LONG_LASTING_VISUAL_EFFECTS_ON_SHIPS) {
 			shipFixture.shipBody.getShipBody_MaskedSpritesManager().createEffect_Explosion1(transform.localPosition, new Vector2(1.2f, 1.2f));

@@ -913,7 +913,7 @@ namespace pelverio
             if (GameMaster.GM.getGameManager() != null
                 && GameMaster.GM.getGameManager().inGameUIManager != null
                 && GameMaster.GM.getGameManager().inGameUIManager.getScoreboard() != null
-                && GameMaster.GM.getGameManager().inGameUIManager.getScoreboard().isScoreboardOpen == true)
+                && GameMaster.GM.getGameManager().inGameUIManager.getScoreboard().get_isScoreboardOpen() == true)
             {
                 return true;
             }
