@@ -1,71 +1,95 @@
-// The start: does the engine's part and no more. It runs the [RuntimeInitializeOnLoadMethod] methods,
-// creates what the boot scene holds, loads the main menu and runs the frame loop; the log goes to the console.
+// The start: does the engine's part and no more. Boot.Start builds the boot scene and loads the main menu,
+// then the frame loop runs for the given frames (or a script's steps); the log goes to the console.
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 public static class Program
 {
     /// <summary>Frames the start runs when no number is given (ten seconds of game time).</summary>
     const int DefaultFrames = 600;
 
+    /// <summary>dotnet run --project host [frames] [--script steps.txt]</summary>
     public static int Main(string[] args)
     {
-        int frames = args.Select(a => int.TryParse(a, out int n) ? n : -1).FirstOrDefault(n => n >= 0, DefaultFrames);
+        int scriptIndex = Array.IndexOf(args, "--script");
+        int frames = args.Where((a, i) => i != scriptIndex + 1 || scriptIndex < 0)
+            .Select(a => int.TryParse(a, out int n) ? n : -1).FirstOrDefault(n => n >= 0, DefaultFrames);
         Boot.Start();
+        if (scriptIndex >= 0) Script.Run(File.ReadAllLines(args[scriptIndex + 1]));
         EngineLoop.RunFrames(frames);
         Debug.Log("[Host] ran " + Time.frameCount + " frames" + (EngineLoop.QuitRequested ? " (the game quit)" : ""));
         return 0;
     }
 }
 
-/// <summary>What Unity does before the first frame: the load-time methods, the boot scene, the first scene.</summary>
-public static class Boot
+/// <summary>
+/// Steps a player would take, one a line: `frames N`, `call Type.Method arg...` (a public method of the live object
+/// of that type, or a static one), `trigger Map/Action [value]` (an input action), `set Type.field value`;
+/// `#` starts a comment. The result of a call is printed.
+/// </summary>
+public static class Script
 {
-    /// <summary>The classes the boot scene holds, in the order the scene creates them.</summary>
-    public static readonly string[] BootClasses =
-    {
-        "GameMaster", "SteamManager", "AchievementManager", "SO_WeaponLibrary", "AudioManager", "LoadingScreen_UI",
-        "ScreenMessagesUIManager", "Pause_and_Time_Manager", "pelverio.GameMaster_ErrorHandler",
-        "pelverio.SpacecraftTexture_Manager", "Texture2DManager", "NetworkMaster", "NetworkRoomManagerExt",
-        "SteamLobbyManager_Heathen", "SteamEventCalls_Lobby", "pelverio.Player_Input_Manager", "LocalizationMaster",
-        "pelverio.EasyFeedback_Customized", "MainMenu", "MapStorageManager",
-    };
+    const BindingFlags Members = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
-    public static Assembly GameAssembly => typeof(FinalSettings).Assembly;
-
-    public static void Start()
+    public static void Run(string[] lines)
     {
-        RunRuntimeInitializeMethods();
-        string[] missing = BootClasses.Where(n => GameAssembly.GetType(n) == null).ToArray();
-        if (missing.Length > 0)
-            Debug.LogWarning("[Host] boot classes still out of the build: " + string.Join(", ", missing));
-        SceneManager.LoadScene(FinalSettings.sceneName_mainMenu);
-    }
-
-    /// <summary>Runs every [RuntimeInitializeOnLoadMethod] of the game in Unity's order of load types.</summary>
-    public static void RunRuntimeInitializeMethods()
-    {
-        var methods = GameAssembly.GetTypes()
-            .SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-            .Select(m => (method: m, attribute: m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>()))
-            .Where(p => p.attribute != null)
-            .OrderBy(p => LoadOrder(p.attribute.loadType));
-        foreach (var p in methods)
-            p.method.Invoke(null, null);
-    }
-
-    static int LoadOrder(RuntimeInitializeLoadType type)
-    {
-        switch (type)
+        foreach (string raw in lines)
         {
-            case RuntimeInitializeLoadType.SubsystemRegistration: return 0;
-            case RuntimeInitializeLoadType.AfterAssembliesLoaded: return 1;
-            case RuntimeInitializeLoadType.BeforeSplashScreen: return 2;
-            case RuntimeInitializeLoadType.BeforeSceneLoad: return 3;
-            default: return 4;
+            string line = raw.Split('#')[0].Trim();
+            if (line.Length == 0) continue;
+            string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            Debug.Log("[Script] " + line);
+            try { Step(words[0], words.Length > 1 ? words[1] : "", words.Skip(2).ToArray()); }
+            catch (Exception e) { Debug.LogError("[Script] " + line + ": " + (e is TargetInvocationException ? e.InnerException : e)); }
         }
+    }
+
+    static void Step(string verb, string target, string[] args)
+    {
+        switch (verb)
+        {
+            case "frames":
+                EngineLoop.RunFrames(int.Parse(target));
+                return;
+            case "trigger":
+                string[] path = target.Split('/');
+                Boot.Action(path[0], path[1]).Trigger(args.Length > 0 ? Value(args[0]) : true);
+                return;
+            case "call":
+            case "set":
+                int dot = target.LastIndexOf('.');
+                Type type = Boot.GameAssembly.GetType(target.Substring(0, dot)) ?? Boot.GameAssembly.GetType("pelverio." + target.Substring(0, dot))
+                    ?? throw new ArgumentException("no class " + target.Substring(0, dot));
+                string member = target.Substring(dot + 1);
+                object live = UnityEngine.Object.FindObjectOfType(type, true);
+                if (verb == "set")
+                {
+                    FieldInfo field = type.GetField(member, Members) ?? throw new ArgumentException("no field " + target);
+                    field.SetValue(field.IsStatic ? null : live, Convert(args[0], field.FieldType));
+                    return;
+                }
+                MethodInfo method = type.GetMethods(Members).FirstOrDefault(m => m.Name == member && m.GetParameters().Length == args.Length)
+                    ?? throw new ArgumentException("no method " + target + " with " + args.Length + " arguments");
+                object[] values = method.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
+                object result = method.Invoke(method.IsStatic ? null : live ?? throw new ArgumentException("no live " + type.Name), values);
+                if (method.ReturnType != typeof(void)) Debug.Log("[Script] => " + result);
+                return;
+            default:
+                throw new ArgumentException("unknown step " + verb);
+        }
+    }
+
+    static object Value(string word) =>
+        bool.TryParse(word, out bool b) ? b : float.TryParse(word, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float f) ? f : (object)word;
+
+    static object Convert(string word, Type type)
+    {
+        if (word == "null") return null;
+        if (type == typeof(string)) return word.Replace("\\s", " ");
+        if (type.IsEnum) return Enum.Parse(type, word);
+        return System.Convert.ChangeType(word, type, System.Globalization.CultureInfo.InvariantCulture);
     }
 }

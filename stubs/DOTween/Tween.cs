@@ -76,7 +76,7 @@ namespace DG.Tweening
             {
                 completed = true;
                 onComplete?.Invoke();
-                if (autoKill && parent == null) Kill();
+                if (autoKill && parent == null) this.Kill();
             }
         }
 
@@ -89,7 +89,7 @@ namespace DG.Tweening
             Goto(fullDuration);
         }
 
-        public void Kill(bool complete = false)
+        internal void KillTween(bool complete)
         {
             if (!active) return;
             if (complete) Complete();
@@ -103,6 +103,12 @@ namespace DG.Tweening
 
     public abstract class Tweener : Tween
     {
+    }
+
+    public static class TweenExtensions
+    {
+        /// <summary>Stops the tween; a tween that was never made (null) is ignored, as DOTween does.</summary>
+        public static void Kill(this Tween t, bool complete = false) => t?.KillTween(complete);
     }
 
     /// <summary>Moves a value of type T from what the getter reads at start to the end value.</summary>

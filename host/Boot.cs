@@ -1,0 +1,125 @@
+// What Unity does before the first frame: the load-time methods, the boot scene's objects, the first scene.
+using System;
+using System.Linq;
+using System.Reflection;
+using AeLa.EasyFeedback;
+using HeathenEngineering.SteamworksIntegration;
+using Mirror;
+using pelverio;
+using UnityEngine;
+using UnityEngine.InputSystem;
+using UnityEngine.SceneManagement;
+
+/// <summary>The start as the game has it; tests call Start and then drive the frames and the handlers.</summary>
+public static class Boot
+{
+    public static Assembly GameAssembly => typeof(FinalSettings).Assembly;
+
+    /// <summary>The control scripts on the input object and the action map whose actions each receives.</summary>
+    static readonly (Type controls, string map)[] ControlMaps =
+    {
+        (typeof(Controls_MainMenu), Player_Input_Manager.STATIC_Action_Map_name_Main_Menu),
+        (typeof(Controls_Tutorial), Player_Input_Manager.STATIC_Action_Map_name_Tutorial),
+        (typeof(Controls_ShipBuilder), Player_Input_Manager.STATIC_Action_Map_name_Hangar),
+        (typeof(Controls_MapMaker), Player_Input_Manager.STATIC_Action_Map_name_Map_Editor),
+        (typeof(Controls_ServerList), Player_Input_Manager.STATIC_Action_Map_name_Server_List),
+        (typeof(Controls_MultiplayerLobby), Player_Input_Manager.STATIC_Action_Map_name_Multiplayer_Lobby),
+        (typeof(Controls_InGame), Player_Input_Manager.STATIC_Action_Map_name_In_Game_Controls),
+        (typeof(Controls_Always_Enabled), Player_Input_Manager.STATIC_Action_Map_name_Always_Enabled),
+        (typeof(Controls_DevInput), Player_Input_Manager.STATIC_Action_Map_name_Dev_Input),
+    };
+
+    /// <summary>Resets the engine and the game's singletons, then loads the main menu with the boot scene's objects (at the end of the next frame).</summary>
+    public static void Start()
+    {
+        NetworkManager.ResetStatics();
+        EngineLoop.Reset();
+        GameMaster.GM = null;
+        GameMaster.isRunningInBatchMode = false;
+        Player_Input_Manager.player_Input_Manager = null;
+        LocalizationMaster.LM = null;
+        EasyFeedback_Customized.easyFeedback_Customized = null;
+        SceneLoader.SharedAssets.Clear();
+        Scenes.Register();
+        RunRuntimeInitializeMethods();
+        // The boot objects load with the first scene, so their Start sees the main menu as the active scene.
+        Action mainMenu = SceneManager.SceneBuilders[FinalSettings.sceneName_mainMenu];
+        SceneManager.SceneBuilders[FinalSettings.sceneName_mainMenu] = () =>
+        {
+            SceneManager.SceneBuilders[FinalSettings.sceneName_mainMenu] = mainMenu;
+            BuildBootScene();
+            mainMenu();
+        };
+        SceneManager.LoadScene(FinalSettings.sceneName_mainMenu);
+    }
+
+    /// <summary>Start, then runs frames until the main menu has started.</summary>
+    public static void StartAndRun(int frames = 2)
+    {
+        Start();
+        EngineLoop.RunFrames(frames);
+    }
+
+    /// <summary>The live object of a type (active or not), as the scene holds it.</summary>
+    public static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>(true);
+
+    /// <summary>An action of the input asset, e.g. Action("Hangar", "Hangar_EscapeButton").</summary>
+    public static InputAction Action(string map, string action) =>
+        Find<PlayerInput>().actions.FindActionMap(map)?.FindAction(action) ?? throw new ArgumentException("no input action " + map + "/" + action);
+
+    static void BuildBootScene()
+    {
+        SceneLoader.SharedAssets.Add(CreateInputActions());
+        var scene = new SceneLoader();
+        scene.Add<GameMaster>();
+        NetworkMaster networkMaster = scene.Add<NetworkMaster>(typeof(NetworkObjectSyncManager));
+        networkMaster.prefab_NetworkRoomManagerExt = Scenes.NetworkRoomManagerPrefab();
+        GameObject lobby = scene.Add("SteamLobbyManager_Heathen", typeof(SteamLobbyManager_Heathen), typeof(LobbyManager), typeof(SteamEventCalls_Lobby));
+        LobbyManager lobbyManager = lobby.GetComponent<LobbyManager>();
+        SteamEventCalls_Lobby lobbyEvents = lobby.GetComponent<SteamEventCalls_Lobby>();
+        lobbyManager.evtCreated.AddListener(lobbyEvents.OnLobbyCreated);
+        lobbyManager.evtEnterSuccess.AddListener(lobbyEvents.OnLobbyEnterSuccess);
+        lobbyManager.evtEnterFailed.AddListener(lobbyEvents.OnLobbyEnterFailed);
+        lobbyManager.evtFound.AddListener(lobbyEvents.OnLobbyDataListEvent);
+        GameObject input = scene.Add("Player_Input_Manager", new[] { typeof(PlayerInput), typeof(Player_Input_Manager) }.Concat(ControlMaps.Select(c => c.controls)).ToArray());
+        input.GetComponent<PlayerInput>().actions = (InputActionAsset)SceneLoader.SharedAssets[0];
+        scene.Add<LocalizationMaster>();
+        EasyFeedback_Customized feedback = scene.Add<EasyFeedback_Customized>();
+        FeedbackForm form = scene.AddChild(feedback, "FeedbackForm", typeof(FeedbackForm)).GetComponent<FeedbackForm>();
+        form.Form = (RectTransform)scene.AddChild(form, "Form", typeof(RectTransform)).transform;
+        scene.Activate();
+    }
+
+    /// <summary>The input asset: the ten action maps, each control script's On-methods as the actions of its map.</summary>
+    static InputActionAsset CreateInputActions()
+    {
+        InputActionAsset asset = ScriptableObject.CreateInstance<InputActionAsset>();
+        asset.AddActionMap(Player_Input_Manager.STATIC_Action_Map_name_No_Input);
+        foreach (var (controls, mapName) in ControlMaps)
+        {
+            InputActionMap map = asset.AddActionMap(mapName);
+            foreach (MethodInfo m in controls.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                if (m.Name.StartsWith("On") && m.GetParameters().Select(p => p.ParameterType).SequenceEqual(new[] { typeof(InputValue) }))
+                    map.AddAction(m.Name.Substring(2));
+        }
+        return asset;
+    }
+
+    static readonly RuntimeInitializeLoadType[] LoadOrder =
+    {
+        RuntimeInitializeLoadType.SubsystemRegistration, RuntimeInitializeLoadType.AfterAssembliesLoaded,
+        RuntimeInitializeLoadType.BeforeSplashScreen, RuntimeInitializeLoadType.BeforeSceneLoad, RuntimeInitializeLoadType.AfterSceneLoad,
+    };
+
+    /// <summary>Runs every [RuntimeInitializeOnLoadMethod] of the game in Unity's order of load types.</summary>
+    public static void RunRuntimeInitializeMethods()
+    {
+        var methods = GameAssembly.GetTypes()
+            .SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            .Select(m => (method: m, attribute: m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>()))
+            .Where(p => p.attribute != null)
+            .OrderBy(p => Array.IndexOf(LoadOrder, p.attribute.loadType));
+        foreach (var p in methods)
+            p.method.Invoke(null, null);
+    }
+}
