@@ -87,6 +87,7 @@ public static class Boot
         EasyFeedback_Customized feedback = scene.Add<EasyFeedback_Customized>();
         FeedbackForm form = scene.AddChild(feedback, "FeedbackForm", typeof(FeedbackForm)).GetComponent<FeedbackForm>();
         form.Form = (RectTransform)scene.AddChild(form, "Form", typeof(RectTransform)).transform;
+        Scenes.SetField(feedback, "feedbackForm", form);
         scene.Activate();
     }
 

@@ -12,7 +12,7 @@ using Object = UnityEngine.Object;
 public sealed class SceneLoader
 {
     /// <summary>How deep placeholders get placeholders of their own (a scene's object is depth 0).</summary>
-    const int MaxDepth = 4;
+    const int MaxDepth = 6;
     const BindingFlags InstanceFields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
     /// <summary>Assets every scene shares (the input actions), used for a field of their type.</summary>
@@ -29,7 +29,7 @@ public sealed class SceneLoader
     readonly List<GameObject> roots = new List<GameObject>();
     readonly List<Component> sceneObjects = new List<Component>();
 
-    /// <summary>A root object holding the given components (and those their code reads from their own object), inactive until Activate.</summary>
+    /// <summary>A root object holding the given components (and what their code reads from their own object), inactive until Activate.</summary>
     public GameObject Add(string name, params Type[] components)
     {
         var go = new GameObject(name);
@@ -44,9 +44,7 @@ public sealed class SceneLoader
     /// <summary>A child of a scene object holding the given components (a scene object other objects may reference).</summary>
     public GameObject AddChild(Component parent, string name, params Type[] components)
     {
-        bool ui = parent.transform is RectTransform || components.Contains(typeof(RectTransform));
-        var go = new GameObject(name, ui ? new[] { typeof(RectTransform) } : Type.EmptyTypes);
-        go.transform.SetParent(parent.transform, false);
+        GameObject go = NewChild(parent.gameObject, name, components.Contains(typeof(RectTransform)));
         AddComponents(go, components, sceneObjects);
         return go;
     }
@@ -57,96 +55,142 @@ public sealed class SceneLoader
     static GameObject Prefab(string name, int depth, Type[] components)
     {
         GameObject prefab = EngineLoop.CreatePrefab(name, components.Where(typeof(Transform).IsAssignableFrom).DefaultIfEmpty(typeof(Transform)).ToArray());
-        AddComponents(prefab, components, null);
-        foreach (Component c in prefab.GetComponents<Component>()) Fill(c, prefab, depth, null);
+        var added = new List<Component>();
+        AddComponents(prefab, components, added);
+        foreach (Component c in added) Fill(c, c.gameObject, depth, null);
         return prefab;
     }
 
-    /// <summary>Fills the null references of every scene object, then activates the roots in the order they were added.</summary>
+    readonly List<Action<Component[]>> wiring = new List<Action<Component[]>>();
+
+    /// <summary>Wiring a placeholder can't guess, run on every component of type T in the scene once the references are filled.</summary>
+    public void Wire<T>(Action<T> wire) => wiring.Add(all => { foreach (T c in all.OfType<T>()) wire(c); });
+
+    /// <summary>Fills the null references of every scene object, runs the wiring, then activates the roots in the order they were added.</summary>
     public void Activate()
     {
+        foreach (Component c in sceneObjects.ToList()) Fill(c, c.gameObject, 0, this);
+        foreach (var wire in wiring) wire(roots.SelectMany(r => r.GetComponentsInChildren<Component>(true)).ToArray());
         foreach (Component c in sceneObjects.ToList()) Fill(c, c.gameObject, 0, this);
         foreach (GameObject root in roots) root.SetActive(true);
     }
 
-    /// <summary>Adds the components and, as the scene has them, every component their code gets from its own object.</summary>
+    static GameObject NewChild(GameObject parent, string name, bool ui)
+    {
+        var child = new GameObject(name, ui || parent.transform is RectTransform ? new[] { typeof(RectTransform) } : Type.EmptyTypes);
+        child.transform.SetParent(parent.transform, false);
+        return child;
+    }
+
+    /// <summary>Adds the components and, as the scene has them, what their code reads from their own object and its children.</summary>
     static void AddComponents(GameObject go, IEnumerable<Type> components, List<Component> added)
     {
         foreach (Type t in components)
         {
-            if (go.GetComponent(t) != null) continue;
+            if (typeof(Transform).IsAssignableFrom(t) || go.GetComponent(t) != null) continue;
             Component c = go.AddComponent(t);
-            added?.Add(c);
+            added.Add(c);
             if (c is TMPro.TMP_Text) go.AddComponent<I2.Loc.Localize>();
-            AddComponents(go, OwnComponentsRead(t), added);
+            Build(go, ObjectsRead(t, OwnObject), added);
         }
     }
 
-    static readonly Dictionary<Type, Dictionary<FieldInfo, HashSet<Type>>> s_Reads = new Dictionary<Type, Dictionary<FieldInfo, HashSet<Type>>>();
-
-    /// <summary>The components a class's code gets from its own object (GetComponent&lt;T&gt;(), transform.GetComponent&lt;T&gt;()).</summary>
-    static IEnumerable<Type> OwnComponentsRead(Type type) => ComponentsRead(type, null);
-
-    /// <summary>The components a class's code gets from the object a field holds (field.GetComponent&lt;T&gt;(), field.transform...);
-    /// with no field, from its own object. Read from the compiled code, so the placeholder carries what the code reads.</summary>
-    static IEnumerable<Type> ComponentsRead(Type type, FieldInfo field)
+    /// <summary>Makes the children the paths name ("1/0": child 0 of child 1) and puts on each object the components read from it.</summary>
+    static void Build(GameObject go, Dictionary<string, HashSet<Type>> paths, List<Component> added)
     {
-        if (type.Assembly != Boot.GameAssembly) return Type.EmptyTypes;
-        if (!s_Reads.TryGetValue(type, out var reads)) s_Reads[type] = reads = ScanReads(type);
-        return reads.TryGetValue(field ?? OwnObject, out HashSet<Type> found) ? found : (IEnumerable<Type>)Type.EmptyTypes;
+        foreach (var (path, types) in paths.OrderBy(p => p.Key.Length))
+        {
+            GameObject at = go;
+            foreach (int k in path.Split('/', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse))
+            {
+                while (at.transform.childCount <= k) NewChild(at, "child " + at.transform.childCount, types.Any(IsUI));
+                at = at.transform.GetChild(k).gameObject;
+            }
+            AddComponents(at, types, added);
+        }
     }
 
+    static readonly Dictionary<Type, Dictionary<FieldInfo, Dictionary<string, HashSet<Type>>>> s_Reads = new Dictionary<Type, Dictionary<FieldInfo, Dictionary<string, HashSet<Type>>>>();
     static readonly FieldInfo OwnObject = typeof(SceneLoader).GetField(nameof(roots), InstanceFields);
+    static readonly Dictionary<string, HashSet<Type>> Nothing = new Dictionary<string, HashSet<Type>>();
+
+    /// <summary>What a class's code reads from the object a field holds (or its own object): by child path, the components it
+    /// gets there (field.GetComponent&lt;T&gt;(), transform.GetChild(1).GetComponent&lt;T&gt;(), Instantiate(prefab).GetComponent&lt;T&gt;()).
+    /// Read from the compiled code, so a placeholder holds what the code reads.</summary>
+    static Dictionary<string, HashSet<Type>> ObjectsRead(Type type, FieldInfo field)
+    {
+        if (type.Assembly != Boot.GameAssembly) return Nothing;
+        if (!s_Reads.TryGetValue(type, out var reads)) s_Reads[type] = reads = ScanReads(type);
+        return reads.GetValueOrDefault(field, Nothing);
+    }
 
     static readonly Dictionary<short, OpCode> s_OpCodes = typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static)
         .Select(f => (OpCode)f.GetValue(null)).ToDictionary(o => o.Value);
 
-    /// <summary>Walks each method's IL, following which object (this, a field's object, a copy of a field's prefab kept in a local)
-    /// a GetComponent&lt;T&gt;() call reads from.</summary>
-    static Dictionary<FieldInfo, HashSet<Type>> ScanReads(Type type)
+    /// <summary>Walks each method's IL, following which object (this, a field's object, a prefab copy kept in a local, a child by
+    /// constant index) a GetComponent&lt;T&gt;() or GetChild(k) call reads from.</summary>
+    static Dictionary<FieldInfo, Dictionary<string, HashSet<Type>>> ScanReads(Type type)
     {
-        var reads = new Dictionary<FieldInfo, HashSet<Type>>();
+        var reads = new Dictionary<FieldInfo, Dictionary<string, HashSet<Type>>>();
+        void Read((FieldInfo root, string path) at, Type t)
+        {
+            if (!reads.TryGetValue(at.root, out var paths)) reads[at.root] = paths = new Dictionary<string, HashSet<Type>>();
+            if (!paths.TryGetValue(at.path, out HashSet<Type> set)) paths[at.path] = set = new HashSet<Type>();
+            if (t != null) set.Add(t);
+        }
         const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-        foreach (MethodBase m in type.GetMethods(all).Cast<MethodBase>().Concat(type.GetConstructors(all)))
+        MethodBase[] methods = type.GetMethods(all).Cast<MethodBase>().Concat(type.GetConstructors(all)).ToArray();
+        // A field the code fills from a child (rt = transform.GetChild(1).GetComponent<RectTransform>()) stands for that child.
+        var aliases = new Dictionary<FieldInfo, (FieldInfo, string)>();
+        foreach (MethodBase m in methods.Concat(methods))
         {
             byte[] il = m.GetMethodBody()?.GetILAsByteArray();
-            var locals = new Dictionary<int, FieldInfo>();
-            FieldInfo source = null, firstField = null;
-            bool afterThis = false;
+            var locals = new Dictionary<int, (FieldInfo, string)>();
+            (FieldInfo root, string path)? source = null;
+            FieldInfo firstField = null;
+            int? constant = null;
             for (int i = 0; il != null && i < il.Length;)
             {
                 OpCode op = il[i] == 0xFE ? s_OpCodes[(short)(0xFE00 | il[i + 1])] : s_OpCodes[il[i]];
                 int at = i + op.Size;
                 i = at + OperandSize(op, il, at);
-                FieldInfo next = null;
-                bool wasThis = afterThis;
-                afterThis = op == OpCodes.Ldarg_0 && !m.IsStatic;
-                if (afterThis) next = OwnObject;
-                else if (op == OpCodes.Ldfld && wasThis && TryResolveField(m, BitConverter.ToInt32(il, at)) is FieldInfo f && typeof(Object).IsAssignableFrom(f.FieldType))
-                    firstField ??= next = f;
-                else if (LocalIndex(op, il, at) is int load && op.Name.StartsWith("ldloc")) next = locals.GetValueOrDefault(load);
-                else if (LocalIndex(op, il, at) is int store) { if (source != null) locals[store] = source; firstField = null; }
+                (FieldInfo, string)? next = null;
+                int? pushed = op.Name.StartsWith("ldc.i4") ? (op.OperandType == OperandType.InlineNone ? (op.Name.EndsWith("m1") ? -1 : op.Name[^1] - '0')
+                    : op.OperandType == OperandType.ShortInlineI ? (sbyte)il[at] : BitConverter.ToInt32(il, at)) : null;
+                if (op == OpCodes.Ldarg_0 && !m.IsStatic) next = (OwnObject, "");
+                else if (op == OpCodes.Ldfld && source?.root == OwnObject && source?.path == "" && TryResolveField(m, BitConverter.ToInt32(il, at)) is FieldInfo f
+                    && typeof(Object).IsAssignableFrom(f.FieldType))
+                {
+                    firstField ??= f;
+                    next = aliases.TryGetValue(f, out var alias) ? alias : (f, "");
+                }
+                else if (pushed != null) next = source;
+                else if (LocalIndex(op, il, at) is int load && op.Name.StartsWith("ldloc")) next = locals.TryGetValue(load, out var held) ? held : null;
+                else if (LocalIndex(op, il, at) is int store) { if (source != null) locals[store] = source.Value; firstField = null; }
                 else if (op == OpCodes.Call || op == OpCodes.Callvirt)
                 {
                     MethodBase called = Resolve(m, il, at - op.Size);
-                    if (called?.Name == "Instantiate") next = firstField;
-                    else if (called?.Name == "get_transform" || called?.Name == "get_gameObject") next = source;
+                    string name = called?.Name;
+                    if (name == "Instantiate" && firstField != null) next = (firstField, "");
+                    else if (name == "get_transform" || name == "get_gameObject") next = source;
+                    else if (name == "GetChild" && constant >= 0 && source != null) next = (source.Value.root, source.Value.path + "/" + constant);
                     else if (called is MethodInfo g && g.IsGenericMethod && g.GetParameters().Length == 0 && source != null
-                        && (g.Name == "GetComponent" || g.Name == "GetComponentInChildren"))
+                        && (name == "GetComponent" || name == "GetComponentInChildren"))
                     {
                         Type t = g.GetGenericArguments()[0];
                         t = Concrete.TryGetValue(t, out Type c) ? c : t;
-                        if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !typeof(Transform).IsAssignableFrom(t) && (source != OwnObject || t != type))
-                        {
-                            if (!reads.TryGetValue(source, out HashSet<Type> set)) reads[source] = set = new HashSet<Type>();
-                            set.Add(t);
-                        }
+                        bool ok = typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && (source.Value.root != OwnObject || source.Value.path != "" || t != type);
+                        Read(source.Value, ok && (!typeof(Transform).IsAssignableFrom(t) || t == typeof(RectTransform)) ? t : null);
                         next = source;
                     }
                     if (called is MethodInfo v && v.ReturnType == typeof(void)) firstField = null;
                 }
-                else if (op == OpCodes.Stfld || op == OpCodes.Pop || op.FlowControl != FlowControl.Next) firstField = null;
+                else if (op == OpCodes.Stfld && source?.path.Length > 0 && TryResolveField(m, BitConverter.ToInt32(il, at)) is FieldInfo target && target.DeclaringType == type)
+                    aliases[target] = source.Value;
+                if (op == OpCodes.Stfld || op == OpCodes.Pop || op.FlowControl != FlowControl.Next) firstField = null;
+                if (next?.Item2.Length > 0) Read(next.Value, null);
                 source = next;
+                constant = pushed;
             }
         }
         return reads;
@@ -176,7 +220,6 @@ public sealed class SceneLoader
     /// <summary>The method a call or callvirt at this IL offset calls, if there is one.</summary>
     static MethodBase Resolve(MethodBase m, byte[] il, int at)
     {
-        if (at < 0 || at + 4 >= il.Length || (il[at] != 0x28 && il[at] != 0x6F)) return null;
         try { return m.Module.ResolveMethod(BitConverter.ToInt32(il, at + 1), GenericArguments(m.DeclaringType), m.IsGenericMethod ? m.GetGenericArguments() : null); }
         catch (ArgumentException) { return null; }
     }
@@ -203,6 +246,8 @@ public sealed class SceneLoader
             {
                 object current = f.GetValue(target);
                 if (current != null && !(current is Object o && !o)) continue;
+                // A public field of a project component is the code's own reference, set while it runs; the inspector sets the others.
+                if (!f.IsDefined(typeof(SerializeField)) && f.FieldType.Assembly == Boot.GameAssembly && typeof(Component).IsAssignableFrom(f.FieldType)) continue;
                 // A class's only field of a project type is the scene's object of that type; several fields of one type are several objects.
                 bool single = fields.Count(g => g.FieldType == f.FieldType) == 1;
                 object value = Placeholder(f.FieldType, f, owner, depth, scene, single);
@@ -214,7 +259,6 @@ public sealed class SceneLoader
     /// <summary>What the scene file holds for a field of this type: a scene object, a blank asset, a child carrying the component.</summary>
     static object Placeholder(Type type, FieldInfo field, GameObject owner, int depth, SceneLoader scene, bool share)
     {
-        string fieldName = field.Name;
         if (type == typeof(string)) return "";
         if (type.IsArray) return type.GetArrayRank() == 1 && !type.GetElementType().IsArray ? Array.CreateInstance(type.GetElementType(), 0) : null;
         if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
@@ -230,53 +274,62 @@ public sealed class SceneLoader
         }
         Object shared = SharedAssets.FirstOrDefault(type.IsInstanceOfType);
         if (shared != null) return shared;
-        bool component = typeof(Component).IsAssignableFrom(type), prefab = fieldName.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
-        if (component && !typeof(Transform).IsAssignableFrom(type) && !prefab)
+        bool component = typeof(Component).IsAssignableFrom(type) && !typeof(Transform).IsAssignableFrom(type);
+        bool prefab = field.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
+        if (typeof(Component).IsAssignableFrom(type) || type == typeof(GameObject))
         {
-            Component found = owner.GetComponent(type) ?? (share ? scene?.sceneObjects.FirstOrDefault(type.IsInstanceOfType) : null);
-            if (found == null && share && scene != null && type.Assembly == Boot.GameAssembly)
-                found = Object.FindObjectsOfType(type).Cast<Component>().FirstOrDefault(c => c.gameObject.scene.name == "DontDestroyOnLoad");
-            if (found != null) return found;
-        }
-        type = Concrete.TryGetValue(type, out Type concrete) ? concrete : type;
-        if (type.IsAbstract || (depth >= MaxDepth && (component || type == typeof(GameObject)))) return null;
-        if (component || type == typeof(GameObject))
-        {
-            Type[] carried = Carried(type, field);
-            bool ui = type == typeof(RectTransform) || owner.transform is RectTransform || carried.Any(IsUI);
-            if (prefab) return Unwrap(Prefab(fieldName, depth + 1, (ui ? new[] { typeof(RectTransform) } : Type.EmptyTypes).Concat(carried).ToArray()), type);
-            // An object field whose code reads a project component is the scene's object holding it.
-            Component holder = component && !typeof(Transform).IsAssignableFrom(type) ? null : carried.Where(t => t.Assembly == Boot.GameAssembly)
-                .Select(t => scene?.sceneObjects.FirstOrDefault(t.IsInstanceOfType)).FirstOrDefault(c => c != null);
-            if (holder != null) return Unwrap(holder.gameObject, type);
-            var child = new GameObject(fieldName, ui ? new[] { typeof(RectTransform) } : Type.EmptyTypes);
-            child.transform.SetParent(owner.transform, false);
+            var read = new Dictionary<string, HashSet<Type>>(ObjectsRead(field.DeclaringType, field));
+            read[""] = new HashSet<Type>((component ? new[] { type } : Type.EmptyTypes).Concat(read.GetValueOrDefault("") ?? Enumerable.Empty<Type>()));
+            if (!prefab)
+            {
+                // An object whose code reads another project component from it is the scene's object holding that component.
+                Component holder = read[""].Where(t => t.Assembly == Boot.GameAssembly && t != type)
+                    .Select(t => scene?.sceneObjects.FirstOrDefault(t.IsInstanceOfType)).FirstOrDefault(c => c != null);
+                if (holder != null)
+                {
+                    var more = new List<Component>();
+                    AddComponents(holder.gameObject, read[""].Select(t => Concrete.GetValueOrDefault(t, t)), more);
+                    foreach (Component c in more) Fill(c, c.gameObject, depth + 1, scene);
+                    return Unwrap(holder.gameObject, type);
+                }
+                Component found = component ? owner.GetComponent(type) : null;
+                if (found == null && component && share && scene != null && type.Assembly == Boot.GameAssembly)
+                    found = scene.sceneObjects.FirstOrDefault(type.IsInstanceOfType)
+                        ?? Object.FindObjectsOfType(type).Cast<Component>().FirstOrDefault(c => c.gameObject.scene.name == "DontDestroyOnLoad");
+                if (found != null) return found;
+            }
+            type = Concrete.GetValueOrDefault(type, type);
+            if (type.IsAbstract || depth >= MaxDepth) return null;
+            read[""] = new HashSet<Type>(read[""].Select(t => Concrete.GetValueOrDefault(t, t)));
+            bool ui = type == typeof(RectTransform) || owner.transform is RectTransform || read[""].Any(IsUI);
+            if (prefab) return Unwrap(Prefab(field.Name, depth + 1, (ui ? new[] { typeof(RectTransform) } : Type.EmptyTypes).Concat(read[""]).ToArray()), type);
+            GameObject child = NewChild(owner, field.Name, ui);
             var added = new List<Component>();
-            AddComponents(child, carried, added);
+            Build(child, read, added);
             if (share && scene != null && type.Assembly == Boot.GameAssembly) scene.sceneObjects.AddRange(added);
-            foreach (Component c in added) Fill(c, child, depth + 1, scene);
+            foreach (Component c in added) Fill(c, c.gameObject, depth + 1, scene);
             return Unwrap(child, type);
         }
+        if (type.IsAbstract) return null;
         if (typeof(ScriptableObject).IsAssignableFrom(type))
         {
             ScriptableObject so = ScriptableObject.CreateInstance(type);
-            so.name = fieldName;
+            so.name = field.Name;
             if (share && type.Assembly == Boot.GameAssembly) SharedAssets.Add(so);
             Fill(so, owner, depth + 1, null);
             return so;
         }
         if (type == typeof(Texture2D) || type == typeof(Texture)) return new Texture2D(1, 1);
-        if (type == typeof(Sprite)) return Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));
+        if (type == typeof(Sprite)) return BlankSprite();
         return type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
             ? Activator.CreateInstance(type, true) : null;
     }
 
-    /// <summary>The components a placeholder for this field carries: the field's class and what the code reads from it.</summary>
-    static Type[] Carried(Type type, FieldInfo field) =>
-        (typeof(Component).IsAssignableFrom(type) && !typeof(Transform).IsAssignableFrom(type) ? new[] { type } : Type.EmptyTypes)
-        .Concat(ComponentsRead(field.DeclaringType, field)).Distinct().ToArray();
+    public static Sprite BlankSprite() => Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));
 
-    static bool IsUI(Type t) => (t.Namespace ?? "").StartsWith("UnityEngine.UI") || t.Namespace == "TMPro";
+    /// <summary>Whether an object holding this component is a UI object (has a RectTransform).</summary>
+    static bool IsUI(Type t) => (t.Namespace ?? "").StartsWith("UnityEngine.UI") || t.Namespace == "TMPro" || t == typeof(RectTransform)
+        || ObjectsRead(t, OwnObject).TryGetValue("", out HashSet<Type> own) && own.Contains(typeof(RectTransform));
 
     static object Unwrap(GameObject go, Type type) =>
         type == typeof(GameObject) ? go : typeof(Transform).IsAssignableFrom(type) ? go.transform : (object)go.GetComponent(type);

@@ -1,5 +1,8 @@
 // What each scene holds: the managers its code reads, built through SceneLoader when SceneManager loads the scene.
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using Mirror;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -9,8 +12,20 @@ public static class Scenes
 {
     public static void Register()
     {
-        Add(FinalSettings.sceneName_mainMenu, typeof(MainMenu), typeof(MapStorageManager));
-        Add(FinalSettings.sceneName_shipBuilder, typeof(ShipBuilderManager), typeof(ShipStorageManager));
+        Add(FinalSettings.sceneName_mainMenu, scene =>
+        {
+            scene.Add<MainMenu>();
+            scene.Add<MapStorageManager>();
+            // The background options list their art: one blank background and foreground.
+            scene.Wire<Options_Video_BackgroundSettings>(options =>
+            {
+                foreach (string list in new[] { "list_MainBackgrounds_ImagePreview", "list_ForegroundBackgrounds_ImagePreview" })
+                    ((List<Sprite>)GetField(options, list)).Add(SceneLoader.BlankSprite());
+                foreach (string list in new[] { "list_backgroundPreviewNames", "list_foregroundPreviewNames" })
+                    ((List<string>)GetField(options, list)).Add("Blank");
+            });
+        });
+        Add(FinalSettings.sceneName_shipBuilder, ShipBuilder);
         Add(FinalSettings.sceneName_mapMakerScene, typeof(MapMakerManager), typeof(MapMakerUIManager), typeof(MapStorageManager), typeof(GameManager));
         Add(FinalSettings.sceneName_serverList, typeof(ServerListManager));
         Add(FinalSettings.sceneName_multiplayerLobby, typeof(MultiplayerLobbyManager), typeof(MapStorageManager));
@@ -18,6 +33,37 @@ public static class Scenes
         Add(FinalSettings.sceneName_testShipScene, typeof(GameManager));
         Add(FinalSettings.sceneName_tutorial, typeof(pelverio.TutorialManager), typeof(GameManager));
     }
+
+    /// <summary>The hangar: the manager with its inventory (a group per inventory type, sixteen block slots) and the
+    /// building grid with its two mirroring tools two levels under it, as their code finds them.</summary>
+    static void ShipBuilder(SceneLoader scene)
+    {
+        ShipBuilderManager manager = scene.Add<ShipBuilderManager>();
+        scene.Add<ShipStorageManager>();
+        ShipBuilder_BuildingGridManager grid = scene.AddChild(manager, "BuildingGrid", typeof(RectTransform), typeof(Canvas), typeof(ShipBuilder_BuildingGridManager)).GetComponent<ShipBuilder_BuildingGridManager>();
+        Component tools = scene.AddChild(grid, "MirroringTools", typeof(RectTransform)).transform;
+        foreach (string axis in new[] { "vertical", "horizontal" })
+            SetField(grid, "gridMirroringTool_" + axis, scene.AddChild(tools, "GridMirroringTool_" + axis, typeof(GridMirroringTool)).GetComponent<GridMirroringTool>());
+        ShipBuilderInventory inventory = scene.AddChild(manager, "Canvas_Inventory", typeof(RectTransform), typeof(Canvas), typeof(ShipBuilderInventory)).GetComponent<ShipBuilderInventory>();
+        var groups = new List<ShipBuilder_InventoryGroup>();
+        foreach (InventoryGroupType type in Enum.GetValues(typeof(InventoryGroupType)))
+        {
+            ShipBuilder_InventoryGroup group = scene.AddChild(inventory, "InventoryGroup_" + type, typeof(ShipBuilder_InventoryGroup)).GetComponent<ShipBuilder_InventoryGroup>();
+            group.inventoryGroupNumber = type;
+            group.list_shipBlockInts = BlockSettingsMainBlocks().Where(b => BlockSettings.getBlockID_inventoryGroupNumber(b) == type)
+                .Concat(Enumerable.Repeat(BlockSettings.empty, 16)).Take(16).ToList();
+            groups.Add(group);
+        }
+        SetField(inventory, "list_ShipBuilder_InventoryGroups", groups);
+        InventoryBlocksManager blocks = scene.AddChild(inventory, "InventoryBlocks", typeof(InventoryBlocksManager)).GetComponent<InventoryBlocksManager>();
+        for (int i = 0; i < 16; i++) scene.AddChild(blocks, "InventoryBlock " + i, typeof(ShipBuilder_InventoryBlock));
+        SetField(inventory, "inventoryBlocksManager", blocks);
+    }
+
+    /// <summary>The blocks BlockSettings names, main blocks only (a filler block belongs to a bigger block).</summary>
+    static IEnumerable<short> BlockSettingsMainBlocks() => typeof(BlockSettings).GetFields(BindingFlags.Public | BindingFlags.Static)
+        .Where(f => f.FieldType == typeof(short)).Select(f => (short)f.GetValue(null))
+        .Where(b => b > 0 && BlockSettings.getMainBlockInt_from_fillerBlockInt(b) == b).Distinct().OrderBy(b => b);
 
     /// <summary>A scene of one root object per given class, in that order.</summary>
     static void Add(string sceneName, params Type[] managers) => Add(sceneName, scene =>
@@ -46,7 +92,9 @@ public static class Scenes
         return prefab;
     }
 
+    static object GetField(object target, string field) => target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
+
     /// <summary>Sets an inspector field the placeholders can't guess.</summary>
     public static void SetField(object target, string field, object value) =>
-        target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 }
