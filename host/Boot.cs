@@ -30,16 +30,11 @@ public static class Boot
     };
 
     /// <summary>Resets the engine and the game's singletons, then loads the main menu with the boot scene's objects (at the end of the next frame).</summary>
-    public static void Start()
+    /// <param name="seed">Where the random generator starts: Unity seeds it anew at each launch, the stand-in with 0 so runs repeat.</param>
+    public static void Start(int seed = 0)
     {
-        NetworkManager.ResetStatics();
-        EngineLoop.Reset();
-        GameMaster.GM = null;
-        GameMaster.isRunningInBatchMode = false;
-        Player_Input_Manager.player_Input_Manager = null;
-        LocalizationMaster.LM = null;
-        EasyFeedback_Customized.easyFeedback_Customized = null;
-        SceneLoader.SharedAssets.Clear();
+        Stop();
+        UnityEngine.Random.InitState(seed);
         Scenes.Register();
         RunRuntimeInitializeMethods();
         // The boot objects load with the first scene, so their Start sees the main menu as the active scene.
@@ -53,10 +48,23 @@ public static class Boot
         SceneManager.LoadScene(FinalSettings.sceneName_mainMenu);
     }
 
-    /// <summary>Start, then runs frames until the main menu has started.</summary>
-    public static void StartAndRun(int frames = 2)
+    /// <summary>Destroys everything and clears the engine's and the game's singletons (a test's end, or before a restart).</summary>
+    public static void Stop()
     {
-        Start();
+        NetworkManager.ResetStatics();
+        EngineLoop.Reset();
+        GameMaster.GM = null;
+        GameMaster.isRunningInBatchMode = false;
+        Player_Input_Manager.player_Input_Manager = null;
+        LocalizationMaster.LM = null;
+        EasyFeedback_Customized.easyFeedback_Customized = null;
+        SceneLoader.SharedAssets.Clear();
+    }
+
+    /// <summary>Start, then runs frames until the main menu has started.</summary>
+    public static void StartAndRun(int frames = 2, int seed = 0)
+    {
+        Start(seed);
         EngineLoop.RunFrames(frames);
     }
 

@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The start-up job: the game started in an empty folder makes its data folders and the combat-selection file, and at
+/// the next start a ship file whose id another file already has gets a new id and is saved again.
+/// </summary>
+public class StartupTests : IDisposable
+{
+    private readonly string previousDirectory = Directory.GetCurrentDirectory();
+    private readonly string workDirectory = Directory.CreateTempSubdirectory("startup-").FullName;
+
+    public StartupTests()
+    {
+        Directory.SetCurrentDirectory(workDirectory);
+    }
+
+    public void Dispose()
+    {
+        Boot.Stop();
+        Directory.SetCurrentDirectory(previousDirectory);
+        Directory.Delete(workDirectory, true);
+    }
+
+    [Fact]
+    public void EmptyFolderGetsTheDataFoldersAndACopiedShipGetsANewIdAtTheNextStart()
+    {
+        Boot.StartAndRun();
+
+        foreach (string folder in new[] { "Ships", "Ships/Downloads", "Ships/Custom ships", "Maps", "Maps/Downloads", "Maps/Custom maps" })
+            Assert.True(Directory.Exists(folder), folder);
+        Assert.True(File.Exists("Ships/ShipsSelectedForCombat.selectedShips1"));
+
+        // A ship made in the hangar, then a copy of its file (the same ship id) under another name.
+        GameMaster.GM.getMainMenuManager().OnClick_Hangar();
+        EngineLoop.RunFrames(3);
+        Boot.Find<ShipStorageManager>().OnClick_CreateNewShip(null);
+        string original = Path.GetFullPath("Ships/Custom ships/CustomShip1.ship1"), copy = Path.GetFullPath("Ships/Custom ships/Copy.ship1");
+        File.Copy(original, copy);
+        Assert.Equal(ShipId(original), ShipId(copy));
+
+        Boot.StartAndRun(seed: 1);
+
+        Assert.NotEqual(ShipId(original), ShipId(copy));
+        Assert.Equal(copy, ShipStorageManager_ShipFileManager.DICTIONARY_ALL_SHIP_IDs_FULL_FILE_PATH[ShipId(copy)]);
+        Assert.Equal(original, ShipStorageManager_ShipFileManager.DICTIONARY_ALL_SHIP_IDs_FULL_FILE_PATH[ShipId(original)]);
+    }
+
+    private static ulong ShipId(string file) => ShipStorageManager_ShipFileManager.Get_SavedShip_v1_from_full_file_path(file).shipID;
+}
