@@ -14,11 +14,6 @@ namespace AeLa.EasyFeedback
         public string Title = "";
         public readonly List<KeyValuePair<string, string>> Sections = new List<KeyValuePair<string, string>>();
 
-        public void AddSection(string title, string text)
-        {
-            Sections.Add(new KeyValuePair<string, string>(title, text));
-        }
-
         public override string ToString()
         {
             StringBuilder text = new StringBuilder();
