@@ -76,7 +76,7 @@ namespace DG.Tweening
             {
                 completed = true;
                 onComplete?.Invoke();
-                if (autoKill && parent == null) Kill();
+                if (autoKill && parent == null) KillTween();
             }
         }
 
@@ -89,7 +89,7 @@ namespace DG.Tweening
             Goto(fullDuration);
         }
 
-        public void Kill(bool complete = false)
+        internal void KillTween(bool complete = false)
         {
             if (!active) return;
             if (complete) Complete();
@@ -99,6 +99,12 @@ namespace DG.Tweening
             if (this is Sequence sequence) sequence.KillChildren();
             onKill?.Invoke();
         }
+    }
+
+    public static class TweenExtensions
+    {
+        /// <summary>Stops the tween; a tween that was never made (null) is ignored, as DOTween does.</summary>
+        public static void Kill(this Tween tween, bool complete = false) => tween?.KillTween(complete);
     }
 
     public abstract class Tweener : Tween
@@ -191,7 +197,7 @@ namespace DG.Tweening
 
         internal void KillChildren()
         {
-            foreach (var (_, tween) in children) tween.Kill();
+            foreach (var (_, tween) in children) tween.KillTween();
         }
     }
 
@@ -253,7 +259,7 @@ namespace DG.Tweening
             foreach (Tween tween in playing.ToArray())
             {
                 if (!Equals(tween.target, targetOrId)) continue;
-                tween.Kill(complete);
+                tween.KillTween(complete);
                 count++;
             }
             return count;
