@@ -22,6 +22,12 @@ public class ProjectileBase : NetworkBehaviour
     [SyncVar] public ulong ownerPlayerID;
     #endregion
 
+    /// <summary>
+    /// The netId the projectile is listed under in ProjectileManager; the identity's own netId is
+    /// cleared when it is unspawned, before OnDestroy.
+    /// </summary>
+    public uint netId_listed;
+
     private List<Collider2D> list_ProjectileColliders;
     private Rigidbody2D rigidBody;
     private ShipFixture_Weapon shipFixture_Weapon;

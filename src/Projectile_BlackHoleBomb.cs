@@ -19,7 +19,8 @@ public class Projectile_BlackHoleBomb : NetworkBehaviour, IProjectile
         GetComponent<Rigidbody2D>().drag = GameSettingsManager.getCurrentGameSettings().weapon_BlackHoleBomb.projectile_linear_drag;
 
         ProjectileManager.addProjectile_BlackHoleBomb_to_list(this);
-        ProjectileManager.dictionary_Projectile_BlackHoleBomb_netID[netId] = this;
+        projectileBase.netId_listed = projectileBase.netId;
+        ProjectileManager.dictionary_Projectile_BlackHoleBomb_netID[projectileBase.netId_listed] = this;
     }
 
     public void init_server(ulong ownerPlayerID, float projectile_velocity, Vector2 shipVelocity, float angleInDegrees)
@@ -75,7 +76,7 @@ public class Projectile_BlackHoleBomb : NetworkBehaviour, IProjectile
     {
         isDestroyed = true;
         ProjectileManager.list_active_projectile_BlackHoleBomb.Remove(this);
-        ProjectileManager.dictionary_Projectile_BlackHoleBomb_netID.Remove(netId);
+        ProjectileManager.dictionary_Projectile_BlackHoleBomb_netID.Remove(projectileBase.netId_listed);
         if (projectileBase.getShipProjectileManager() != null)
         {
             projectileBase.getShipProjectileManager().remove_Projectile_BlackHoleBomb(this);

@@ -39,7 +39,8 @@ public class Projectile_ChargedLaserBeam : MonoBehaviour, IProjectile
         projectile_ChargedLaserBeam_Visuals.initProjectileVisuals(beamStartPosition, beamStartPosition + (Vector2)transform.up * beamLength);
 
         ProjectileManager.addProjectile_ChargedLaserBeam_to_list(this);
-        ProjectileManager.dictionary_Projectile_ChargedLaserBeam_netID[projectileBase.netId] = this;
+        projectileBase.netId_listed = projectileBase.netId;
+        ProjectileManager.dictionary_Projectile_ChargedLaserBeam_netID[projectileBase.netId_listed] = this;
     }
 
     public void init_server(ulong ownerPlayerID, short teamNumber)
@@ -75,7 +76,7 @@ public class Projectile_ChargedLaserBeam : MonoBehaviour, IProjectile
     {
         isDestroyed = true;
         ProjectileManager.list_active_projectile_ChargedLaserBeam.Remove(this);
-        ProjectileManager.dictionary_Projectile_ChargedLaserBeam_netID.Remove(projectileBase.netId);
+        ProjectileManager.dictionary_Projectile_ChargedLaserBeam_netID.Remove(projectileBase.netId_listed);
         if (projectileBase.getShipProjectileManager() != null)
         {
             projectileBase.getShipProjectileManager().remove_Projectile_ChargedLaserBeam(this);

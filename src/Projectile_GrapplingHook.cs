@@ -39,7 +39,8 @@ public class Projectile_GrapplingHook : NetworkBehaviour, IProjectile
     private void Start()
     {
         ProjectileManager.addProjectile_GrapplingHook_to_list(this);
-        ProjectileManager.dictionary_Projectile_GrapplingHook_netID[netId] = this;
+        projectileBase.netId_listed = projectileBase.netId;
+        ProjectileManager.dictionary_Projectile_GrapplingHook_netID[projectileBase.netId_listed] = this;
     }
 
     /// <summary>
@@ -302,7 +303,7 @@ public class Projectile_GrapplingHook : NetworkBehaviour, IProjectile
         grapplingHookState = Enum_GrapplingHookState.Not_active;
 
         ProjectileManager.list_active_projectile_GrapplingHook.Remove(this);
-        ProjectileManager.dictionary_Projectile_GrapplingHook_netID.Remove(netId);
+        ProjectileManager.dictionary_Projectile_GrapplingHook_netID.Remove(projectileBase.netId_listed);
         if (projectileBase.getShipProjectileManager() != null)
         {
             projectileBase.getShipProjectileManager().remove_Projectile_GrapplingHook(this);

@@ -21,7 +21,8 @@ public class Projectile_IONCannon : NetworkBehaviour, IProjectile
     private void Start()
     {
         ProjectileManager.addProjectile_IONCannon_to_list(this);
-        ProjectileManager.dictionary_Projectile_IONCannon_netID[netId] = this;
+        projectileBase.netId_listed = projectileBase.netId;
+        ProjectileManager.dictionary_Projectile_IONCannon_netID[projectileBase.netId_listed] = this;
     }
 
     public void init_server(ulong ownerPlayerID, float projectile_velocity, float angleInDegrees)
@@ -96,7 +97,7 @@ public class Projectile_IONCannon : NetworkBehaviour, IProjectile
     {
         isDestroyed = true;
         ProjectileManager.list_active_projectile_IONCannon.Remove(this);
-        ProjectileManager.dictionary_Projectile_IONCannon_netID.Remove(netId);
+        ProjectileManager.dictionary_Projectile_IONCannon_netID.Remove(projectileBase.netId_listed);
         if (projectileBase.getShipProjectileManager() != null)
         {
             projectileBase.getShipProjectileManager().remove_Projectile_IONCannon(this);

@@ -19,7 +19,8 @@ public class Projectile_LaserGun : MonoBehaviour, IProjectile
     private void Start()
     {
         ProjectileManager.addProjectile_BurstLaser_to_list(this);
-        ProjectileManager.dictionary_Projectile_LaserGun_netID[projectileBase.netId] = this;
+        projectileBase.netId_listed = projectileBase.netId;
+        ProjectileManager.dictionary_Projectile_LaserGun_netID[projectileBase.netId_listed] = this;
     }
 
     public void init_server(ulong ownerPlayerID, float projectile_velocity, float angleInDegrees)
@@ -74,7 +75,7 @@ public class Projectile_LaserGun : MonoBehaviour, IProjectile
     {
         isDestroyed = true;
         ProjectileManager.list_active_projectile_burstLaser.Remove(this);
-        ProjectileManager.dictionary_Projectile_LaserGun_netID.Remove(projectileBase.netId);
+        ProjectileManager.dictionary_Projectile_LaserGun_netID.Remove(projectileBase.netId_listed);
         if (projectileBase.getShipProjectileManager() != null)
         {
             projectileBase.getShipProjectileManager().remove_Projectile_BurstLaser(this);

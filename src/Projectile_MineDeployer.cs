@@ -47,12 +47,14 @@ public class Projectile_MineDeployer : NetworkBehaviour, IProjectile
         if (mine_type == Enum_Projectile_MineDeployer_Type.Mine_HE)
         {
             ProjectileManager.addProjectile_MineDeployer_HE_to_list(this);
-            ProjectileManager.dictionary_Projectile_MineDeployer_HE_netID[netId] = this;
+            projectileBase.netId_listed = projectileBase.netId;
+            ProjectileManager.dictionary_Projectile_MineDeployer_HE_netID[projectileBase.netId_listed] = this;
         }
         else
         {
             ProjectileManager.addProjectile_MineDeployer_ION_to_list(this);
-            ProjectileManager.dictionary_Projectile_MineDeployer_ION_netID[netId] = this;
+            projectileBase.netId_listed = projectileBase.netId;
+            ProjectileManager.dictionary_Projectile_MineDeployer_ION_netID[projectileBase.netId_listed] = this;
         }
     }
 
@@ -290,13 +292,13 @@ public class Projectile_MineDeployer : NetworkBehaviour, IProjectile
         if (mine_type == Enum_Projectile_MineDeployer_Type.Mine_HE)
         {
             ProjectileManager.list_active_projectile_MineDeployer_HE.Remove(this);
-            ProjectileManager.dictionary_Projectile_MineDeployer_HE_netID.Remove(netId);
+            ProjectileManager.dictionary_Projectile_MineDeployer_HE_netID.Remove(projectileBase.netId_listed);
             if (shipProjectileManager != null) shipProjectileManager.remove_Projectile_MineDeployer_HE(this);
         }
         else
         {
             ProjectileManager.list_active_projectile_MineDeployer_ION.Remove(this);
-            ProjectileManager.dictionary_Projectile_MineDeployer_ION_netID.Remove(netId);
+            ProjectileManager.dictionary_Projectile_MineDeployer_ION_netID.Remove(projectileBase.netId_listed);
             if (shipProjectileManager != null) shipProjectileManager.remove_Projectile_MineDeployer_ION(this);
         }
     }

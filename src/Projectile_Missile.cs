@@ -27,7 +27,8 @@ public class Projectile_Missile : NetworkBehaviour, IProjectile
     private void Start()
     {
         ProjectileManager.addProjectile_Missile_to_list(this);
-        ProjectileManager.dictionary_Projectile_Missile_netID[netId] = this;
+        projectileBase.netId_listed = projectileBase.netId;
+        ProjectileManager.dictionary_Projectile_Missile_netID[projectileBase.netId_listed] = this;
     }
 
     public void init_server(ulong ownerPlayerID, float projectile_velocity, Vector2 shipVelocity, float angleInDegrees)
@@ -108,7 +109,7 @@ public class Projectile_Missile : NetworkBehaviour, IProjectile
     {
         isDestroyed = true;
         ProjectileManager.list_active_projectile_missile.Remove(this);
-        ProjectileManager.dictionary_Projectile_Missile_netID.Remove(netId);
+        ProjectileManager.dictionary_Projectile_Missile_netID.Remove(projectileBase.netId_listed);
         if (projectileBase.getShipProjectileManager() != null)
         {
             projectileBase.getShipProjectileManager().remove_Projectile_Missile(this);

@@ -86,6 +86,11 @@ public class Ship : NetworkBehaviour
     private List<ShipFixture> list_BOT_extra_shipFixtures = new List<ShipFixture>();
     private Bot_Entity_Drone bot_Entity_Drone;
 
+    /// <summary>
+    /// The netId the ship is listed under; the identity's own netId is cleared when it is
+    /// unspawned, before OnDestroy.
+    /// </summary>
+    private uint netId_registered;
     private bool hasInitialized = false;
     private bool hasShipBeenCreatedAndIsReadyToPlay_Locally = false;
     private bool isShipSetToDestroyAllBelongingShipBodies = false;
@@ -161,9 +166,9 @@ public class Ship : NetworkBehaviour
         if (GameMaster.GM != null && GameMaster.GM.getGameManager() != null && GameMaster.GM.getGameManager().shipAndSpawnManager != null)
         {
             ShipAndSpawnManager shipAndSpawnManager = GameMaster.GM.getGameManager().shipAndSpawnManager;
-            if (shipAndSpawnManager.getDictionary_Ships_netID().TryGetValue(netId, out Ship registeredShip) && registeredShip == this)
+            if (shipAndSpawnManager.getDictionary_Ships_netID().TryGetValue(netId_registered, out Ship registeredShip) && ReferenceEquals(registeredShip, this))
             {
-                shipAndSpawnManager.getDictionary_Ships_netID().Remove(netId);
+                shipAndSpawnManager.getDictionary_Ships_netID().Remove(netId_registered);
             }
             int index = shipAndSpawnManager.getList_Ships_canBeNull().IndexOf(this);
             if (index >= 0)
@@ -188,7 +193,8 @@ public class Ship : NetworkBehaviour
     {
         ShipAndSpawnManager shipAndSpawnManager = GameMaster.GM.getGameManager().shipAndSpawnManager;
 
-        shipAndSpawnManager.getDictionary_Ships_netID()[netId] = this;
+        netId_registered = netId;
+        shipAndSpawnManager.getDictionary_Ships_netID()[netId_registered] = this;
 
         if (!shipAndSpawnManager.getList_Ships_canBeNull().Contains(this))
         {
