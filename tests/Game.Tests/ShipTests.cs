@@ -163,6 +163,8 @@ public class ShipTests
 
             EngineLoop.RunFrames((int)(11f / EngineLoop.FrameDuration));
             Assert.True(ship == null);
+            Assert.Empty(match.gameManager.shipAndSpawnManager.getDictionary_Ships_netID());
+            Assert.Null(match.gameManager.shipAndSpawnManager.getList_Ships_canBeNull()[0]);
         }
     }
 
