@@ -6,16 +6,15 @@ namespace pelverio
     /// <summary>
     /// The shockwave blaster's charge: launched with the ship's velocity added, it releases its
     /// shockwave on the server when it reaches something or when its flight time is up. The wave
-    /// pushes every enemy ship body and enemy projectile inside its radius away from its centre;
-    /// with friendly fire, friendly ones too. The firing ship itself is never pushed.
+    /// pushes every enemy ship body and enemy projectile inside the shockwave_size radius away from
+    /// its centre, with shockwave_push_power at the centre fading to none at the edge; with the
+    /// weapon's friendly fire on, friendly ones too. The firing ship itself is never pushed.
     /// </summary>
     public class Projectile_Shockwave_Blaster : MonoBehaviour
     {
         [SerializeField] private ProjectileBase projectileBase;
 
         [SerializeField] private float time_alive_max = 1f;
-        [SerializeField] private float shockwave_radius = 8f;
-        [SerializeField] private float shockwave_push_power = 3000f;
 
         public bool isDestroyed = false;
         private float time_alive = 0f;
@@ -48,6 +47,8 @@ namespace pelverio
         private void releaseShockwave_SERVER_ONLY()
         {
             isDestroyed = true;
+            Struct_Settings_Weapon_Shockwave_Blaster settings = GameSettingsManager.getCurrentGameSettings().weapon_Shockwave_Blaster;
+            float shockwave_radius = settings.shockwave_size.value;
 
             // A cast of no length finds everything the circle overlaps.
             RaycastHit2D[] hits = Physics2D.CircleCastAll(transform.position, shockwave_radius, Vector2.zero, 0f, ~0);
@@ -64,13 +65,13 @@ namespace pelverio
                 if (target_type == Enum_Projectile_Shockwave_Blaster_Target_Type.Owner_Spacecraft)
                     continue;
                 if ((target_type == Enum_Projectile_Shockwave_Blaster_Target_Type.Friendly_Spacecraft || target_type == Enum_Projectile_Shockwave_Blaster_Target_Type.Friendly_Projectile) &&
-                    !StaticMethods.Is_damage_target(projectileBase.syncVar_teamNumber, projectileBase.syncVar_teamNumber))
+                    !settings.is_friendly_fire)
                     continue;
 
                 list_rigidbodies_pushed.Add(rigidbody2D_hit);
                 Vector2 awayFromCentre = (Vector2)(rigidbody2D_hit.transform.TransformPoint(rigidbody2D_hit.centerOfMass) - transform.position);
                 float closeness = 1f - Mathf.Clamp01(awayFromCentre.magnitude / shockwave_radius);
-                rigidbody2D_hit.AddForce(awayFromCentre.normalized * shockwave_push_power * closeness, ForceMode2D.Impulse);
+                rigidbody2D_hit.AddForce(awayFromCentre.normalized * settings.shockwave_push_power.value * closeness, ForceMode2D.Impulse);
             }
 
             NetworkServer.Destroy(gameObject);
