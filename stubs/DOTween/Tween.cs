@@ -76,7 +76,7 @@ namespace DG.Tweening
             {
                 completed = true;
                 onComplete?.Invoke();
-                if (autoKill && parent == null) this.Kill();
+                if (autoKill && parent == null) KillTween();
             }
         }
 
@@ -89,7 +89,7 @@ namespace DG.Tweening
             Goto(fullDuration);
         }
 
-        internal void KillTween(bool complete)
+        internal void KillTween(bool complete = false)
         {
             if (!active) return;
             if (complete) Complete();
@@ -101,14 +101,14 @@ namespace DG.Tweening
         }
     }
 
-    public abstract class Tweener : Tween
-    {
-    }
-
     public static class TweenExtensions
     {
         /// <summary>Stops the tween; a tween that was never made (null) is ignored, as DOTween does.</summary>
-        public static void Kill(this Tween t, bool complete = false) => t?.KillTween(complete);
+        public static void Kill(this Tween tween, bool complete = false) => tween?.KillTween(complete);
+    }
+
+    public abstract class Tweener : Tween
+    {
     }
 
     /// <summary>Moves a value of type T from what the getter reads at start to the end value.</summary>
@@ -197,7 +197,7 @@ namespace DG.Tweening
 
         internal void KillChildren()
         {
-            foreach (var (_, tween) in children) tween.Kill();
+            foreach (var (_, tween) in children) tween.KillTween();
         }
     }
 
@@ -259,7 +259,7 @@ namespace DG.Tweening
             foreach (Tween tween in playing.ToArray())
             {
                 if (!Equals(tween.target, targetOrId)) continue;
-                tween.Kill(complete);
+                tween.KillTween(complete);
                 count++;
             }
             return count;
