@@ -26,9 +26,12 @@ public static class Program
 }
 
 /// <summary>
-/// Steps a player would take, one a line: `frames N`, `call Type.Method arg...` (a public method of the live object
-/// of that type, or a static one), `trigger Map/Action [value]` (an input action), `set Type.field value`;
-/// `#` starts a comment. The result of a call is printed.
+/// Steps a player would take, one a line (`#` starts a comment):
+/// `frames N` runs N frames; `trigger Map/Action [value]` performs an input action (a button press when no value);
+/// `call Type[i].member.Method arg...` calls a method of the live object of that class (the i-th one, or a static method),
+/// reached through its fields or properties; `set Type[i].member value` sets a field or property there.
+/// Arguments: numbers, true/false, enum names, null, text (`\s` for a space), `./path` for a path in the working directory.
+/// A call's result is printed.
 /// </summary>
 public static class Script
 {
@@ -60,26 +63,46 @@ public static class Script
                 return;
             case "call":
             case "set":
-                int dot = target.LastIndexOf('.');
-                Type type = Boot.GameAssembly.GetType(target.Substring(0, dot)) ?? Boot.GameAssembly.GetType("pelverio." + target.Substring(0, dot))
-                    ?? throw new ArgumentException("no class " + target.Substring(0, dot));
-                string member = target.Substring(dot + 1);
-                object live = UnityEngine.Object.FindObjectOfType(type, true);
+                var (owner, type, member) = Walk(target);
                 if (verb == "set")
                 {
-                    FieldInfo field = type.GetField(member, Members) ?? throw new ArgumentException("no field " + target);
-                    field.SetValue(field.IsStatic ? null : live, Convert(args[0], field.FieldType));
+                    MemberInfo m = (MemberInfo)type.GetField(member, Members) ?? type.GetProperty(member, Members) ?? throw new ArgumentException("no field " + target);
+                    if (m is FieldInfo f) f.SetValue(owner, Convert(args[0], f.FieldType));
+                    else ((PropertyInfo)m).SetValue(owner, Convert(args[0], ((PropertyInfo)m).PropertyType));
                     return;
                 }
                 MethodInfo method = type.GetMethods(Members).FirstOrDefault(m => m.Name == member && m.GetParameters().Length == args.Length)
                     ?? throw new ArgumentException("no method " + target + " with " + args.Length + " arguments");
-                object[] values = method.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
-                object result = method.Invoke(method.IsStatic ? null : live ?? throw new ArgumentException("no live " + type.Name), values);
+                if (owner == null && !method.IsStatic) throw new ArgumentException("no live " + type.Name);
+                object result = method.Invoke(owner, method.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray());
                 if (method.ReturnType != typeof(void)) Debug.Log("[Script] => " + result);
                 return;
             default:
                 throw new ArgumentException("unknown step " + verb);
         }
+    }
+
+    /// <summary>Finds the class named at the start of the path, its live object, and walks the fields and properties between.</summary>
+    static (object owner, Type type, string member) Walk(string target)
+    {
+        string[] parts = target.Split('.');
+        for (int n = 1; n < parts.Length; n++)
+        {
+            string name = string.Join(".", parts.Take(n)), index = name.Contains('[') ? name.Split('[', ']')[1] : null;
+            name = name.Split('[')[0];
+            Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name) ?? a.GetType("pelverio." + name)).FirstOrDefault(t => t != null);
+            if (type == null) continue;
+            object owner = typeof(UnityEngine.Object).IsAssignableFrom(type)
+                ? UnityEngine.Object.FindObjectsOfType(type).ElementAtOrDefault(index == null ? 0 : int.Parse(index)) : null;
+            foreach (string step in parts.Skip(n).Take(parts.Length - n - 1))
+            {
+                object next = type.GetField(step, Members)?.GetValue(owner) ?? type.GetProperty(step, Members)?.GetValue(owner)
+                    ?? throw new ArgumentException(step + " of " + type.Name + " is null or missing");
+                (owner, type) = (next, next.GetType());
+            }
+            return (owner, type, parts[^1]);
+        }
+        throw new ArgumentException("no class in " + target);
     }
 
     static object Value(string word) =>
@@ -88,7 +111,7 @@ public static class Script
     static object Convert(string word, Type type)
     {
         if (word == "null") return null;
-        if (type == typeof(string)) return word.Replace("\\s", " ");
+        if (type == typeof(string)) return word.StartsWith("./") ? Path.GetFullPath(word.Replace("\\s", " ")) : word.Replace("\\s", " ");
         if (type.IsEnum) return Enum.Parse(type, word);
         return System.Convert.ChangeType(word, type, System.Globalization.CultureInfo.InvariantCulture);
     }
