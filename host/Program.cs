@@ -29,7 +29,7 @@ public static class Program
 /// Steps a player would take, one a line (`#` starts a comment):
 /// `frames N` runs N frames; `trigger Map/Action [value]` performs an input action (a button press when no value);
 /// `call Type[i].member.Method arg...` calls a method of the live object of that class (the i-th one, or a static method),
-/// reached through its fields or properties; `set Type[i].member value` sets a field or property there.
+/// reached through its fields, properties or methods without arguments; `set Type[i].member value` sets a field or property there.
 /// Arguments: numbers, true/false, enum names, null, text (`\s` for a space), `./path` for a path in the working directory.
 /// A call's result is printed.
 /// </summary>
@@ -97,7 +97,7 @@ public static class Script
             foreach (string step in parts.Skip(n).Take(parts.Length - n - 1))
             {
                 object next = type.GetField(step, Members)?.GetValue(owner) ?? type.GetProperty(step, Members)?.GetValue(owner)
-                    ?? throw new ArgumentException(step + " of " + type.Name + " is null or missing");
+                    ?? type.GetMethod(step, Members, Type.EmptyTypes)?.Invoke(owner, null) ?? throw new ArgumentException(step + " of " + type.Name + " is null or missing");
                 (owner, type) = (next, next.GetType());
             }
             return (owner, type, parts[^1]);

@@ -110,18 +110,22 @@ public sealed class SceneLoader
         }
     }
 
-    static readonly Dictionary<Type, Dictionary<FieldInfo, Dictionary<string, HashSet<Type>>>> s_Reads = new Dictionary<Type, Dictionary<FieldInfo, Dictionary<string, HashSet<Type>>>>();
+    static Dictionary<FieldInfo, Dictionary<string, HashSet<Type>>> s_FieldReads;
+    static readonly Dictionary<Type, Dictionary<string, HashSet<Type>>> s_OwnReads = new Dictionary<Type, Dictionary<string, HashSet<Type>>>();
     static readonly FieldInfo OwnObject = typeof(SceneLoader).GetField(nameof(roots), InstanceFields);
     static readonly Dictionary<string, HashSet<Type>> Nothing = new Dictionary<string, HashSet<Type>>();
 
-    /// <summary>What a class's code reads from the object a field holds (or its own object): by child path, the components it
-    /// gets there (field.GetComponent&lt;T&gt;(), transform.GetChild(1).GetComponent&lt;T&gt;(), Instantiate(prefab).GetComponent&lt;T&gt;()).
-    /// Read from the compiled code, so a placeholder holds what the code reads.</summary>
+    /// <summary>What the game's code reads from the object a field holds (OwnObject: what a class reads from its own object):
+    /// by child path, the components it gets there (field.GetComponent&lt;T&gt;(), transform.GetChild(1).GetComponent&lt;T&gt;(),
+    /// Instantiate(other.prefab).GetComponent&lt;T&gt;()). Read from the compiled code, so a placeholder holds what the code reads.</summary>
     static Dictionary<string, HashSet<Type>> ObjectsRead(Type type, FieldInfo field)
     {
-        if (type.Assembly != Boot.GameAssembly) return Nothing;
-        if (!s_Reads.TryGetValue(type, out var reads)) s_Reads[type] = reads = ScanReads(type);
-        return reads.GetValueOrDefault(field, Nothing);
+        if (s_FieldReads == null)
+        {
+            s_FieldReads = new Dictionary<FieldInfo, Dictionary<string, HashSet<Type>>>();
+            foreach (Type t in Boot.GameAssembly.GetTypes()) ScanReads(t);
+        }
+        return (field == OwnObject ? s_OwnReads.GetValueOrDefault(type) : s_FieldReads.GetValueOrDefault(field)) ?? Nothing;
     }
 
     static readonly Dictionary<short, OpCode> s_OpCodes = typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static)
@@ -129,12 +133,13 @@ public sealed class SceneLoader
 
     /// <summary>Walks each method's IL, following which object (this, a field's object, a prefab copy kept in a local, a child by
     /// constant index) a GetComponent&lt;T&gt;() or GetChild(k) call reads from.</summary>
-    static Dictionary<FieldInfo, Dictionary<string, HashSet<Type>>> ScanReads(Type type)
+    static void ScanReads(Type type)
     {
-        var reads = new Dictionary<FieldInfo, Dictionary<string, HashSet<Type>>>();
         void Read((FieldInfo root, string path) at, Type t)
         {
-            if (!reads.TryGetValue(at.root, out var paths)) reads[at.root] = paths = new Dictionary<string, HashSet<Type>>();
+            Dictionary<string, HashSet<Type>> paths = at.root == OwnObject ? s_OwnReads.GetValueOrDefault(type) : s_FieldReads.GetValueOrDefault(at.root);
+            if (paths == null && at.root == OwnObject) s_OwnReads[type] = paths = new Dictionary<string, HashSet<Type>>();
+            else if (paths == null) s_FieldReads[at.root] = paths = new Dictionary<string, HashSet<Type>>();
             if (!paths.TryGetValue(at.path, out HashSet<Type> set)) paths[at.path] = set = new HashSet<Type>();
             if (t != null) set.Add(t);
         }
@@ -148,21 +153,25 @@ public sealed class SceneLoader
             var locals = new Dictionary<int, (FieldInfo, string)>();
             (FieldInfo root, string path)? source = null;
             FieldInfo firstField = null;
+            bool afterField = false;
             int? constant = null;
             for (int i = 0; il != null && i < il.Length;)
             {
                 OpCode op = il[i] == 0xFE ? s_OpCodes[(short)(0xFE00 | il[i + 1])] : s_OpCodes[il[i]];
                 int at = i + op.Size;
                 i = at + OperandSize(op, il, at);
+                // The first object a call's arguments load (a.b.prefab: the end of the chain) is what Instantiate copies.
+                if (afterField && op != OpCodes.Ldfld && op != OpCodes.Ldsfld) firstField ??= source?.root;
                 (FieldInfo, string)? next = null;
                 int? pushed = op.Name.StartsWith("ldc.i4") ? (op.OperandType == OperandType.InlineNone ? (op.Name.EndsWith("m1") ? -1 : op.Name[^1] - '0')
                     : op.OperandType == OperandType.ShortInlineI ? (sbyte)il[at] : BitConverter.ToInt32(il, at)) : null;
+                afterField = false;
                 if (op == OpCodes.Ldarg_0 && !m.IsStatic) next = (OwnObject, "");
-                else if (op == OpCodes.Ldfld && source?.root == OwnObject && source?.path == "" && TryResolveField(m, BitConverter.ToInt32(il, at)) is FieldInfo f
+                else if ((op == OpCodes.Ldfld || op == OpCodes.Ldsfld) && TryResolveField(m, BitConverter.ToInt32(il, at)) is FieldInfo f
                     && typeof(Object).IsAssignableFrom(f.FieldType))
                 {
-                    firstField ??= f;
                     next = aliases.TryGetValue(f, out var alias) ? alias : (f, "");
+                    afterField = true;
                 }
                 else if (pushed != null) next = source;
                 else if (LocalIndex(op, il, at) is int load && op.Name.StartsWith("ldloc")) next = locals.TryGetValue(load, out var held) ? held : null;
@@ -187,13 +196,12 @@ public sealed class SceneLoader
                 }
                 else if (op == OpCodes.Stfld && source?.path.Length > 0 && TryResolveField(m, BitConverter.ToInt32(il, at)) is FieldInfo target && target.DeclaringType == type)
                     aliases[target] = source.Value;
-                if (op == OpCodes.Stfld || op == OpCodes.Pop || op.FlowControl != FlowControl.Next) firstField = null;
+                if (op == OpCodes.Stfld || op == OpCodes.Pop || op.FlowControl == FlowControl.Branch || op.FlowControl == FlowControl.Cond_Branch || op.FlowControl == FlowControl.Return) firstField = null;
                 if (next?.Item2.Length > 0) Read(next.Value, null);
                 source = next;
                 constant = pushed;
             }
         }
-        return reads;
     }
 
     static int OperandSize(OpCode op, byte[] il, int at)

@@ -34,7 +34,8 @@ public static class Scenes
         Add(FinalSettings.sceneName_tutorial, typeof(pelverio.TutorialManager), typeof(GameManager));
     }
 
-    /// <summary>The hangar: the manager with its inventory (a group per inventory type, sixteen block slots) and the
+    /// <summary>The hangar: the manager with its inventory (a group per inventory type holding the block ids of that type,
+    /// sixteen block slots) and the
     /// building grid with its two mirroring tools two levels under it, as their code finds them.</summary>
     static void ShipBuilder(SceneLoader scene)
     {
@@ -50,8 +51,9 @@ public static class Scenes
         {
             ShipBuilder_InventoryGroup group = scene.AddChild(inventory, "InventoryGroup_" + type, typeof(ShipBuilder_InventoryGroup)).GetComponent<ShipBuilder_InventoryGroup>();
             group.inventoryGroupNumber = type;
-            group.list_shipBlockInts = BlockSettingsMainBlocks().Where(b => BlockSettings.getBlockID_inventoryGroupNumber(b) == type)
-                .Concat(Enumerable.Repeat(BlockSettings.empty, 16)).Take(16).ToList();
+            group.list_shipBlockInts = Enum.GetValues(typeof(pelverio.ENUM_ShipBlockID)).Cast<pelverio.ENUM_ShipBlockID>()
+                .Where(id => id != pelverio.ENUM_ShipBlockID.Empty && !id.ToString().Contains("Filler") && BlockSettings.getBlockID_inventoryGroupNumber((short)id) == type)
+                .Select(id => BlockSettings.Compose(id, 0)).Concat(Enumerable.Repeat(BlockSettings.empty, 16)).Take(16).ToList();
             groups.Add(group);
         }
         SetField(inventory, "list_ShipBuilder_InventoryGroups", groups);
@@ -59,11 +61,6 @@ public static class Scenes
         for (int i = 0; i < 16; i++) scene.AddChild(blocks, "InventoryBlock " + i, typeof(ShipBuilder_InventoryBlock));
         SetField(inventory, "inventoryBlocksManager", blocks);
     }
-
-    /// <summary>The blocks BlockSettings names, main blocks only (a filler block belongs to a bigger block).</summary>
-    static IEnumerable<short> BlockSettingsMainBlocks() => typeof(BlockSettings).GetFields(BindingFlags.Public | BindingFlags.Static)
-        .Where(f => f.FieldType == typeof(short)).Select(f => (short)f.GetValue(null))
-        .Where(b => b > 0 && BlockSettings.getMainBlockInt_from_fillerBlockInt(b) == b).Distinct().OrderBy(b => b);
 
     /// <summary>A scene of one root object per given class, in that order.</summary>
     static void Add(string sceneName, params Type[] managers) => Add(sceneName, scene =>
