@@ -49,6 +49,40 @@ public class BotTests
         }
     }
 
+    [Fact]
+    public void MatchStart_SpawnsTheLobbysBotsAsPlayersInTheirTeams_WithTheBotsShipSelected()
+    {
+        using (BotScene scene = new BotScene())
+        {
+            ulong botOnTeam1 = Static_Bot_Settings.Get_new_BOT_Player_ID();
+            ulong botOnTeam2 = Static_Bot_Settings.Get_new_BOT_Player_ID();
+            MultiplayerLobbyManager.STATIC_list_Struct_MultiplayerLobbyPlayer_BOT_PLAYERS_at_game_start = new List<Struct_MultiplayerLobbyPlayer>
+            {
+                new Struct_MultiplayerLobbyPlayer { playerID = botOnTeam1, playerTeamNumber = FinalSettings.team1Number, is_BOT = true, bot_difficulty_setting = (byte)ENUM_Bot_Difficulty_Setting.Hard },
+                new Struct_MultiplayerLobbyPlayer { playerID = botOnTeam2, playerTeamNumber = FinalSettings.team2Number, is_BOT = true, bot_difficulty_setting = (byte)ENUM_Bot_Difficulty_Setting.Easy },
+            };
+            GameManager game = scene.StartMatch();
+
+            game.Get_Bot_Manager().Get_Bot_Spawn_Manager().Do_When_Game_Starts();
+            EngineLoop.RunFrames(2);
+
+            Assert.Equal(2, game.playerManager.getList_Players().Count);
+            foreach ((ulong id, byte team, ENUM_Bot_Difficulty_Setting difficulty) in new[] { (botOnTeam1, FinalSettings.team1Number, ENUM_Bot_Difficulty_Setting.Hard), (botOnTeam2, FinalSettings.team2Number, ENUM_Bot_Difficulty_Setting.Easy) })
+            {
+                Player bot = game.playerManager.dictionary_PlayerID_Player[id];
+                Assert.Equal(ENUM_PLAYER_TYPE.BOT_PLAYER, bot.Get_Player_Type());
+                Assert.Equal(difficulty, bot.Get_BOT_Difficulty_Setting());
+                Assert.Equal(team, bot.getTeamNumber());
+                Assert.Contains(id, game.teamManager.getTeam_byTeamNumber(team).getSyncListInt_playerIDs_inTeam());
+                Assert.Equal("BOT " + (id - (ulong)Enum_Player_IDs.PLAYER_ID_BOT_PLAYER_START_ID) + " (" + difficulty + ")", bot.get_playerName());
+
+                SelectedShipStruct selectedShip = bot.getSyncVar_selectedShipStruct();
+                Assert.Equal((ulong)Enum_Player_IDs.Bot_ShipStorage_Player_ID, selectedShip.playerID);
+                Assert.NotNull(game.multiplayer_shipStorageManager.getShipStorageByPlayerID(selectedShip.playerID).getShipByShipID(selectedShip.shipID));
+            }
+        }
+    }
+
     static void Set(object target, string field, object value) =>
         Field(target.GetType(), field).SetValue(target, value);
 
@@ -92,6 +126,7 @@ public class BotTests
             StaticServerSettings.setStaticServerSettings_To_DefaultSettings_ALL_SETTINGS();
 
             GameMaster.GM = Inactive<GameMaster>("GameMaster");
+            Set(GameMaster.GM, "list_transforms_not_finished_setting_up", new List<Transform>());
             UnityEngine.Object.DontDestroyOnLoad(GameMaster.GM.gameObject);
             networkMaster = Inactive<NetworkMaster>("NetworkMaster");
             UnityEngine.Object.DontDestroyOnLoad(networkMaster.gameObject);
@@ -150,6 +185,54 @@ public class BotTests
             return lobby;
         }
 
+        /// <summary>
+        /// The match scene on the host: the game manager with its team, player and spawn managers,
+        /// the two teams, the bots' ship storage, the bot manager and the player spawner with its
+        /// player prefab.
+        /// </summary>
+        public GameManager StartMatch()
+        {
+            UnityEngine.SceneManagement.SceneManager.LoadScene(FinalSettings.sceneName_multiplayerInGame);
+            EngineLoop.RunFrames(1);
+
+            GameManager game = Inactive<GameManager>("GameManager");
+            GameMaster.GM.setGameManager(game);
+            Static_Bot_Settings.Create_ShipStorage_Multiplayer();
+            game.multiplayer_shipStorageManager = new ShipStorageManager_Multiplayer();
+            game.setAvailableWeapons();
+            GameObject gameSyncVarsObject = new GameObject("GameSyncVars", typeof(NetworkIdentity));
+            game.setGameSyncVars(gameSyncVarsObject.AddComponent<GameSyncVars>());
+            NetworkServer.Spawn(gameSyncVarsObject);
+            game.teamManager = new GameObject("TeamManager").AddComponent<TeamManager>();
+            game.playerManager = new GameObject("PlayerManager").AddComponent<PlayerManager>();
+            game.shipAndSpawnManager = Inactive<ShipAndSpawnManager>("ShipAndSpawnManager");
+            game.shipAndSpawnManager.shipSpawnPointManager = Inactive<ShipSpawnPointManager>("ShipSpawnPointManager");
+            game.shipAndSpawnManager.shipSpawnPointManager.init(game.shipAndSpawnManager);
+
+            foreach (byte teamNumber in new[] { FinalSettings.team1Number, FinalSettings.team2Number })
+            {
+                GameObject teamObject = new GameObject("Team" + teamNumber, typeof(NetworkIdentity));
+                Team team = teamObject.AddComponent<Team>();
+                team.setTeamNumber(teamNumber);
+                NetworkServer.Spawn(teamObject);
+            }
+
+            Bot_Manager botManager = new GameObject("Bot_Manager").AddComponent<Bot_Manager>();
+            Set(botManager, "bot_Spawn_Manager", botManager.gameObject.AddComponent<Bot_Spawn_Manager>());
+            Set(game, "bot_Manager", botManager);
+
+            InGameNetworkSpawnManager spawner = Inactive<InGameNetworkSpawnManager>("InGameNetworkSpawnManager");
+            NetworkSpawner_Players playerSpawner = spawner.gameObject.AddComponent<NetworkSpawner_Players>();
+            GameObject playerPrefab = EngineLoop.CreatePrefab("Player", typeof(NetworkIdentity));
+            Set(playerPrefab.AddComponent<Player>(), "botPlayer_runtimeSet", ScriptableObject.CreateInstance<BotPlayer_RuntimeSet_SO>());
+            playerSpawner.prefab_Player = playerPrefab;
+            Set(spawner, "networkSpawner_Players", playerSpawner);
+            networkMaster.setInGameNetworkSpawnManager(spawner);
+
+            EngineLoop.RunFrames(2);
+            return game;
+        }
+
         static GameObject PlayerRowPrefab()
         {
             GameObject prefab = EngineLoop.CreatePrefab("MultiplayerLobby_PlayerList_PlayerObject");
@@ -181,6 +264,8 @@ public class BotTests
             NetworkServer.Shutdown();
             NetworkManager.ResetStatics();
             GameMaster.GM = null;
+            MultiplayerLobbyManager.STATIC_list_Struct_MultiplayerLobbyPlayer_BOT_PLAYERS_at_game_start = null;
+            Static_Bot_Settings.shipStorage_Multiplayer = null;
             GameSettingsManager.setCurrentGameSettings_to_DefaultSettings();
             StaticServerSettings.setStaticServerSettings_To_DefaultSettings_ALL_SETTINGS();
             Directory.SetCurrentDirectory(previousDirectory);
