@@ -181,10 +181,12 @@ namespace pelverio
         }
 
         /// <summary>
-        /// A big engine in the middle of the 24 x 24 grid with a top-mounted weapon slot on each
-        /// side, each turned outward so its base faces the engine. Cells hold id * 10 + rotation, and
-        /// the three filler cells of a 2 x 2 part sit where BlockSettings.get2x2Block_*_index puts
-        /// them for that rotation.
+        /// A 6 x 6 drone in rows and columns 9 to 14 of the 24 x 24 grid, the square whose edge
+        /// cells Bot_Entity_Drone_Health_Visuals sets on fire: a big engine in the middle, a
+        /// top-mounted weapon slot on each side turned outward so its base faces the engine, and
+        /// plain blocks filling the corners. Cells hold id * 10 + rotation, and the three filler
+        /// cells of a 2 x 2 part sit where BlockSettings.get2x2Block_*_index puts them for that
+        /// rotation.
         /// </summary>
         private static short[,] Create_Bot_Ship_MEDIUM_shipBlockIntArray()
         {
@@ -198,6 +200,15 @@ namespace pelverio
             Set_2x2_block(shipBlockIntArray, 11, 14, BlockSettings.weaponSlot_topMounted_topLeft_main, BlockSettings.weaponSlot_topMounted_topRight_filler, BlockSettings.weaponSlot_topMounted_bottomLeft_filler, BlockSettings.weaponSlot_topMounted_bottomRight_filler, 1);
             Set_2x2_block(shipBlockIntArray, 14, 12, BlockSettings.weaponSlot_topMounted_topLeft_main, BlockSettings.weaponSlot_topMounted_topRight_filler, BlockSettings.weaponSlot_topMounted_bottomLeft_filler, BlockSettings.weaponSlot_topMounted_bottomRight_filler, 2);
             Set_2x2_block(shipBlockIntArray, 12, 9, BlockSettings.weaponSlot_topMounted_topLeft_main, BlockSettings.weaponSlot_topMounted_topRight_filler, BlockSettings.weaponSlot_topMounted_bottomLeft_filler, BlockSettings.weaponSlot_topMounted_bottomRight_filler, 3);
+
+            // Corners [rows 9-10 and 13-14, columns 9-10 and 13-14].
+            foreach (int i in new int[] { 9, 10, 13, 14 })
+            {
+                foreach (int j in new int[] { 9, 10, 13, 14 })
+                {
+                    shipBlockIntArray[i, j] = (short)(BlockSettings.regular_square * 10);
+                }
+            }
 
             return shipBlockIntArray;
         }

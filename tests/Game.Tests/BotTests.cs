@@ -83,6 +83,42 @@ public class BotTests
         }
     }
 
+    [Fact]
+    public void MatchBot_TakesTheTeamTaskToCaptureTheEnemysPoint_ThenItsStateChangerMovesItOffOnceItsTeamHoldsThePoint()
+    {
+        using (BotScene scene = new BotScene())
+        {
+            GameManager game = scene.StartMatch();
+            CaptureThePoint_Point point = scene.AddCapturePoint(new Vector2(150f, 0f), FinalSettings.team2Number);
+            ulong botID = Static_Bot_Settings.Get_new_BOT_Player_ID();
+            game.Get_Bot_Manager().Get_Bot_Spawn_Manager().Spawn_Bot_Player(botID, FinalSettings.team1Number, ENUM_Bot_Difficulty_Setting.Insane);
+            Bot_Entity_Drone drone = scene.StartPlayingBotShip(game.playerManager.dictionary_PlayerID_Player[botID], new Vector2(-150f, 0f));
+            EngineLoop.RunFrames(60);
+
+            Bot_Entity_Drone_Behaviour_State_Manager states = drone.Get_Behaviour_State_Manager();
+            Bot_Task captureTask = drone.Get_currently_doing_bot_team_task_CAN_BE_NULL();
+            Assert.Equal(ENUM_Bot_Behaviour_State_Type.Capture_point, states.Get_current_ENUM_Bot_Behaviour_State());
+            Assert.Equal(Enum_Bot_Team_Task_Type.Capture_Capture_Point, captureTask.Get_task_Type());
+            Assert.Same(point, captureTask.Get_capture_point());
+            Assert.Equal(Enum_Bot_Team_Manager_Task_Priority.Critical_Priority, captureTask.Get_task_Priority());
+            Assert.Contains(drone, captureTask.Get_list_assigned_bots());
+            Assert.False(string.IsNullOrEmpty(states.Get_current_IBot_Behaviour_State().Get_Behavour_State_String()));
+
+            point.setPointCapturedByTeam(FinalSettings.team1Number);
+            EngineLoop.RunFrames(120);
+
+            ENUM_Bot_Behaviour_State_Type next = states.Get_current_ENUM_Bot_Behaviour_State();
+            Assert.Contains(next, new[] { ENUM_Bot_Behaviour_State_Type.Idle, ENUM_Bot_Behaviour_State_Type.Patrol_whole_map_randomly, ENUM_Bot_Behaviour_State_Type.Defend_point });
+            Assert.DoesNotContain(drone, captureTask.Get_list_assigned_bots());
+            Bot_Task task = drone.Get_currently_doing_bot_team_task_CAN_BE_NULL();
+            if (task != null)
+            {
+                Assert.Equal(Enum_Bot_Team_Task_Type.Defend_Capture_Point, task.Get_task_Type());
+                Assert.Equal(Enum_Bot_Team_Manager_Task_Priority.Low_Priority, task.Get_task_Priority());
+            }
+        }
+    }
+
     static void Set(object target, string field, object value) =>
         Field(target.GetType(), field).SetValue(target, value);
 
@@ -206,8 +242,8 @@ public class BotTests
             game.teamManager = new GameObject("TeamManager").AddComponent<TeamManager>();
             game.playerManager = new GameObject("PlayerManager").AddComponent<PlayerManager>();
             game.shipAndSpawnManager = Inactive<ShipAndSpawnManager>("ShipAndSpawnManager");
-            game.shipAndSpawnManager.shipSpawnPointManager = Inactive<ShipSpawnPointManager>("ShipSpawnPointManager");
-            game.shipAndSpawnManager.shipSpawnPointManager.init(game.shipAndSpawnManager);
+            game.shipAndSpawnManager.prefab_ShipSpawnPointManager = EngineLoop.CreatePrefab("ShipSpawnPointManager", typeof(ShipSpawnPointManager));
+            game.shipAndSpawnManager.init(game);
 
             foreach (byte teamNumber in new[] { FinalSettings.team1Number, FinalSettings.team2Number })
             {
@@ -217,8 +253,34 @@ public class BotTests
                 NetworkServer.Spawn(teamObject);
             }
 
+            game.mapManager = new GameObject("MapManager", typeof(TerrainManager)).AddComponent<MapManager>();
+            game.mapManager.getTerrainManager().setMapSize(new Vector2(400f, 200f));
+            game.gameObjectiveManager = new GameObject("GameObjectiveManager").AddComponent<GameObjectiveManager>();
+            new GameObject("CaptureThePointManager", typeof(NetworkIdentity)).AddComponent<CaptureThePointManager>().initOnStart();
+
+            AstarPath astarPath = new GameObject("AstarPath").AddComponent<AstarPath>();
+            astarPath.data.graphs = new[] { new Pathfinding.NavGraph { name = FinalSettings.GRID_GRAPH_NAME_BOT_ENTITIES_MEDIUM_SIZE } };
+            astarPath.tagNames[0] = "Basic Ground";
+            Bot_Pathfinder_Node_Tag_Info[] tags = { Bot_Pathfinder_Manager.NODE_TAG_INFO_SPAWN_POINT_TEAM_1, Bot_Pathfinder_Manager.NODE_TAG_INFO_SPAWN_POINT_TEAM_2, Bot_Pathfinder_Manager.NODE_TAG_INFO_TEAM_SHIELD_TEAM_1, Bot_Pathfinder_Manager.NODE_TAG_INFO_TEAM_SHIELD_TEAM_2, Bot_Pathfinder_Manager.NODE_TAG_INFO_OUTSIDE_MAP_BOUNDS };
+            for (int i = 0; i < tags.Length; i++)
+            {
+                astarPath.tagNames[i + 1] = tags[i].name;
+            }
+
             Bot_Manager botManager = new GameObject("Bot_Manager").AddComponent<Bot_Manager>();
             Set(botManager, "bot_Spawn_Manager", botManager.gameObject.AddComponent<Bot_Spawn_Manager>());
+            Set(botManager, "bot_Pathfinder_Manager", botManager.gameObject.AddComponent<Bot_Pathfinder_Manager>());
+            foreach (byte teamNumber in new[] { FinalSettings.team1Number, FinalSettings.team2Number })
+            {
+                IBotEntity_RuntimeSet_SO teamBots = ScriptableObject.CreateInstance<IBotEntity_RuntimeSet_SO>();
+                teamBots.Team_Number = teamNumber;
+                teamBotSets.Add(teamBots);
+                Bot_Team_Manager teamManager = Inactive<Bot_Team_Manager>("Bot_Team_Manager_TEAM_" + teamNumber);
+                Set(teamManager, "iBotEntity_Team_RuntimeSet_SO", teamBots);
+                teamManager.transform.SetParent(botManager.transform);
+                teamManager.gameObject.SetActive(true);
+                Set(botManager, "bot_Team_Manager_TEAM_" + teamNumber, teamManager);
+            }
             Set(game, "bot_Manager", botManager);
 
             InGameNetworkSpawnManager spawner = Inactive<InGameNetworkSpawnManager>("InGameNetworkSpawnManager");
@@ -231,6 +293,80 @@ public class BotTests
 
             EngineLoop.RunFrames(2);
             return game;
+        }
+
+        readonly List<IBotEntity_RuntimeSet_SO> teamBotSets = new List<IBotEntity_RuntimeSet_SO>();
+
+        /// <summary>
+        /// A capture point of the map, unlocked and held by the given team, registered with the
+        /// match's capture point manager.
+        /// </summary>
+        public CaptureThePoint_Point AddCapturePoint(Vector2 position, byte heldByTeam)
+        {
+            GameObject pointObject = new GameObject("CaptureThePoint_Point", typeof(NetworkIdentity));
+            pointObject.SetActive(false);
+            pointObject.transform.position = position;
+            CaptureThePoint_Point point = pointObject.AddComponent<CaptureThePoint_Point>();
+            CircleCollider2D circle = pointObject.AddComponent<CircleCollider2D>();
+            circle.radius = 25f;
+            Set(point, "circleCollider2D", circle);
+            GameObject sprite = new GameObject("Circle");
+            sprite.transform.SetParent(pointObject.transform);
+            Set(point, "sprite_captureThePointCircle", sprite.AddComponent<SpriteRenderer>());
+            pointObject.SetActive(true);
+            NetworkServer.Spawn(pointObject);
+
+            point.Set_unlock_point_Server();
+            point.setPointCapturedByTeam(heldByTeam);
+            return point;
+        }
+
+        /// <summary>
+        /// The bot's ship with its drone, as the ship prefab holds them: the drone's parts wired
+        /// to each other, the ship's main body with its engine at the position. The drone is set on
+        /// the ship and starts playing, as the server does when the bot's ship has spawned.
+        /// </summary>
+        public Bot_Entity_Drone StartPlayingBotShip(Player player, Vector2 position)
+        {
+            Ship ship = new GameObject("Ship").AddComponent<Ship>();
+            ship.player = player;
+            ship.shipTeamNumber = (byte)player.getTeamNumber();
+            ship.mainShipBody = Inactive<ShipBody>("ShipBody");
+            ship.mainShipBody.ship = ship;
+            ship.mainShipBody.engineFixture = Inactive<ShipFixture>("EngineFixture");
+            ship.mainShipBody.engineFixture.transform.position = position;
+
+            GameObject droneObject = new GameObject("Bot_Entity_Drone", typeof(NetworkIdentity));
+            droneObject.SetActive(false);
+            foreach (Type part in new[] { typeof(Bot_Entity_Drone), typeof(Bot_Entity_Drone_Networked), typeof(Bot_Entity_Drone_MovementManager), typeof(Bot_Entity_Drone_Thruster), typeof(Pathfinding.Seeker),
+                typeof(Bot_Entity_Drone_WeaponManager), typeof(Bot_Entity_Drone_Weapon_Targeting), typeof(Bot_Entity_Drone_Weapon_Aiming), typeof(Bot_Entity_Drone_Weapon_Firing), typeof(Bot_Entity_Drone_Health_Manager), typeof(Bot_Entity_Drone_Health_Visuals),
+                typeof(Bot_Entity_Drone_Behaviour_State_Manager), typeof(Bot_Entity_Drone_Behaviour_State_Changer), typeof(Bot_Entity_Drone_Behaviour_State_Idle), typeof(Bot_Entity_Drone_Behaviour_State_Patrol_whole_map_randomly),
+                typeof(Bot_Entity_Drone_Behaviour_State_Capture_Capture_Point), typeof(Bot_Entity_Drone_Behaviour_State_Defend_Capture_Point), typeof(Bot_Entity_Drone_Behaviour_State_Hunt_and_Attack_Player) })
+            {
+                droneObject.AddComponent(part);
+            }
+            foreach (MonoBehaviour component in droneObject.GetComponents<MonoBehaviour>())
+            {
+                for (Type type = component.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
+                {
+                    foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
+                    {
+                        if (typeof(Component).IsAssignableFrom(field.FieldType) && field.GetValue(component) == null && droneObject.GetComponent(field.FieldType) != null)
+                        {
+                            field.SetValue(component, droneObject.GetComponent(field.FieldType));
+                        }
+                    }
+                }
+            }
+            Bot_Entity_Drone drone = droneObject.GetComponent<Bot_Entity_Drone>();
+            Set(drone, "iBotEntity_Team_1_RuntimeSet_SO", teamBotSets[0]);
+            Set(drone, "iBotEntity_Team_2_RuntimeSet_SO", teamBotSets[1]);
+            Set(droneObject.GetComponent<Bot_Entity_Drone_MovementManager>(), "t_target_position", new GameObject("TargetPosition").transform);
+            droneObject.SetActive(true);
+
+            drone.Set_Ship(ship);
+            drone.Do_when_bot_has_finished_spawning_and_starts_playing_SERVER_ONLY();
+            return drone;
         }
 
         static GameObject PlayerRowPrefab()
