@@ -55,11 +55,17 @@ public sealed class SceneLoader
     static GameObject Prefab(string name, int depth, Type[] components)
     {
         GameObject prefab = EngineLoop.CreatePrefab(name, components.Where(typeof(Transform).IsAssignableFrom).DefaultIfEmpty(typeof(Transform)).ToArray());
-        var added = new List<Component>();
-        AddComponents(prefab, components, added);
-        foreach (Component c in added) Fill(c, c.gameObject, depth, null);
+        // A prefab's references stay inside it: its own objects, never a scene's.
+        var asset = new SceneLoader { isPrefab = true };
+        AddComponents(prefab, components, asset.sceneObjects);
+        foreach (Component c in asset.sceneObjects.ToList()) Fill(c, c.gameObject, depth, asset);
         return prefab;
     }
+
+    bool isPrefab;
+
+    /// <summary>The classes a scene holds as its own managers: a reference to one finds the scene's object, never a new copy.</summary>
+    public static readonly HashSet<Type> Managers = new HashSet<Type>();
 
     readonly List<Action<Component[]>> wiring = new List<Action<Component[]>>();
 
@@ -88,6 +94,9 @@ public sealed class SceneLoader
         foreach (Type t in components)
         {
             if (typeof(Transform).IsAssignableFrom(t) || go.GetComponent(t) != null) continue;
+            // A networked script needs a NetworkIdentity on its object or a parent, as the editor adds it.
+            if (typeof(Mirror.NetworkBehaviour).IsAssignableFrom(t) && go.GetComponentInParent<Mirror.NetworkIdentity>(true) == null)
+                go.AddComponent<Mirror.NetworkIdentity>();
             Component c = go.AddComponent(t);
             added.Add(c);
             if (c is TMPro.TMP_Text) go.AddComponent<I2.Loc.Localize>();
@@ -301,13 +310,14 @@ public sealed class SceneLoader
                     return Unwrap(holder.gameObject, type);
                 }
                 Component found = component ? owner.GetComponent(type) : null;
-                if (found == null && component && share && scene != null && type.Assembly == Boot.GameAssembly)
+                if (found == null && component && share && scene?.isPrefab == false && type.Assembly == Boot.GameAssembly)
                     found = scene.sceneObjects.FirstOrDefault(type.IsInstanceOfType)
                         ?? Object.FindObjectsOfType(type).Cast<Component>().FirstOrDefault(c => c.gameObject.scene.name == "DontDestroyOnLoad");
                 if (found != null) return found;
             }
             type = Concrete.GetValueOrDefault(type, type);
-            if (type.IsAbstract || depth >= MaxDepth) return null;
+            if (type.IsAbstract || depth >= MaxDepth || Managers.Contains(type)) return null;
+            read[""].ExceptWith(Managers);
             read[""] = new HashSet<Type>(read[""].Select(t => Concrete.GetValueOrDefault(t, t)));
             bool ui = type == typeof(RectTransform) || owner.transform is RectTransform || read[""].Any(IsUI);
             if (prefab) return Unwrap(Prefab(field.Name, depth + 1, (ui ? new[] { typeof(RectTransform) } : Type.EmptyTypes).Concat(read[""]).ToArray()), type);

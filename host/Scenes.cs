@@ -12,6 +12,12 @@ public static class Scenes
 {
     public static void Register()
     {
+        SceneLoader.Managers.UnionWith(new[]
+        {
+            typeof(MainMenu), typeof(MapStorageManager), typeof(ShipBuilderManager), typeof(ShipStorageManager), typeof(MapMakerManager),
+            typeof(MapMakerUIManager), typeof(ServerListManager), typeof(MultiplayerLobbyManager), typeof(GameManager),
+            typeof(pelverio.TutorialManager), typeof(InGameNetworkSpawnManager), typeof(PoolManager), typeof(CameraManager_InGame),
+        });
         Add(FinalSettings.sceneName_mainMenu, scene =>
         {
             scene.Add<MainMenu>();
@@ -29,8 +35,8 @@ public static class Scenes
         Add(FinalSettings.sceneName_mapMakerScene, typeof(MapMakerManager), typeof(MapMakerUIManager), typeof(MapStorageManager), typeof(GameManager));
         Add(FinalSettings.sceneName_serverList, typeof(ServerListManager));
         Add(FinalSettings.sceneName_multiplayerLobby, typeof(MultiplayerLobbyManager), typeof(MapStorageManager));
-        Add(FinalSettings.sceneName_multiplayerInGame, typeof(GameManager));
-        Add(FinalSettings.sceneName_testShipScene, typeof(GameManager));
+        Add(FinalSettings.sceneName_multiplayerInGame, typeof(GameManager), typeof(InGameNetworkSpawnManager), typeof(PoolManager), typeof(CameraManager_InGame));
+        Add(FinalSettings.sceneName_testShipScene, typeof(GameManager), typeof(InGameNetworkSpawnManager), typeof(PoolManager), typeof(CameraManager_InGame));
         Add(FinalSettings.sceneName_tutorial, typeof(pelverio.TutorialManager), typeof(GameManager));
     }
 
