@@ -23,6 +23,7 @@ public class Ship : NetworkBehaviour
     [Header("Prefabs")]
     public GameObject prefab_ShipBody;
     public GameObject prefab_ShipFixture_ShipBuilder;
+    public GameObject prefab_Bot_Entity_Drone;
 
     #region SyncVars
     [SyncVar] public byte shipTeamNumber;
@@ -181,6 +182,11 @@ public class Ship : NetworkBehaviour
         {
             player.list_Ships.Remove(this);
         }
+
+        if (NetworkServer.active && bot_Entity_Drone != null)
+        {
+            NetworkServer.Destroy(bot_Entity_Drone.gameObject);
+        }
     }
     #endregion
 
@@ -261,6 +267,10 @@ public class Ship : NetworkBehaviour
         // ship (NetworkInGamePlayer_Commands). The server's own copy is complete as it is.
         if (NetworkServer.active)
         {
+            if (player.Get_Player_Type() == ENUM_PLAYER_TYPE.BOT_PLAYER)
+            {
+                spawnBotEntityDrone();
+            }
             finishCreatingStartingShipBodies();
         }
         else
@@ -311,6 +321,17 @@ public class Ship : NetworkBehaviour
     }
 
     /// <summary>
+    /// A bot flies its ship through a drone: the server spawns it with the ship's netId, by which
+    /// every machine links the drone to this ship (Bot_Entity_Drone_Networked).
+    /// </summary>
+    private void spawnBotEntityDrone()
+    {
+        GameObject drone_GO = Instantiate(prefab_Bot_Entity_Drone, transform.position, transform.rotation);
+        drone_GO.GetComponent<Bot_Entity_Drone_Networked>().setSyncVar_ship_netId(netId);
+        NetworkServer.Spawn(drone_GO);
+    }
+
+    /// <summary>
     /// Makes the ship ready to play on this machine. On the server the networked weapon and shield
     /// lists get one entry per fixture.
     /// </summary>
@@ -335,6 +356,11 @@ public class Ship : NetworkBehaviour
         {
             if (shieldGeneratorManager.get_ShipFixture_ShieldGenerator_by_index(i) != null && !shieldGeneratorManager.get_ShipFixture_ShieldGenerator_by_index(i).shipFixture.isDestroyed)
                 shieldGeneratorManager.get_ShipFixture_ShieldGenerator_by_index(i).do_after_ship_has_been_created();
+        }
+
+        if (bot_Entity_Drone != null)
+        {
+            bot_Entity_Drone.Set_has_bot_has_finished_spawning_and_started_playing_LOCALLY();
         }
 
         if (NetworkServer.active)
