@@ -297,6 +297,8 @@ public sealed class SceneLoader
         {
             var read = new Dictionary<string, HashSet<Type>>(ObjectsRead(field.DeclaringType, field));
             read[""] = new HashSet<Type>((component ? new[] { type } : Type.EmptyTypes).Concat(read.GetValueOrDefault("") ?? Enumerable.Empty<Type>()));
+            // A prefab field named after a project component (prefab_GameSyncVars) holds that component.
+            if (prefab && Boot.GameAssembly.GetType(field.Name.Substring(field.Name.IndexOf('_') + 1)) is Type named && typeof(Component).IsAssignableFrom(named)) read[""].Add(named);
             if (!prefab)
             {
                 // An object whose code reads another project component from it is the scene's object holding that component.
@@ -310,9 +312,9 @@ public sealed class SceneLoader
                     return Unwrap(holder.gameObject, type);
                 }
                 Component found = component ? owner.GetComponent(type) : null;
-                if (found == null && component && share && scene?.isPrefab == false && type.Assembly == Boot.GameAssembly)
-                    found = scene.sceneObjects.FirstOrDefault(type.IsInstanceOfType)
-                        ?? Object.FindObjectsOfType(type).Cast<Component>().FirstOrDefault(c => c.gameObject.scene.name == "DontDestroyOnLoad");
+                if (found == null && component && share && scene != null && type.Assembly == Boot.GameAssembly)
+                    found = scene.sceneObjects.FirstOrDefault(type.IsInstanceOfType) ?? (scene.isPrefab ? null
+                        : Object.FindObjectsOfType(type).Cast<Component>().FirstOrDefault(c => c.gameObject.scene.name == "DontDestroyOnLoad"));
                 if (found != null) return found;
             }
             type = Concrete.GetValueOrDefault(type, type);
@@ -328,6 +330,9 @@ public sealed class SceneLoader
             foreach (Component c in added) Fill(c, c.gameObject, depth + 1, scene);
             return Unwrap(child, type);
         }
+        // An abstract asset field (RuntimeSet_SO<BotPlayer>) holds the game's one asset class of that kind.
+        if (type.IsAbstract && typeof(ScriptableObject).IsAssignableFrom(type))
+            type = Boot.GameAssembly.GetTypes().SingleOrDefault(t => !t.IsAbstract && type.IsAssignableFrom(t)) ?? type;
         if (type.IsAbstract) return null;
         if (typeof(ScriptableObject).IsAssignableFrom(type))
         {

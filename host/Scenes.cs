@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Mirror;
+using pelverio;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -34,8 +35,22 @@ public static class Scenes
         Add(FinalSettings.sceneName_shipBuilder, ShipBuilder);
         Add(FinalSettings.sceneName_mapMakerScene, typeof(MapMakerManager), typeof(MapMakerUIManager), typeof(MapStorageManager), typeof(GameManager));
         Add(FinalSettings.sceneName_serverList, typeof(ServerListManager));
-        Add(FinalSettings.sceneName_multiplayerLobby, typeof(MultiplayerLobbyManager), typeof(MapStorageManager));
-        Add(FinalSettings.sceneName_multiplayerInGame, typeof(GameManager), typeof(InGameNetworkSpawnManager), typeof(PoolManager), typeof(CameraManager_InGame));
+        Add(FinalSettings.sceneName_multiplayerLobby, scene =>
+        {
+            scene.Add<MultiplayerLobbyManager>();
+            scene.Add<MapStorageManager>();
+            scene.Add<TextChatManager>();
+            // The server settings object carries the weapons' settings too.
+            scene.Wire<MultiplayerLobbyManager>(lobby => ((GameObject)GetField(lobby, "prefab_ServerSettings_Networked")).AddComponent<ServerSettings_Networked_Weapons>());
+            // The chat's scroll view moves a content rect; the map previews are drawn on UI rects.
+            scene.Wire<UnityEngine.UI.ScrollRect>(scroll => scroll.content ??= UIChild(scroll, "Content"));
+            scene.Wire<MapStorageManager>(maps =>
+            {
+                foreach (string preview in new[] { "transform_ShipSelecterMapPreview", "transform_MultiplayerLobby_SelectedMapPreview" })
+                    SetField(maps, preview, UIChild(maps, preview));
+            });
+        });
+        Add(FinalSettings.sceneName_multiplayerInGame, Match);
         Add(FinalSettings.sceneName_testShipScene, typeof(GameManager), typeof(InGameNetworkSpawnManager), typeof(PoolManager), typeof(CameraManager_InGame));
         Add(FinalSettings.sceneName_tutorial, typeof(pelverio.TutorialManager), typeof(GameManager));
     }
@@ -68,6 +83,49 @@ public static class Scenes
         SetField(inventory, "inventoryBlocksManager", blocks);
     }
 
+    /// <summary>The match: the managers, and the bots' pathfinding graph with its node tags.</summary>
+    static void Match(SceneLoader scene)
+    {
+        foreach (Type t in new[] { typeof(GameManager), typeof(InGameNetworkSpawnManager), typeof(PoolManager), typeof(CameraManager_InGame), typeof(AstarPath), typeof(ObjectPooler) })
+            scene.Add(t.Name, t);
+        // The pooled UI pieces the ship selector and the fixtures' frames take, found by their tag.
+        scene.Wire<ObjectPooler>(pooler => pooler.itemsToPool = new[] { ("Button_ShipInShipList", typeof(ShipInShipListButtonData), typeof(UnityEngine.UI.Button)),
+            ("Button_ShipPreviewWeaponSlot", typeof(ShipPreviewWeaponSlotData), typeof(UnityEngine.UI.Button)), ("RectangleSprite", typeof(RectangleSprite), typeof(SpriteRenderer)) }.Select(pooled =>
+        {
+            GameObject prefab = SceneLoader.Prefab(pooled.Item1, typeof(RectTransform), pooled.Item2, pooled.Item3);
+            prefab.tag = pooled.Item1;
+            return new ObjectPoolItem { objectToPool = prefab, shouldExpand = true };
+        }).ToList());
+        // The bots: each team's set of drones, shared by the team's bot manager and the drone a bot's ship spawns.
+        scene.Wire<GameManager>(game =>
+        {
+            Bot_Manager bots = Boot.Get<Bot_Manager>(game, "bot_Manager");
+            GameObject drone = SceneLoader.Prefab("Bot_Entity_Drone", DroneParts);
+            foreach (byte team in new[] { FinalSettings.team1Number, FinalSettings.team2Number })
+            {
+                IBotEntity_RuntimeSet_SO teamSet = ScriptableObject.CreateInstance<IBotEntity_RuntimeSet_SO>();
+                teamSet.Team_Number = team;
+                SetField(bots.Get_Bot_Team_Manager(team), "iBotEntity_Team_RuntimeSet_SO", teamSet);
+                SetField(drone.GetComponent<Bot_Entity_Drone>(), "iBotEntity_Team_" + team + "_RuntimeSet_SO", teamSet);
+            }
+            game.prefab_SpawnManager.GetComponent<ShipAndSpawnManager>().prefab_Ship.GetComponent<Ship>().prefab_Bot_Entity_Drone = drone;
+        });
+        scene.Wire<AstarPath>(astar =>
+        {
+            astar.data.graphs = new[] { new Pathfinding.NavGraph { name = FinalSettings.GRID_GRAPH_NAME_BOT_ENTITIES_MEDIUM_SIZE } };
+            string[] tags = { "Basic Ground", Bot_Pathfinder_Manager.NODE_TAG_INFO_SPAWN_POINT_TEAM_1.name, Bot_Pathfinder_Manager.NODE_TAG_INFO_SPAWN_POINT_TEAM_2.name,
+                Bot_Pathfinder_Manager.NODE_TAG_INFO_TEAM_SHIELD_TEAM_1.name, Bot_Pathfinder_Manager.NODE_TAG_INFO_TEAM_SHIELD_TEAM_2.name, Bot_Pathfinder_Manager.NODE_TAG_INFO_OUTSIDE_MAP_BOUNDS.name };
+            tags.CopyTo(astar.tagNames, 0);
+        });
+    }
+
+    /// <summary>The parts of a bot's drone, on one object as their inspector references have them.</summary>
+    static readonly Type[] DroneParts = { typeof(NetworkIdentity), typeof(Bot_Entity_Drone), typeof(Bot_Entity_Drone_Networked), typeof(Bot_Entity_Drone_MovementManager),
+        typeof(Bot_Entity_Drone_Thruster), typeof(Pathfinding.Seeker), typeof(Bot_Entity_Drone_WeaponManager), typeof(Bot_Entity_Drone_Weapon_Targeting), typeof(Bot_Entity_Drone_Weapon_Aiming),
+        typeof(Bot_Entity_Drone_Weapon_Firing), typeof(Bot_Entity_Drone_Health_Manager), typeof(Bot_Entity_Drone_Health_Visuals), typeof(Bot_Entity_Drone_Behaviour_State_Manager),
+        typeof(Bot_Entity_Drone_Behaviour_State_Changer), typeof(Bot_Entity_Drone_Behaviour_State_Idle), typeof(Bot_Entity_Drone_Behaviour_State_Patrol_whole_map_randomly),
+        typeof(Bot_Entity_Drone_Behaviour_State_Capture_Capture_Point), typeof(Bot_Entity_Drone_Behaviour_State_Defend_Capture_Point), typeof(Bot_Entity_Drone_Behaviour_State_Hunt_and_Attack_Player) };
+
     /// <summary>A scene of one root object per given class, in that order.</summary>
     static void Add(string sceneName, params Type[] managers) => Add(sceneName, scene =>
     {
@@ -89,10 +147,19 @@ public static class Scenes
         manager.roomPlayerPrefab = EngineLoop.CreatePrefab("NetworkRoomPlayerExt", typeof(NetworkIdentity), typeof(NetworkRoomPlayerExt), typeof(NetworkRoomPlayerExt_Commands)).GetComponent<NetworkRoomPlayerExt>();
         manager.playerPrefab = EngineLoop.CreatePrefab("NetworkInGamePlayer", typeof(NetworkIdentity), typeof(NetworkInGamePlayer), typeof(NetworkInGamePlayer_Commands));
         manager.RoomScene = FinalSettings.sceneName_multiplayerLobby;
+        // Hosting opens the lobby: the room scene is the online scene, as a room manager has it.
+        manager.onlineScene = FinalSettings.sceneName_multiplayerLobby;
         manager.GameplayScene = FinalSettings.sceneName_multiplayerInGame;
         SetField(manager, "scene_TestShipScene", FinalSettings.sceneName_testShipScene);
         SetField(manager, "scene_ShipBuilder", FinalSettings.sceneName_shipBuilder);
         return prefab;
+    }
+
+    static RectTransform UIChild(Component parent, string name)
+    {
+        var child = new GameObject(name, typeof(RectTransform));
+        child.transform.SetParent(parent.transform, false);
+        return (RectTransform)child.transform;
     }
 
     static object GetField(object target, string field) => target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
