@@ -18,21 +18,9 @@ public static class Scenes
             typeof(MapMakerUIManager), typeof(ServerListManager), typeof(MultiplayerLobbyManager), typeof(GameManager),
             typeof(pelverio.TutorialManager), typeof(InGameNetworkSpawnManager), typeof(PoolManager), typeof(CameraManager_InGame),
         });
-        Add(FinalSettings.sceneName_mainMenu, scene =>
-        {
-            scene.Add<MainMenu>();
-            scene.Add<MapStorageManager>();
-            // The background options list their art: one blank background and foreground.
-            scene.Wire<Options_Video_BackgroundSettings>(options =>
-            {
-                foreach (string list in new[] { "list_MainBackgrounds_ImagePreview", "list_ForegroundBackgrounds_ImagePreview" })
-                    ((List<Sprite>)GetField(options, list)).Add(SceneLoader.BlankSprite());
-                foreach (string list in new[] { "list_backgroundPreviewNames", "list_foregroundPreviewNames" })
-                    ((List<string>)GetField(options, list)).Add("Blank");
-            });
-        });
+        Add(FinalSettings.sceneName_mainMenu, typeof(MainMenu), typeof(MapStorageManager));
         Add(FinalSettings.sceneName_shipBuilder, ShipBuilder);
-        Add(FinalSettings.sceneName_mapMakerScene, typeof(MapMakerManager), typeof(MapMakerUIManager), typeof(MapStorageManager), typeof(GameManager));
+        Add(FinalSettings.sceneName_mapMakerScene, MapMaker);
         Add(FinalSettings.sceneName_serverList, typeof(ServerListManager));
         Add(FinalSettings.sceneName_multiplayerLobby, typeof(MultiplayerLobbyManager), typeof(MapStorageManager));
         Add(FinalSettings.sceneName_multiplayerInGame, typeof(GameManager), typeof(InGameNetworkSpawnManager), typeof(PoolManager), typeof(CameraManager_InGame));
@@ -68,6 +56,23 @@ public static class Scenes
         SetField(inventory, "inventoryBlocksManager", blocks);
     }
 
+    /// <summary>The map editor: its managers, the match managers it runs, and in its inventory a spawn point whose prefab
+    /// (the map manager's) carries the ids the editor sets on it.</summary>
+    static void MapMaker(SceneLoader scene)
+    {
+        foreach (Type t in new[] { typeof(MapMakerManager), typeof(MapMakerUIManager), typeof(MapStorageManager), typeof(GameManager), typeof(CameraManager_InGame) })
+            scene.Add(t.Name, t);
+        scene.Wire<MapMakerUIManager>(ui =>
+        {
+            MapManager map = UnityEngine.Object.FindObjectOfType<GameManager>(true).prefab_MapManager.GetComponent<MapManager>();
+            MapObjectData ids = map.prefab_SpawnPoint.GetComponent<MapObjectData>() ?? map.prefab_SpawnPoint.AddComponent<MapObjectData>();
+            (ids.mapObject_category_ID, ids.mapObject_prefab_ID) = (MapSettings.MAP_OBJECT_CATEGORY_SPAWN_POINT, MapSettings.MAP_OBJECT_ID_SPAWN_POINT_NORMAL1);
+            if (map.prefab_SpawnPoint.GetComponent<MapMaker_WorldMapObject>() == null) map.prefab_SpawnPoint.AddComponent<MapMaker_WorldMapObject>();
+            Component item = scene.AddChild(Boot.Get<GameObject>(ui, "obj_inventory_subCategory_SpawnPoint").transform, "Inventory_SpawnPoint", typeof(MapMaker_Inventory_Object)).transform;
+            SetField(item.GetComponent<MapMaker_Inventory_Object>(), "prefab_mapObjectToSpawn", map.prefab_SpawnPoint);
+        });
+    }
+
     /// <summary>A scene of one root object per given class, in that order.</summary>
     static void Add(string sceneName, params Type[] managers) => Add(sceneName, scene =>
     {
@@ -78,6 +83,14 @@ public static class Scenes
     {
         var scene = new SceneLoader();
         build(scene);
+        // The background options (in every scene's options) list their art: one blank background and foreground.
+        scene.Wire<Options_Video_BackgroundSettings>(options =>
+        {
+            foreach (string list in new[] { "list_MainBackgrounds_ImagePreview", "list_ForegroundBackgrounds_ImagePreview" })
+                ((List<Sprite>)GetField(options, list)).Add(SceneLoader.BlankSprite());
+            foreach (string list in new[] { "list_backgroundPreviewNames", "list_foregroundPreviewNames" })
+                ((List<string>)GetField(options, list)).Add("Blank");
+        });
         scene.Activate();
     };
 
