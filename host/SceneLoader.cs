@@ -64,8 +64,22 @@ public sealed class SceneLoader
 
     bool isPrefab;
 
-    /// <summary>The classes a scene holds as its own managers: a reference to one finds the scene's object, never a new copy.</summary>
+    /// <summary>The classes a scene holds as its own objects (its managers, the map's objects): a reference to one finds the
+    /// scene's object and is never a placeholder copy; a prefab may still carry one.</summary>
     public static readonly HashSet<Type> Managers = new HashSet<Type>();
+
+    /// <summary>Wiring: puts components on an object of the scene or on a prefab, with what their code reads, filled as the editor would.</summary>
+    public void Carry(GameObject go, params Type[] components)
+    {
+        if (go.scene.IsValid())
+        {
+            AddComponents(go, components, sceneObjects);
+            return;
+        }
+        var asset = new SceneLoader { isPrefab = true };
+        AddComponents(go, components, asset.sceneObjects);
+        foreach (Component c in asset.sceneObjects.ToList()) Fill(c, c.gameObject, 1, asset);
+    }
 
     readonly List<Action<Component[]>> wiring = new List<Action<Component[]>>();
 
@@ -100,6 +114,11 @@ public sealed class SceneLoader
             Component c = go.AddComponent(t);
             added.Add(c);
             if (c is TMPro.TMP_Text) go.AddComponent<I2.Loc.Localize>();
+            if (c is SpriteRenderer renderer) renderer.sprite = BlankSprite();
+            // The parts a widget is made of in the editor: an input field's text, a scroll view's viewport and content.
+            if (c is TMPro.TMP_InputField input) input.textComponent = NewChild(go, "Text", true).AddComponent<TMPro.TextMeshProUGUI>();
+            if (c is UnityEngine.UI.ScrollRect scroll)
+                (scroll.viewport, scroll.content) = ((RectTransform)NewChild(go, "Viewport", true).transform, (RectTransform)NewChild(go, "Content", true).transform);
             Build(go, ObjectsRead(t, OwnObject), added);
         }
     }
@@ -162,7 +181,7 @@ public sealed class SceneLoader
             var locals = new Dictionary<int, (FieldInfo, string)>();
             (FieldInfo root, string path)? source = null;
             FieldInfo firstField = null;
-            bool afterField = false;
+            bool afterField = false, argsStarted = false;
             int? constant = null;
             for (int i = 0; il != null && i < il.Length;)
             {
@@ -170,7 +189,11 @@ public sealed class SceneLoader
                 int at = i + op.Size;
                 i = at + OperandSize(op, il, at);
                 // The first object a call's arguments load (a.b.prefab: the end of the chain) is what Instantiate copies.
-                if (afterField && op != OpCodes.Ldfld && op != OpCodes.Ldsfld) firstField ??= source?.root;
+                if (afterField && op != OpCodes.Ldfld && op != OpCodes.Ldsfld && !argsStarted) (firstField, argsStarted) = (source?.root, true);
+                // A call's first argument loaded from a parameter or a local that holds no field's object: not a known prefab.
+                if (!argsStarted && op.Name.StartsWith("ldloc") && !op.Name.StartsWith("ldloca") && locals.TryGetValue(LocalIndex(op, il, at).Value, out var kept))
+                    (firstField, argsStarted) = (kept.Item1, true);
+                else if (!argsStarted && ((op.Name.StartsWith("ldarg") && op != OpCodes.Ldarg_0) || op.Name.StartsWith("ldloc"))) argsStarted = true;
                 (FieldInfo, string)? next = null;
                 int? pushed = op.Name.StartsWith("ldc.i4") ? (op.OperandType == OperandType.InlineNone ? (op.Name.EndsWith("m1") ? -1 : op.Name[^1] - '0')
                     : op.OperandType == OperandType.ShortInlineI ? (sbyte)il[at] : BitConverter.ToInt32(il, at)) : null;
@@ -184,7 +207,7 @@ public sealed class SceneLoader
                 }
                 else if (pushed != null) next = source;
                 else if (LocalIndex(op, il, at) is int load && op.Name.StartsWith("ldloc")) next = locals.TryGetValue(load, out var held) ? held : null;
-                else if (LocalIndex(op, il, at) is int store) { if (source != null) locals[store] = source.Value; firstField = null; }
+                else if (LocalIndex(op, il, at) is int store) { if (source != null) locals[store] = source.Value; (firstField, argsStarted) = (null, false); }
                 else if (op == OpCodes.Call || op == OpCodes.Callvirt)
                 {
                     MethodBase called = Resolve(m, il, at - op.Size);
@@ -197,15 +220,23 @@ public sealed class SceneLoader
                     {
                         Type t = g.GetGenericArguments()[0];
                         t = Concrete.TryGetValue(t, out Type c) ? c : t;
-                        bool ok = typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && (source.Value.root != OwnObject || source.Value.path != "" || t != type);
+                        // A component the code only tests for (GetComponent<T>() != null) is not one it needs.
+                        string test = Resolve(m, il, il[i] == 0x14 ? i + 1 : i)?.Name;
+                        bool probe = (il[i] == 0x14 && (test == "op_Equality" || test == "op_Inequality")) || test == "op_Implicit";
+                        // On its own object a class needs what it fetches when it wakes (Awake, Start, OnEnable); later fetches
+                        // depend on what kind of object it is.
+                        bool own = source.Value.root == OwnObject && source.Value.path == "";
+                        bool ok = !probe && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !(own && t == type)
+                            && (!own || t == typeof(RectTransform) || m.Name == "Awake" || m.Name == "Start" || m.Name == "OnEnable");
                         Read(source.Value, ok && (!typeof(Transform).IsAssignableFrom(t) || t == typeof(RectTransform)) ? t : null);
                         next = source;
                     }
-                    if (called is MethodInfo v && v.ReturnType == typeof(void)) firstField = null;
+                    if (called is MethodInfo v && v.ReturnType == typeof(void)) (firstField, argsStarted) = (null, false);
                 }
                 else if (op == OpCodes.Stfld && source?.path.Length > 0 && TryResolveField(m, BitConverter.ToInt32(il, at)) is FieldInfo target && target.DeclaringType == type)
                     aliases[target] = source.Value;
-                if (op == OpCodes.Stfld || op == OpCodes.Pop || op.FlowControl == FlowControl.Branch || op.FlowControl == FlowControl.Cond_Branch || op.FlowControl == FlowControl.Return) firstField = null;
+                if (op == OpCodes.Stfld || op == OpCodes.Pop || op.FlowControl == FlowControl.Branch || op.FlowControl == FlowControl.Cond_Branch || op.FlowControl == FlowControl.Return)
+                    (firstField, argsStarted) = (null, false);
                 if (next?.Item2.Length > 0) Read(next.Value, null);
                 source = next;
                 constant = pushed;
@@ -237,6 +268,7 @@ public sealed class SceneLoader
     /// <summary>The method a call or callvirt at this IL offset calls, if there is one.</summary>
     static MethodBase Resolve(MethodBase m, byte[] il, int at)
     {
+        if (at < 0 || at + 4 >= il.Length || (il[at] != 0x28 && il[at] != 0x6F)) return null;
         try { return m.Module.ResolveMethod(BitConverter.ToInt32(il, at + 1), GenericArguments(m.DeclaringType), m.IsGenericMethod ? m.GetGenericArguments() : null); }
         catch (ArgumentException) { return null; }
     }
@@ -316,8 +348,8 @@ public sealed class SceneLoader
                 if (found != null) return found;
             }
             type = Concrete.GetValueOrDefault(type, type);
-            if (type.IsAbstract || depth >= MaxDepth || Managers.Contains(type)) return null;
-            read[""].ExceptWith(Managers);
+            if (type.IsAbstract || depth >= MaxDepth || (!prefab && Managers.Contains(type))) return null;
+            if (!prefab) read[""].ExceptWith(Managers);
             read[""] = new HashSet<Type>(read[""].Select(t => Concrete.GetValueOrDefault(t, t)));
             bool ui = type == typeof(RectTransform) || owner.transform is RectTransform || read[""].Any(IsUI);
             if (prefab) return Unwrap(Prefab(field.Name, depth + 1, (ui ? new[] { typeof(RectTransform) } : Type.EmptyTypes).Concat(read[""]).ToArray()), type);

@@ -17,6 +17,9 @@ public static class Scenes
             typeof(MainMenu), typeof(MapStorageManager), typeof(ShipBuilderManager), typeof(ShipStorageManager), typeof(MapMakerManager),
             typeof(MapMakerUIManager), typeof(ServerListManager), typeof(MultiplayerLobbyManager), typeof(GameManager),
             typeof(pelverio.TutorialManager), typeof(InGameNetworkSpawnManager), typeof(PoolManager), typeof(CameraManager_InGame),
+            typeof(CreateShipAreaStartPosition), typeof(ItemPickupCaptureArea), typeof(TerrainRedirector), typeof(Terrain_TeamShield), typeof(ShipSpawnPoint),
+            typeof(Terrain_OuterMapBorder), typeof(SpawnArea), typeof(DynamicTerrainObject), typeof(OutsideMapBoundsArea), typeof(Terrain_StaticMapBorder),
+            typeof(MapManager), typeof(TerrainManager),
         });
         Add(FinalSettings.sceneName_mainMenu, typeof(MainMenu), typeof(MapStorageManager));
         Add(FinalSettings.sceneName_shipBuilder, ShipBuilder);
@@ -62,15 +65,27 @@ public static class Scenes
     {
         foreach (Type t in new[] { typeof(MapMakerManager), typeof(MapMakerUIManager), typeof(MapStorageManager), typeof(GameManager), typeof(CameraManager_InGame) })
             scene.Add(t.Name, t);
-        scene.Wire<MapMakerUIManager>(ui =>
+        scene.Wire<MapMakerManager>(editor =>
         {
             MapManager map = UnityEngine.Object.FindObjectOfType<GameManager>(true).prefab_MapManager.GetComponent<MapManager>();
-            MapObjectData ids = map.prefab_SpawnPoint.GetComponent<MapObjectData>() ?? map.prefab_SpawnPoint.AddComponent<MapObjectData>();
-            (ids.mapObject_category_ID, ids.mapObject_prefab_ID) = (MapSettings.MAP_OBJECT_CATEGORY_SPAWN_POINT, MapSettings.MAP_OBJECT_ID_SPAWN_POINT_NORMAL1);
-            if (map.prefab_SpawnPoint.GetComponent<MapMaker_WorldMapObject>() == null) map.prefab_SpawnPoint.AddComponent<MapMaker_WorldMapObject>();
-            Component item = scene.AddChild(Boot.Get<GameObject>(ui, "obj_inventory_subCategory_SpawnPoint").transform, "Inventory_SpawnPoint", typeof(MapMaker_Inventory_Object)).transform;
+            foreach (var (field, id) in new[] { ("terrain_OuterMapBorder", MapSettings.MAP_OBJECT_ID_OUTER_MAP_BORDER_TYPE_NORMAL), ("terrain_PortalEnclosure", MapSettings.MAP_OBJECT_ID_OUTER_MAP_BORDER_TYPE_PORTAL_ENCLOSURE) })
+            {
+                GameObject border = scene.AddChild(editor, field, typeof(Terrain_OuterMapBorder));
+                MapObject(scene, border, MapSettings.MAP_OBJECT_CATEGORY_OUTER_MAP_BORDER, id);
+                SetField(editor, field, border.GetComponent<Terrain_OuterMapBorder>());
+            }
+            MapObject(scene, map.prefab_SpawnPoint, MapSettings.MAP_OBJECT_CATEGORY_SPAWN_POINT, MapSettings.MAP_OBJECT_ID_SPAWN_POINT_NORMAL1);
+            MapMakerUIManager ui = UnityEngine.Object.FindObjectOfType<MapMakerUIManager>(true);
+            GameObject item = scene.AddChild(Boot.Get<GameObject>(ui, "obj_inventory_subCategory_SpawnPoint").transform, "Inventory_SpawnPoint", typeof(MapMaker_Inventory_Object));
             SetField(item.GetComponent<MapMaker_Inventory_Object>(), "prefab_mapObjectToSpawn", map.prefab_SpawnPoint);
         });
+    }
+
+    /// <summary>A map object (placed or a prefab) as the editor sets it up: the ids saved maps name it by, and its editor handle.</summary>
+    static void MapObject(SceneLoader scene, GameObject go, ushort category, ushort id)
+    {
+        scene.Carry(go, typeof(MapObjectData), typeof(MapMaker_WorldMapObject), typeof(SpriteRenderer));
+        (go.GetComponent<MapObjectData>().mapObject_category_ID, go.GetComponent<MapObjectData>().mapObject_prefab_ID) = (category, id);
     }
 
     /// <summary>A scene of one root object per given class, in that order.</summary>
