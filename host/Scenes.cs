@@ -18,22 +18,13 @@ public static class Scenes
             typeof(MainMenu), typeof(MapStorageManager), typeof(ShipBuilderManager), typeof(ShipStorageManager), typeof(MapMakerManager),
             typeof(MapMakerUIManager), typeof(ServerListManager), typeof(MultiplayerLobbyManager), typeof(GameManager),
             typeof(pelverio.TutorialManager), typeof(InGameNetworkSpawnManager), typeof(PoolManager), typeof(CameraManager_InGame),
+            typeof(CreateShipAreaStartPosition), typeof(ItemPickupCaptureArea), typeof(TerrainRedirector), typeof(Terrain_TeamShield), typeof(ShipSpawnPoint),
+            typeof(Terrain_OuterMapBorder), typeof(SpawnArea), typeof(DynamicTerrainObject), typeof(OutsideMapBoundsArea), typeof(Terrain_StaticMapBorder),
+            typeof(MapManager), typeof(TerrainManager),
         });
-        Add(FinalSettings.sceneName_mainMenu, scene =>
-        {
-            scene.Add<MainMenu>();
-            scene.Add<MapStorageManager>();
-            // The background options list their art: one blank background and foreground.
-            scene.Wire<Options_Video_BackgroundSettings>(options =>
-            {
-                foreach (string list in new[] { "list_MainBackgrounds_ImagePreview", "list_ForegroundBackgrounds_ImagePreview" })
-                    ((List<Sprite>)GetField(options, list)).Add(SceneLoader.BlankSprite());
-                foreach (string list in new[] { "list_backgroundPreviewNames", "list_foregroundPreviewNames" })
-                    ((List<string>)GetField(options, list)).Add("Blank");
-            });
-        });
+        Add(FinalSettings.sceneName_mainMenu, typeof(MainMenu), typeof(MapStorageManager));
         Add(FinalSettings.sceneName_shipBuilder, ShipBuilder);
-        Add(FinalSettings.sceneName_mapMakerScene, typeof(MapMakerManager), typeof(MapMakerUIManager), typeof(MapStorageManager), typeof(GameManager));
+        Add(FinalSettings.sceneName_mapMakerScene, MapMaker);
         Add(FinalSettings.sceneName_serverList, typeof(ServerListManager));
         Add(FinalSettings.sceneName_multiplayerLobby, scene =>
         {
@@ -42,8 +33,7 @@ public static class Scenes
             scene.Add<TextChatManager>();
             // The server settings object carries the weapons' settings too.
             scene.Wire<MultiplayerLobbyManager>(lobby => ((GameObject)GetField(lobby, "prefab_ServerSettings_Networked")).AddComponent<ServerSettings_Networked_Weapons>());
-            // The chat's scroll view moves a content rect; the map previews are drawn on UI rects.
-            scene.Wire<UnityEngine.UI.ScrollRect>(scroll => scroll.content ??= UIChild(scroll, "Content"));
+            // The map previews are drawn on UI rects.
             scene.Wire<MapStorageManager>(maps =>
             {
                 foreach (string preview in new[] { "transform_ShipSelecterMapPreview", "transform_MultiplayerLobby_SelectedMapPreview" })
@@ -109,6 +99,8 @@ public static class Scenes
                 SetField(drone.GetComponent<Bot_Entity_Drone>(), "iBotEntity_Team_" + team + "_RuntimeSet_SO", teamSet);
             }
             game.prefab_SpawnManager.GetComponent<ShipAndSpawnManager>().prefab_Ship.GetComponent<Ship>().prefab_Bot_Entity_Drone = drone;
+            // A map's capture point is a terrain object carrying the point.
+            scene.Carry(game.prefab_MapManager.GetComponent<MapManager>().prefab_Terrain_CAPTURETHEPOINT_POINT_ONLY, typeof(CaptureThePoint_Point));
         });
         scene.Wire<AstarPath>(astar =>
         {
@@ -126,6 +118,35 @@ public static class Scenes
         typeof(Bot_Entity_Drone_Behaviour_State_Changer), typeof(Bot_Entity_Drone_Behaviour_State_Idle), typeof(Bot_Entity_Drone_Behaviour_State_Patrol_whole_map_randomly),
         typeof(Bot_Entity_Drone_Behaviour_State_Capture_Capture_Point), typeof(Bot_Entity_Drone_Behaviour_State_Defend_Capture_Point), typeof(Bot_Entity_Drone_Behaviour_State_Hunt_and_Attack_Player) };
 
+    /// <summary>The map editor: its managers, the match managers it runs, and in its inventory a spawn point whose prefab
+    /// (the map manager's) carries the ids the editor sets on it.</summary>
+    static void MapMaker(SceneLoader scene)
+    {
+        foreach (Type t in new[] { typeof(MapMakerManager), typeof(MapMakerUIManager), typeof(MapStorageManager), typeof(GameManager), typeof(CameraManager_InGame) })
+            scene.Add(t.Name, t);
+        scene.Wire<MapMakerManager>(editor =>
+        {
+            MapManager map = UnityEngine.Object.FindObjectOfType<GameManager>(true).prefab_MapManager.GetComponent<MapManager>();
+            foreach (var (field, id) in new[] { ("terrain_OuterMapBorder", MapSettings.MAP_OBJECT_ID_OUTER_MAP_BORDER_TYPE_NORMAL), ("terrain_PortalEnclosure", MapSettings.MAP_OBJECT_ID_OUTER_MAP_BORDER_TYPE_PORTAL_ENCLOSURE) })
+            {
+                GameObject border = scene.AddChild(editor, field, typeof(Terrain_OuterMapBorder));
+                MapObject(scene, border, MapSettings.MAP_OBJECT_CATEGORY_OUTER_MAP_BORDER, id);
+                SetField(editor, field, border.GetComponent<Terrain_OuterMapBorder>());
+            }
+            MapObject(scene, map.prefab_SpawnPoint, MapSettings.MAP_OBJECT_CATEGORY_SPAWN_POINT, MapSettings.MAP_OBJECT_ID_SPAWN_POINT_NORMAL1);
+            MapMakerUIManager ui = UnityEngine.Object.FindObjectOfType<MapMakerUIManager>(true);
+            GameObject item = scene.AddChild(Boot.Get<GameObject>(ui, "obj_inventory_subCategory_SpawnPoint").transform, "Inventory_SpawnPoint", typeof(MapMaker_Inventory_Object));
+            SetField(item.GetComponent<MapMaker_Inventory_Object>(), "prefab_mapObjectToSpawn", map.prefab_SpawnPoint);
+        });
+    }
+
+    /// <summary>A map object (placed or a prefab) as the editor sets it up: the ids saved maps name it by, and its editor handle.</summary>
+    static void MapObject(SceneLoader scene, GameObject go, ushort category, ushort id)
+    {
+        scene.Carry(go, typeof(MapObjectData), typeof(MapMaker_WorldMapObject), typeof(SpriteRenderer));
+        (go.GetComponent<MapObjectData>().mapObject_category_ID, go.GetComponent<MapObjectData>().mapObject_prefab_ID) = (category, id);
+    }
+
     /// <summary>A scene of one root object per given class, in that order.</summary>
     static void Add(string sceneName, params Type[] managers) => Add(sceneName, scene =>
     {
@@ -136,6 +157,14 @@ public static class Scenes
     {
         var scene = new SceneLoader();
         build(scene);
+        // The background options (in every scene's options) list their art: one blank background and foreground.
+        scene.Wire<Options_Video_BackgroundSettings>(options =>
+        {
+            foreach (string list in new[] { "list_MainBackgrounds_ImagePreview", "list_ForegroundBackgrounds_ImagePreview" })
+                ((List<Sprite>)GetField(options, list)).Add(SceneLoader.BlankSprite());
+            foreach (string list in new[] { "list_backgroundPreviewNames", "list_foregroundPreviewNames" })
+                ((List<string>)GetField(options, list)).Add("Blank");
+        });
         scene.Activate();
     };
 
