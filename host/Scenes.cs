@@ -102,6 +102,24 @@ public static class Scenes
             // A map's capture point is a terrain object carrying the point.
             scene.Carry(game.prefab_MapManager.GetComponent<MapManager>().prefab_Terrain_CAPTURETHEPOINT_POINT_ONLY, typeof(CaptureThePoint_Point));
         });
+        // Each pool of ship fixtures makes its kind: a fixture flagged as that kind, with the kind's part beside it.
+        scene.Wire<PoolManager>(pools =>
+        {
+            foreach (var (kind, part) in new[] { ("", null), ("Engine", typeof(ShipFixture_Engine)), ("Thruster", typeof(ShipFixture_Thruster)),
+                ("Weapon", typeof(ShipFixture_Weapon)), ("ShieldGenerator", typeof(ShipFixture_ShieldGenerator)) })
+            {
+                GameObject fixture = SceneLoader.Prefab("ShipFixture" + kind, new[] { typeof(ShipFixture), part }.Where(t => t != null).ToArray());
+                if (part != null)
+                {
+                    SetField(fixture.GetComponent<ShipFixture>(), "is" + kind, true);
+                    SetField(fixture.GetComponent<ShipFixture>(), "shipFixture_" + kind, fixture.GetComponent(part));
+                    SetField(fixture.GetComponent(part), "shipFixture", fixture.GetComponent<ShipFixture>());
+                }
+                PooledObject_ShipFixture pool = (PooledObject_ShipFixture)GetField(pools, "pooledObject_ShipFixture" + (kind == "" ? "" : "_" + kind));
+                SetField(pool, "objectPrefab", fixture);
+                SetField(pool, "_isAllowInstantiateMoreObjects", true);
+            }
+        });
         scene.Wire<AstarPath>(astar =>
         {
             astar.data.graphs = new[] { new Pathfinding.NavGraph { name = FinalSettings.GRID_GRAPH_NAME_BOT_ENTITIES_MEDIUM_SIZE } };
