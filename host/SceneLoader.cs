@@ -342,16 +342,17 @@ public sealed class SceneLoader
                     return Unwrap(holder.gameObject, type);
                 }
                 Component found = component ? owner.GetComponent(type) : null;
-                if (found == null && component && share && scene?.isPrefab == false && type.Assembly == Boot.GameAssembly)
-                    found = scene.sceneObjects.FirstOrDefault(type.IsInstanceOfType)
-                        ?? Object.FindObjectsOfType(type).Cast<Component>().FirstOrDefault(c => c.gameObject.scene.name == "DontDestroyOnLoad");
+                if (found == null && component && share && scene != null && type.Assembly == Boot.GameAssembly)
+                    found = scene.sceneObjects.FirstOrDefault(type.IsInstanceOfType) ?? (scene.isPrefab ? null
+                        : Object.FindObjectsOfType(type).Cast<Component>().FirstOrDefault(c => c.gameObject.scene.name == "DontDestroyOnLoad"));
                 if (found != null) return found;
             }
             type = Concrete.GetValueOrDefault(type, type);
             if (type.IsAbstract || depth >= MaxDepth || (!prefab && Managers.Contains(type))) return null;
             if (!prefab) read[""].ExceptWith(Managers);
             read[""] = new HashSet<Type>(read[""].Select(t => Concrete.GetValueOrDefault(t, t)));
-            bool ui = type == typeof(RectTransform) || owner.transform is RectTransform || read[""].Any(IsUI);
+            // A Transform field is given a RectTransform: code hands it on to UI code that reads one.
+            bool ui = typeof(Transform).IsAssignableFrom(type) || owner.transform is RectTransform || read[""].Any(IsUI);
             if (prefab) return Unwrap(Prefab(field.Name, depth + 1, (ui ? new[] { typeof(RectTransform) } : Type.EmptyTypes).Concat(read[""]).ToArray()), type);
             GameObject child = NewChild(owner, field.Name, ui);
             var added = new List<Component>();

@@ -1,0 +1,115 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>
+/// The maps job: from the main menu a new map opens the map editor, where spawn points are placed from the inventory,
+/// moved, rotated, duplicated and deleted, the map size is set, the requirements name what is missing, the map is saved
+/// to ./Maps/Custom maps, editing it loads the same objects back, and deleting it removes the file.
+/// </summary>
+public class MapMakerTests : IDisposable
+{
+    private readonly string previousDirectory = Directory.GetCurrentDirectory();
+    private readonly string workDirectory = Directory.CreateTempSubdirectory("mapmaker-").FullName;
+
+    public MapMakerTests()
+    {
+        Directory.SetCurrentDirectory(workDirectory);
+    }
+
+    public void Dispose()
+    {
+        Input.mousePosition = Vector3.zero;
+        Boot.Stop();
+        Directory.SetCurrentDirectory(previousDirectory);
+        Directory.Delete(workDirectory, true);
+    }
+
+    /// <summary>Drags a spawn point from the editor's inventory into the world at the pointer and lets go.</summary>
+    private static void PlaceSpawnPoint(MapMakerUIManager editorUI, Vector3 pointer)
+    {
+        Input.mousePosition = pointer;
+        EngineLoop.RunFrames(1);
+        editorUI.OnClick_objectCategory_PlayerSpawning(null);
+        editorUI.OnClick_subCategory_PlayerSpawning_SpawnPoint(null);
+        Boot.Find<MapMaker_Inventory_Object>().OnBeginDrag();
+        editorUI.OnPointerEnter_WorldArea(null);
+        EngineLoop.RunFrames(1);
+        GameMaster.GM.getMapMakerManager().setIsDraggingSelectedMapObjects(false);
+        editorUI.OnPointerUp_WorldArea(null);
+        EngineLoop.RunFrames(2);
+    }
+
+    private static ShipSpawnPoint[] SpawnPoints() =>
+        GameMaster.GM.getGameManager().mapManager.getTerrainManager().getList_ShipSpawnPoints().Where(p => p != null).ToArray();
+
+    [Fact]
+    public void MapObjectsArePlacedEditedSavedLoadedAgainAndTheMapDeleted()
+    {
+        Boot.StartAndRun();
+        GameMaster.GM.getMainMenuManager().OnClick_Maps();
+        GameMaster.GM.GetMapStorageManager().OnClick_CreateNewMap(null);
+        EngineLoop.RunFrames(5);
+        Assert.Equal(FinalSettings.sceneName_mapMakerScene, SceneManager.GetActiveScene().name);
+        MapMakerManager editor = GameMaster.GM.getMapMakerManager();
+        MapMakerUIManager editorUI = editor.getMapMakerUIManager();
+
+        PlaceSpawnPoint(editorUI, new Vector3(100, 100, 0));
+        PlaceSpawnPoint(editorUI, new Vector3(300, 200, 0));
+        Assert.Equal(2, SpawnPoints().Length);
+        ShipSpawnPoint moved = SpawnPoints()[1];
+        Vector3 placedAt = moved.transform.position;
+
+        editor.setSelectMapObject(moved.GetComponent<MapMaker_WorldMapObject>());
+        editor.setIsDraggingSelectedMapObjects(true);
+        Input.mousePosition = new Vector3(400, 260, 0);
+        EngineLoop.RunFrames(2);
+        editor.setIsDraggingSelectedMapObjects(false);
+        Assert.NotEqual(placedAt, moved.transform.position);
+        editor.Rotate_AllSelectedMapObjects(90f, false);
+        Assert.Equal(90f, moved.transform.eulerAngles.z, 3);
+        editor.duplicateAllSelectedMapObjects_v4();
+        EngineLoop.RunFrames(2);
+        Assert.Equal(3, SpawnPoints().Length);
+        editor.destroyAllSelectedMapObjects();
+        EngineLoop.RunFrames(2);
+        Assert.Equal(2, SpawnPoints().Length);
+
+        editorUI.OnEndEdit_MapSize("300");
+        Assert.Equal(new Vector2(300, 300), editor.getMapSize());
+        editor.create_and_check_mapRequirements();
+        Map_v4_MapRequirementsObject requirements = editor.getMap_v4_MapRequirementsObject();
+        Assert.False(requirements.getIsAllMapRequirementsMet());
+        Assert.True(requirements.isAtLeastOneSpawnPointPlaced);
+        Assert.False(requirements.has_required_GameMode_gameObjectiveObjects_been_placed);
+
+        editorUI.OnClick_SaveMapAsNew(null);
+        Boot.Get<TMPro.TMP_InputField>(editorUI, "tmp_inputField_EnterMapNameWindow").text = "Arena";
+        editorUI.OnClick_EnterMapName_Save(null);
+        string file = Path.GetFullPath("Maps/Custom maps/Arena.map4");
+        Assert.True(File.Exists(file));
+        var saved = SpawnPoints().Select(p => (position: (Vector2)p.transform.position, angle: p.transform.eulerAngles.z)).OrderBy(p => p.position.x).ToArray();
+
+        Boot.StartAndRun(seed: 1);
+        MapStorageManager maps = GameMaster.GM.GetMapStorageManager();
+        GameMaster.GM.getMainMenuManager().OnClick_Maps();
+        maps.OnClick_FolderObject(Path.GetDirectoryName(file));
+        Boot.Find<MapSelecter_MapObject>().OnPointerClick(null);
+        maps.OnClick_EditMap(null);
+        EngineLoop.RunFrames(5);
+        Assert.Equal(saved, SpawnPoints().Select(p => (position: (Vector2)p.transform.position, angle: p.transform.eulerAngles.z)).OrderBy(p => p.position.x).ToArray());
+        Assert.Equal(new Vector2(300, 300), GameMaster.GM.getMapMakerManager().getMapSize());
+
+        Boot.StartAndRun(seed: 2);
+        maps = GameMaster.GM.GetMapStorageManager();
+        GameMaster.GM.getMainMenuManager().OnClick_Maps();
+        maps.OnClick_FolderObject(Path.GetDirectoryName(file));
+        Boot.Find<MapSelecter_MapObject>().OnPointerClick(null);
+        maps.OnClick_DeleteMap(null);
+        maps.OnClick_ConfirmDeleteMap(null);
+        Assert.False(File.Exists(file));
+    }
+}
