@@ -1,0 +1,169 @@
+using System;
+using System.IO;
+using System.Reflection;
+using pelverio;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The main menu job: patch notes once per version, the Discord pop-up's "don't show again", the link
+/// buttons and credits, the countdown to the next scheduled match, and where the main buttons lead.
+/// </summary>
+public class MainMenuTests : IDisposable
+{
+    private readonly string previousDirectory = Directory.GetCurrentDirectory();
+    private readonly string workDirectory = Directory.CreateTempSubdirectory("mainmenu-").FullName;
+
+    public MainMenuTests()
+    {
+        Directory.SetCurrentDirectory(workDirectory);
+        DiscordPopup.hasShownDiscordPopupThisSession = false;
+    }
+
+    public void Dispose()
+    {
+        Boot.Stop();
+        DiscordPopup.hasShownDiscordPopupThisSession = false;
+        Directory.SetCurrentDirectory(previousDirectory);
+        Directory.Delete(workDirectory, true);
+    }
+
+    internal static T Get<T>(object target, string fieldName) =>
+        (T)target.GetType().GetField(fieldName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+
+    /// <summary>An object the main menu scene holds beside MainMenu (the boot helper's scene builder does not add it yet).</summary>
+    private static T AddToMainMenuScene<T>() where T : Component
+    {
+        var scene = new SceneLoader();
+        T added = scene.Add<T>();
+        scene.Activate();
+        return added;
+    }
+
+    /// <summary>A start of the game, as a player would launch it again (statics of the last run are gone).</summary>
+    private static MainMenu StartGame()
+    {
+        DiscordPopup.hasShownDiscordPopupThisSession = false;
+        Boot.Start();
+        // The scene builder gives the patch notes, the language picker and the credits one shared
+        // panel; the scene has a panel for each, so the patch notes get their own here.
+        Action buildMainMenu = SceneManager.SceneBuilders[FinalSettings.sceneName_mainMenu];
+        SceneManager.SceneBuilders[FinalSettings.sceneName_mainMenu] = () =>
+        {
+            buildMainMenu();
+            var scene = new SceneLoader();
+            OpenClose_TransformAndFadeUI patchNotes = scene.Add<OpenClose_TransformAndFadeUI>();
+            scene.Activate();
+            Scenes.SetField(Boot.Find<MainMenu>(), "patchNotes_OpenClose_TransformAndFadeUI", patchNotes);
+        };
+        EngineLoop.RunFrames(2);
+        return GameMaster.GM.getMainMenuManager();
+    }
+
+    private static bool IsPatchNotesOpen(MainMenu mainMenu) =>
+        Get<bool>(Get<OpenClose_TransformAndFadeUI>(mainMenu, "patchNotes_OpenClose_TransformAndFadeUI"), "isOpen");
+
+    [Fact]
+    public void PatchNotesOpenOncePerVersion_AndDiscordPopUpNotShownAgainAfterRestart()
+    {
+        // First start: the language is chosen first, so the patch notes wait; the Discord pop-up shows.
+        MainMenu mainMenu = StartGame();
+        Assert.False(IsPatchNotesOpen(mainMenu));
+        mainMenu.getLanguageSelection().OnClick_SelectLanguage(LocalizationMaster.LANGUAGE_NAME_ENGLISH);
+        DiscordPopup popup = AddToMainMenuScene<DiscordPopup>();
+        EngineLoop.RunFrames(1);
+        Assert.Equal(1f, Get<CanvasGroup>(popup, "canvasGroup").alpha);
+        Get<Toggle>(popup, "toggle_doNotShowAgain").isOn = true;
+        popup.OnClick_Close();
+
+        // Second start: the notes of this version open once and are marked read; the pop-up stays closed.
+        mainMenu = StartGame();
+        Assert.True(IsPatchNotesOpen(mainMenu));
+        Assert.Equal(GameMaster.gameVersionNumber, PlayerPrefs.GetInt(FinalSettings.PlayerPrefKey_lastReadPatchnoteVersion));
+        popup = AddToMainMenuScene<DiscordPopup>();
+        Assert.True(Get<Toggle>(popup, "toggle_doNotShowAgain").isOn);
+        Assert.Equal(0f, Get<CanvasGroup>(popup, "canvasGroup").alpha);
+
+        // Third start: already read.
+        mainMenu = StartGame();
+        Assert.False(IsPatchNotesOpen(mainMenu));
+    }
+
+    [Fact]
+    public void LinkButtonsAndCreditsOpenTheirAddresses_ALinkIsLockedForThreeSeconds()
+    {
+        MainMenu mainMenu = StartGame();
+
+        mainMenu.OnClick_Discord();
+        Assert.Equal("https://chat.example/invite", Application.LastOpenedURL);
+        mainMenu.OnClick_Reddit();
+        Assert.Equal("https://forum.example/community/", Application.LastOpenedURL);
+        mainMenu.OnClick_Twitter();
+        Assert.Equal("https://social.example/profile", Application.LastOpenedURL);
+        mainMenu.OnClick_Discord();
+        Assert.Equal("https://social.example/profile", Application.LastOpenedURL);
+        EngineLoop.RunFrames(3 * 60 + 2);
+        mainMenu.OnClick_Discord();
+        Assert.Equal("https://chat.example/invite", Application.LastOpenedURL);
+
+        CreditsUI credits = mainMenu.getCreditsUI();
+        credits.OnClick_OpenCredits(null);
+        credits.OnClick_CreditsLink_RJB_devianart(null);
+        Assert.Equal("https://www.deviantart.com/example-artist", Application.LastOpenedURL);
+        credits.OnClick_CreditsLink_jalvonor_twittter(null);
+        Assert.Equal("https://twitter.com/example_contributor", Application.LastOpenedURL);
+    }
+
+    [Fact]
+    public void CountdownShowsTimeLeftToNextScheduledMatch_AndNowWhileItRuns()
+    {
+        StartGame();
+        var countdownObject = new GameObject("Countdown_to_next_scheduled_match");
+        countdownObject.SetActive(false);
+        var countdown = countdownObject.AddComponent<Countdown_to_next_scheduled_match>();
+        TMP_Text label = new GameObject("tmp_MainMenu_countdown").AddComponent<TextMeshProUGUI>();
+        typeof(Countdown_to_next_scheduled_match).GetField("tmp_MainMenu_countdown", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(countdown, label);
+        FieldInfo target = typeof(Countdown_to_next_scheduled_match).GetField("target_time_of_day_unix_time", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        // The given clock: the daily match time is 1 h 2 min 5 s from now, set two days back.
+        long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        target.SetValue(countdown, now + 3725 - 2 * 24 * 60 * 60);
+        countdownObject.SetActive(true);
+        Assert.Contains(label.text, new[] { "Next scheduled match: 01:02:05", "Next scheduled match: 01:02:04" });
+
+        // Ten minutes after the match time it shows "Now!".
+        countdownObject.SetActive(false);
+        target.SetValue(countdown, DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 600);
+        countdownObject.SetActive(true);
+        Assert.Equal("Next scheduled match: Now!", label.text);
+        Assert.Equal("Now!", Countdown_to_next_scheduled_match.STATIC_countdown_string_to_display);
+    }
+
+    [Fact]
+    public void MainButtonsGoWhereTheMenuSendsThem()
+    {
+        foreach (var (click, scene) in new (Action<MainMenu>, string)[]
+        {
+            (m => m.OnClick_Play(), FinalSettings.sceneName_serverList),
+            (m => m.OnClick_Hangar(), FinalSettings.sceneName_shipBuilder),
+            (m => m.OnClick_Tutorial(), FinalSettings.sceneName_tutorial),
+        })
+        {
+            MainMenu mainMenu = StartGame();
+            click(mainMenu);
+            EngineLoop.RunFrames(2);
+            Assert.Equal(scene, SceneManager.GetActiveScene().name);
+        }
+
+        MainMenu menu = StartGame();
+        CanvasGroup mapSelecter = Get<CanvasGroup>(Get<MapStorageManager>(menu, "mapStorageManager"), "canvasGroup");
+        Assert.Equal(0f, mapSelecter.alpha);
+        menu.OnClick_Maps();
+        Assert.Equal(1f, mapSelecter.alpha);
+        menu.OnClick_Quit();
+        Assert.True(EngineLoop.QuitRequested);
+    }
+}
