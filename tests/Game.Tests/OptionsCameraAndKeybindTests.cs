@@ -3,6 +3,8 @@ using System.IO;
 using System.Reflection;
 using TMPro;
 using UnityEngine;
+using UnityEngine.InputSystem;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -27,7 +29,8 @@ public class OptionsCameraAndKeybindTests : IDisposable
 
     public void Dispose()
     {
-        EngineLoop.Reset();
+        Boot.Stop();
+        Options_Controls_KeyBindsChangedManager.current_Options_Controls_KeyBindsChangedManager = null;
         ClientSettings.IS_ROTATE_CAMERA_WITH_SHIP = previousRotateCameraWithShip;
         ClientSettings.IS_REVERSE_CAMERA_GRIP = previousReverseCameraGrip;
         ClientSettings.IS_ENABLE_EDGE_PAN = previousEnableEdgePan;
@@ -85,5 +88,53 @@ public class OptionsCameraAndKeybindTests : IDisposable
         Assert.Equal(35f, edgePanSpeed.value);
         Assert.Equal(3.5f, ClientSettings.EDGE_PAN_CAMERA_SPEED);
         Assert.Equal("35", edgePanLabel.text);
+    }
+
+    /// <summary>
+    /// Starts the game; the main menu's options get the key field of the scoreboard key. The scene has
+    /// such fields and the key-change manager under Options → Controls, and the input asset gives the
+    /// action its default key (Tab, on press); the scene builder has neither, so they are added here.
+    /// </summary>
+    private static KeyRebindingField StartGameWithScoreboardKeyField()
+    {
+        Boot.Start();
+        KeyRebindingField field = null;
+        Action buildMainMenu = SceneManager.SceneBuilders[FinalSettings.sceneName_mainMenu];
+        SceneManager.SceneBuilders[FinalSettings.sceneName_mainMenu] = () =>
+        {
+            buildMainMenu();
+            InputAction scoreboard = Boot.Action(pelverio.Player_Input_Manager.STATIC_Action_Map_name_In_Game_Controls, "InGame_ShowScoreboard");
+            scoreboard.AddBinding("<Keyboard>/tab", "press");
+            var scene = new SceneLoader();
+            scene.Add<Options_Controls_KeyBindsChangedManager>();
+            field = scene.Add<KeyRebindingField>();
+            SetField(field, "options_Main", Boot.Find<Options_Main>());
+            SetField(field, "options_Controls", Boot.Find<Options_Controls>());
+            SetField(field, "action", InputActionReference.Create(scoreboard));
+            SetField(field, "enum_InputAction_Check_For_Duplicate_Category", Enum_InputAction_Check_For_Duplicate_Category.In_Game);
+            scene.Activate();
+        };
+        EngineLoop.RunFrames(3);
+        return field;
+    }
+
+    [Fact]
+    public void KeyRebindingIsSavedUnderItsActionNameAndReloadedAfterRestart()
+    {
+        KeyRebindingField field = StartGameWithScoreboardKeyField();
+        Assert.Equal("Tab", field.getKeyBindingDisplayString_DisplayUI());
+
+        field.OnClick_RebindKey();
+        InputActionRebindingExtensions.RebindingOperation.PressControl("<Mouse>/leftButton");
+        InputActionRebindingExtensions.RebindingOperation.PressControl("<Keyboard>/k");
+
+        Assert.Equal("K", field.getKeyBindingDisplayString_DisplayUI());
+        Assert.Contains("<Keyboard>/k", PlayerPrefs.GetString(FinalSettings.PlayerPrefKey_keybindSetting + "InGame_ShowScoreboard"));
+
+        field = StartGameWithScoreboardKeyField();
+
+        InputAction scoreboard = Boot.Action(pelverio.Player_Input_Manager.STATIC_Action_Map_name_In_Game_Controls, "InGame_ShowScoreboard");
+        Assert.Equal("<Keyboard>/k", scoreboard.bindings[0].effectivePath);
+        Assert.Equal("K", field.getKeyBindingDisplayString_DisplayUI());
     }
 }
