@@ -353,7 +353,8 @@ public sealed class SceneLoader
             if (type.IsAbstract || depth >= MaxDepth || (!prefab && Managers.Contains(type))) return null;
             if (!prefab) read[""].ExceptWith(Managers);
             read[""] = new HashSet<Type>(read[""].Select(t => Concrete.GetValueOrDefault(t, t)));
-            bool ui = type == typeof(RectTransform) || owner.transform is RectTransform || read[""].Any(IsUI);
+            // A Transform field is given a RectTransform: code hands it on to UI code that reads one.
+            bool ui = typeof(Transform).IsAssignableFrom(type) || owner.transform is RectTransform || read[""].Any(IsUI);
             if (prefab) return Unwrap(Prefab(field.Name, depth + 1, (ui ? new[] { typeof(RectTransform) } : Type.EmptyTypes).Concat(read[""]).ToArray()), type);
             GameObject child = NewChild(owner, field.Name, ui);
             var added = new List<Component>();
