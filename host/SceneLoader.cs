@@ -52,12 +52,14 @@ public sealed class SceneLoader
     /// <summary>A prefab asset holding the given components, its references filled as the editor would have them.</summary>
     public static GameObject Prefab(string name, params Type[] components) => Prefab(name, 1, components);
 
-    static GameObject Prefab(string name, int depth, Type[] components)
+    /// <summary>Children lists what code reads from the copy's children ("0": child 0), as Build makes them.</summary>
+    static GameObject Prefab(string name, int depth, Type[] components, Dictionary<string, HashSet<Type>> children = null)
     {
         GameObject prefab = EngineLoop.CreatePrefab(name, components.Where(typeof(Transform).IsAssignableFrom).DefaultIfEmpty(typeof(Transform)).ToArray());
         // A prefab's references stay inside it: its own objects, never a scene's.
         var asset = new SceneLoader { isPrefab = true };
         AddComponents(prefab, components, asset.sceneObjects);
+        if (children != null) Build(prefab, children.Where(c => c.Key != "").ToDictionary(c => c.Key, c => c.Value), asset.sceneObjects);
         foreach (Component c in asset.sceneObjects.ToList()) Fill(c, c.gameObject, depth, asset);
         return prefab;
     }
@@ -223,11 +225,12 @@ public sealed class SceneLoader
                         // A component the code only tests for (GetComponent<T>() != null) is not one it needs.
                         string test = Resolve(m, il, il[i] == 0x14 ? i + 1 : i)?.Name;
                         bool probe = (il[i] == 0x14 && (test == "op_Equality" || test == "op_Inequality")) || test == "op_Implicit";
-                        // On its own object a class needs what it fetches when it wakes (Awake, Start, OnEnable); later fetches
-                        // depend on what kind of object it is.
+                        // On its own object a class needs what it fetches when it wakes (Awake, Start, OnEnable) and what it keeps in
+                        // a field (an AudioSourceScript's AudioSource); later fetches depend on what kind of object it is.
                         bool own = source.Value.root == OwnObject && source.Value.path == "";
                         bool ok = !probe && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !(own && t == type)
-                            && (!own || t == typeof(RectTransform) || m.Name == "Awake" || m.Name == "Start" || m.Name == "OnEnable");
+                            && (!own || t == typeof(RectTransform) || m.Name == "Awake" || m.Name == "Start" || m.Name == "OnEnable"
+                                || type.GetFields(all).Any(f => f.FieldType == t));
                         Read(source.Value, ok && (!typeof(Transform).IsAssignableFrom(t) || t == typeof(RectTransform)) ? t : null);
                         next = source;
                     }
@@ -295,8 +298,12 @@ public sealed class SceneLoader
             {
                 object current = f.GetValue(target);
                 if (current != null && !(current is Object o && !o)) continue;
-                // A public field of a project component is the code's own reference, set while it runs; the inspector sets the others.
-                if (!f.IsDefined(typeof(SerializeField)) && f.FieldType.Assembly == Boot.GameAssembly && typeof(Component).IsAssignableFrom(f.FieldType)) continue;
+                // An optional slot (pf_MuzzleFlash_OPTIONAL) is left empty.
+                if (f.Name.EndsWith("_OPTIONAL")) continue;
+                // A public field of a project component is the code's own reference, set while it runs; the inspector sets the others
+                // and the prefabs.
+                if (!f.IsDefined(typeof(SerializeField)) && f.FieldType.Assembly == Boot.GameAssembly && typeof(Component).IsAssignableFrom(f.FieldType)
+                    && f.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) < 0) continue;
                 // A class's only field of a project type is the scene's object of that type; several fields of one type are several objects.
                 bool single = fields.Count(g => g.FieldType == f.FieldType) == 1;
                 object value = Placeholder(f.FieldType, f, owner, depth, scene, single);
@@ -355,7 +362,7 @@ public sealed class SceneLoader
             read[""] = new HashSet<Type>(read[""].Select(t => Concrete.GetValueOrDefault(t, t)));
             // A Transform field is given a RectTransform: code hands it on to UI code that reads one.
             bool ui = typeof(Transform).IsAssignableFrom(type) || owner.transform is RectTransform || read[""].Any(IsUI);
-            if (prefab) return Unwrap(Prefab(field.Name, depth + 1, (ui ? new[] { typeof(RectTransform) } : Type.EmptyTypes).Concat(read[""]).ToArray()), type);
+            if (prefab) return Unwrap(Prefab(field.Name, depth + 1, (ui ? new[] { typeof(RectTransform) } : Type.EmptyTypes).Concat(read[""]).ToArray(), read), type);
             GameObject child = NewChild(owner, field.Name, ui);
             var added = new List<Component>();
             Build(child, read, added);
@@ -377,8 +384,17 @@ public sealed class SceneLoader
         }
         if (type == typeof(Texture2D) || type == typeof(Texture)) return new Texture2D(1, 1);
         if (type == typeof(Sprite)) return BlankSprite();
+        if (type == typeof(Material)) return BlankMaterial();
         return type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
             ? Activator.CreateInstance(type, true) : null;
+    }
+
+    /// <summary>A material with no shader properties; the stand-in makes materials only as copies, so the first is an empty shell's copy.</summary>
+    static Material BlankMaterial()
+    {
+        var shell = (Material)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(Material));
+        typeof(Material).GetField("m_Properties", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(shell, new Dictionary<string, object>());
+        return new Material(shell);
     }
 
     public static Sprite BlankSprite() => Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));

@@ -20,7 +20,7 @@ public static class Scenes
             typeof(pelverio.TutorialManager), typeof(InGameNetworkSpawnManager), typeof(PoolManager), typeof(CameraManager_InGame),
             typeof(CreateShipAreaStartPosition), typeof(ItemPickupCaptureArea), typeof(TerrainRedirector), typeof(Terrain_TeamShield), typeof(ShipSpawnPoint),
             typeof(Terrain_OuterMapBorder), typeof(SpawnArea), typeof(DynamicTerrainObject), typeof(OutsideMapBoundsArea), typeof(Terrain_StaticMapBorder),
-            typeof(MapManager), typeof(TerrainManager),
+            typeof(MapManager), typeof(TerrainManager), typeof(CaptureThePointManager),
         });
         Add(FinalSettings.sceneName_mainMenu, typeof(MainMenu), typeof(MapStorageManager));
         Add(FinalSettings.sceneName_shipBuilder, ShipBuilder);
@@ -33,12 +33,8 @@ public static class Scenes
             scene.Add<TextChatManager>();
             // The server settings object carries the weapons' settings too.
             scene.Wire<MultiplayerLobbyManager>(lobby => ((GameObject)GetField(lobby, "prefab_ServerSettings_Networked")).AddComponent<ServerSettings_Networked_Weapons>());
-            // The map previews are drawn on UI rects.
-            scene.Wire<MapStorageManager>(maps =>
-            {
-                foreach (string preview in new[] { "transform_ShipSelecterMapPreview", "transform_MultiplayerLobby_SelectedMapPreview" })
-                    SetField(maps, preview, UIChild(maps, preview));
-            });
+            // The start button's label reads "start" or "cancel".
+            scene.Wire<MultiplayerLobbyUI_Ready_and_Start>(buttons => scene.AddChild(buttons.getUI_Button_ChangeColorOnPointerEnter_StartGameButton(), "Text", typeof(TMPro.TextMeshProUGUI)));
         });
         Add(FinalSettings.sceneName_multiplayerInGame, Match);
         Add(FinalSettings.sceneName_testShipScene, typeof(GameManager), typeof(InGameNetworkSpawnManager), typeof(PoolManager), typeof(CameraManager_InGame));
@@ -99,8 +95,11 @@ public static class Scenes
                 SetField(drone.GetComponent<Bot_Entity_Drone>(), "iBotEntity_Team_" + team + "_RuntimeSet_SO", teamSet);
             }
             game.prefab_SpawnManager.GetComponent<ShipAndSpawnManager>().prefab_Ship.GetComponent<Ship>().prefab_Bot_Entity_Drone = drone;
-            // A map's capture point is a terrain object carrying the point.
-            scene.Carry(game.prefab_MapManager.GetComponent<MapManager>().prefab_Terrain_CAPTURETHEPOINT_POINT_ONLY, typeof(CaptureThePoint_Point));
+            // A map's capture point is a terrain object carrying the point, whose circle an engine enters to capture it.
+            GameObject point = game.prefab_MapManager.GetComponent<MapManager>().prefab_Terrain_CAPTURETHEPOINT_POINT_ONLY;
+            scene.Carry(point, typeof(CaptureThePoint_Point));
+            CircleCollider2D circle = point.GetComponent<CaptureThePoint_Point>().get_CaptureThePoint_Point_CircleCollider();
+            (circle.radius, circle.gameObject.tag) = (20f, StaticVariables.tag_CaptureThePoint_Point);
         });
         // Each pool of ship fixtures makes its kind: a fixture flagged as that kind, with the kind's part beside it.
         scene.Wire<PoolManager>(pools =>
@@ -120,6 +119,21 @@ public static class Scenes
                 SetField(pool, "_isAllowInstantiateMoreObjects", true);
             }
         });
+        // Each weapon of the library shows its visual on a weapon slot and fires its projectile.
+        scene.Wire<GameManager>(game =>
+        {
+            SO_WeaponLibrary library = GameMaster.GM.Get_SO_WeaponLibrary();
+            foreach (var (weapon, visual, projectile) in Weapons)
+            {
+                SO_WeaponBase weaponBase = (SO_WeaponBase)GetField(library, "so_Weapon_" + weapon);
+                SetField(weaponBase, "pf_WeaponVisuals", SceneLoader.Prefab("WeaponVisual_" + weapon, visual));
+                if (projectile == null) continue;
+                // The fired copy's first child carries its collider on the team's layer.
+                GameObject fired = SceneLoader.Prefab("Projectile_" + weapon, typeof(Rigidbody2D), typeof(ProjectileBase), projectile);
+                new GameObject("Collider", typeof(BoxCollider2D)).transform.SetParent(fired.transform, false);
+                SetField(weaponBase, "pf_WeaponProjectile", fired);
+            }
+        });
         scene.Wire<AstarPath>(astar =>
         {
             astar.data.graphs = new[] { new Pathfinding.NavGraph { name = FinalSettings.GRID_GRAPH_NAME_BOT_ENTITIES_MEDIUM_SIZE } };
@@ -128,6 +142,17 @@ public static class Scenes
             tags.CopyTo(astar.tagNames, 0);
         });
     }
+
+    /// <summary>The weapons of the library (its so_Weapon_ fields), each with its visual and its projectile.</summary>
+    static readonly (string, Type, Type)[] Weapons =
+    {
+        ("NoWeapon", typeof(WeaponVisual_NoWeapon_EmptyWeaponSlot), null), ("BurstLaser", typeof(WeaponVisual_LaserGun), typeof(Projectile_LaserGun)),
+        ("MissileLauncher", typeof(WeaponVisual_MissileLauncher), typeof(Projectile_Missile)), ("IONCannon", typeof(WeaponVisual_IONCannon), typeof(Projectile_IONCannon)),
+        ("ChargedLaserBeam", typeof(WeaponVisual_Super_Charged_Laser_Beam), typeof(Projectile_ChargedLaserBeam)),
+        ("BlackHoleBomb", typeof(WeaponVisual_BlackHoleBomb), typeof(Projectile_BlackHoleBomb)), ("GrapplingHook", typeof(WeaponVisual_GrapplingHook), typeof(Projectile_GrapplingHook)),
+        ("MineDeployer_HE", typeof(WeaponVisual_MineDeployer_HE), typeof(Projectile_MineDeployer)), ("MineDeployer_ION", typeof(WeaponVisual_MineDeployer_ION), typeof(Projectile_MineDeployer)),
+        ("FlakCannon", typeof(WeaponVisual_FlakCannon), typeof(Projectile_FlakCannon)), ("Shockwave_Blaster", typeof(WeaponVisual_Shockwave_Blaster), typeof(Projectile_Shockwave_Blaster)),
+    };
 
     /// <summary>The parts of a bot's drone, on one object as their inspector references have them.</summary>
     static readonly Type[] DroneParts = { typeof(NetworkIdentity), typeof(Bot_Entity_Drone), typeof(Bot_Entity_Drone_Networked), typeof(Bot_Entity_Drone_MovementManager),
@@ -202,16 +227,15 @@ public static class Scenes
         return prefab;
     }
 
-    static RectTransform UIChild(Component parent, string name)
-    {
-        var child = new GameObject(name, typeof(RectTransform));
-        child.transform.SetParent(parent.transform, false);
-        return (RectTransform)child.transform;
-    }
-
-    static object GetField(object target, string field) => target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
+    static object GetField(object target, string field) => Field(target, field).GetValue(target);
 
     /// <summary>Sets an inspector field the placeholders can't guess.</summary>
-    public static void SetField(object target, string field, object value) =>
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+    public static void SetField(object target, string field, object value) => Field(target, field).SetValue(target, value);
+
+    /// <summary>The field of that name on the object's class or the class it derives from.</summary>
+    static FieldInfo Field(object target, string field)
+    {
+        for (Type t = target.GetType(); ; t = t.BaseType)
+            if (t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) is FieldInfo f) return f;
+    }
 }
