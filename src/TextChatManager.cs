@@ -38,8 +38,10 @@ public class TextChatManager : MonoBehaviour
     [SerializeField] private CanvasGroup canvasGroup_chatBox;
     [SerializeField] private TMP_InputField tmp_InputField_message;
     [SerializeField] private Localize I2_Localize_messagingChannel;
+    /// <summary>
+    /// The message lines are the children of its content.
+    /// </summary>
     [SerializeField] private ScrollRect scrollRect_messages;
-    [SerializeField] private RectTransform rt_messages_content;
     [SerializeField] private GameObject prefab_TextChat_TextMessage;
 
     [Header("Window positions")]
@@ -483,7 +485,7 @@ public class TextChatManager : MonoBehaviour
 
     private void instantiateTextMessage(Enum_TextChat_MessageType messageType, ulong playerID, string playerName, string message)
     {
-        GameObject gameObject_newTextMessage = Instantiate(prefab_TextChat_TextMessage, rt_messages_content);
+        GameObject gameObject_newTextMessage = Instantiate(prefab_TextChat_TextMessage, scrollRect_messages.content);
         TextChat_TextMessage textChat_TextMessage = gameObject_newTextMessage.GetComponent<TextChat_TextMessage>();
         textChat_TextMessage.init(messageType, playerID, playerName, message);
         list_TextChat_TextMessages.Add(textChat_TextMessage);
@@ -502,7 +504,7 @@ public class TextChatManager : MonoBehaviour
     {
         if (!isShowChatBox) return;
 
-        float scrollableHeight = rt_messages_content.rect.height - scrollRect_messages.viewport.rect.height;
+        float scrollableHeight = scrollRect_messages.content.rect.height - scrollRect_messages.viewport.rect.height;
         if (scrollableHeight <= 0f) return;
 
         scrollRect_messages.verticalNormalizedPosition = Mathf.Clamp01(scrollRect_messages.verticalNormalizedPosition + scrollDelta_y * scrollRect_messages.scrollSensitivity / scrollableHeight);

@@ -1,0 +1,140 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Mirror;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// Issue 10's text chat job on a host: messages reach the chat with the sender's name, a team
+/// message only its team, /roll answers with a system message, rich text can't open, muted players
+/// are not shown and an empty message sends nothing.
+/// </summary>
+public class TextChatTests : IDisposable
+{
+    const ulong OtherPlayerID = 76561190000000002;
+
+    private readonly string previousDirectory = Directory.GetCurrentDirectory();
+    private readonly string workDirectory = Directory.CreateTempSubdirectory("text-chat-").FullName;
+
+    public TextChatTests()
+    {
+        Directory.SetCurrentDirectory(workDirectory);
+    }
+
+    public void Dispose()
+    {
+        Boot.Stop();
+        ClientSettings.IS_MUTE_ALL_PLAYERS = false;
+        Directory.SetCurrentDirectory(previousDirectory);
+        Directory.Delete(workDirectory, true);
+    }
+
+    private static void SetField(object target, string fieldName, object value) =>
+        target.GetType().GetField(fieldName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+
+    /// <summary>
+    /// The host's lobby with the chat window, reached as the host button does it (the Steam lobby is
+    /// made, then the room manager hosts), and the networked chat the lobby manager spawns.
+    /// </summary>
+    private static (TextChatManager chat, TextChat_Networked networked) HostLobbyWithChat()
+    {
+        Boot.StartAndRun();
+        SceneManager.SceneBuilders[FinalSettings.sceneName_multiplayerLobby] = () =>
+        {
+            var scene = new SceneLoader();
+            TextChatManager chatWindow = scene.Add<TextChatManager>();
+            SetField(chatWindow, "prefab_TextChat_TextMessage", SceneLoader.Prefab("TextChat_TextMessage", typeof(TextChat_TextMessage)));
+            // The message list's scroll view and the content its lines go under.
+            scene.Wire<ScrollRect>(scrollRect =>
+            {
+                scrollRect.content = new GameObject("Content", typeof(RectTransform)).GetComponent<RectTransform>();
+                scrollRect.content.SetParent(scrollRect.transform, false);
+            });
+            scene.Activate();
+        };
+        GameMaster.GM.getMainMenuManager().OnClick_Play();
+        EngineLoop.RunFrames(3);
+        NetworkRoomManagerExt roomManager = GameMaster.GM.getNetworkMaster().getNetworkRoomManagerExt();
+        // The room manager prefab goes online into its room scene.
+        roomManager.onlineScene = roomManager.RoomScene;
+        GameMaster.GM.getSteamManager().getSteamLobby_Heathen().hostLobby();
+        EngineLoop.RunFrames(3);
+
+        NetworkServer.Spawn(UnityEngine.Object.Instantiate(SceneLoader.Prefab("TextChat_Networked", typeof(NetworkIdentity), typeof(TextChat_Networked))));
+        EngineLoop.RunFrames(1);
+        return (GameMaster.GM.getNetworkMaster().getTextChatManager(), GameMaster.GM.getNetworkMaster().getTextChat_Networked());
+    }
+
+    /// <summary>A player of the match on the given team, in the network master's player list.</summary>
+    private static void AddInGamePlayer(byte teamNumber)
+    {
+        var playerObject = new GameObject("NetworkInGamePlayer");
+        playerObject.SetActive(false);
+        NetworkInGamePlayer inGamePlayer = playerObject.AddComponent<NetworkInGamePlayer>();
+        Player player = playerObject.AddComponent<Player>();
+        SetField(player, "syncVar_teamNumber", teamNumber);
+        inGamePlayer.setPlayer(player);
+        GameMaster.GM.getNetworkMaster().getList_NetworkInGamePlayers().Add(inGamePlayer);
+    }
+
+    /// <summary>The chat's message lines, oldest first, without the timestamp lines.</summary>
+    private static string[] Lines(TextChatManager chat) =>
+        ((ScrollRect)typeof(TextChatManager).GetField("scrollRect_messages", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(chat)).content
+            .Cast<Transform>()
+            .Select(line => ((TMP_Text)typeof(TextChat_TextMessage).GetField("tmp_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(line.GetComponent<TextChat_TextMessage>())).text)
+            .Where(text => text.StartsWith(StringSettings.TextChat_Message_StartDot))
+            .ToArray();
+
+    [Fact]
+    public void MessagesReachThePlayersWithSenderName_TeamOnlyItsTeam_RollAnswers_RichTextEscaped_MutedHidden_EmptySendsNothing()
+    {
+        var (chat, networked) = HostLobbyWithChat();
+        NetworkRoomManagerExt roomManager = GameMaster.GM.getNetworkMaster().getNetworkRoomManagerExt();
+        string hostName = SteamLobbyManager_Heathen.Get_Player_Name_by_steamID(Steamworks.SteamUser.GetSteamID().m_SteamID);
+        Assert.True(chat.getIsReadyToUse());
+
+        // Another player connects: every chat gets the "joined" system message.
+        var otherConnection = new NetworkConnectionToClient(1, OtherPlayerID.ToString());
+        roomManager.addClientConnectionToDictionary(otherConnection, false);
+        string otherName = SteamLobbyManager_Heathen.Get_Player_Name_by_steamID(OtherPlayerID);
+        Assert.Contains("[" + otherName + "]", Lines(chat).Last());
+
+        networked.Cmd_SendTextMessage(Enum_TextChat_MessageType.Chat_All, "hello <b>all</b>", NetworkServer.localConnection);
+        Assert.Equal(StringSettings.TextChat_Message_StartDot + "[" + hostName + "] hello <\u200Bb>all<\u200B/b>", Lines(chat).Last());
+
+        networked.Cmd_SendTextMessage(Enum_TextChat_MessageType.Chat_All, "/roll", otherConnection);
+        string roll = Lines(chat).Last();
+        Assert.StartsWith(StringSettings.TextChat_Message_StartDot + "[" + otherName + "]", roll);
+        Assert.InRange(int.Parse(roll.Split(' ').Last()), 0, 100);
+        Assert.DoesNotContain(Lines(chat), line => line.Contains("/roll"));
+
+        // Two players on team 1, one on team 2: each team-1 player is sent the line once (on this
+        // host every targeted call lands in this one chat), the team-2 player not at all.
+        roomManager.getDictionary_NetworkConnection_ConnectedClientInfo_ServerOnly()[0].playerTeamNumber = FinalSettings.team1Number;
+        AddInGamePlayer(FinalSettings.team1Number);
+        AddInGamePlayer(FinalSettings.team1Number);
+        AddInGamePlayer(FinalSettings.team2Number);
+        networked.Cmd_SendTextMessage(Enum_TextChat_MessageType.Chat_Team, "team one only", NetworkServer.localConnection);
+        Assert.Equal(2, Lines(chat).Count(line => line.EndsWith("team one only")));
+
+        ClientSettings.IS_MUTE_ALL_PLAYERS = true;
+        int linesBefore = Lines(chat).Length;
+        networked.Cmd_SendTextMessage(Enum_TextChat_MessageType.Chat_All, "from a muted player", otherConnection);
+        Assert.Equal(linesBefore, Lines(chat).Length);
+        networked.Cmd_SendTextMessage(Enum_TextChat_MessageType.Chat_All, "my own", NetworkServer.localConnection);
+        Assert.EndsWith("my own", Lines(chat).Last());
+
+        // Enter on an empty field: nothing is sent and typing stops.
+        chat.setIsTyping(true, true);
+        ((TMP_InputField)typeof(TextChatManager).GetField("tmp_InputField_message", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(chat)).text = "   ";
+        linesBefore = Lines(chat).Length;
+        chat.sendMessage();
+        Assert.Equal(linesBefore, Lines(chat).Length);
+        Assert.False(chat.getIsTyping());
+    }
+}
