@@ -1,11 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Mirror;
 using TMPro;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -34,39 +32,10 @@ public class TextChatTests : IDisposable
         Directory.Delete(workDirectory, true);
     }
 
-    private static void SetField(object target, string fieldName, object value) =>
-        target.GetType().GetField(fieldName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
-
-    /// <summary>
-    /// The host's lobby with the chat window, reached as the host button does it (the Steam lobby is
-    /// made, then the room manager hosts), and the networked chat the lobby manager spawns.
-    /// </summary>
+    /// <summary>The host's lobby with its chat window and the networked chat the lobby manager spawned.</summary>
     private static (TextChatManager chat, TextChat_Networked networked) HostLobbyWithChat()
     {
-        Boot.StartAndRun();
-        SceneManager.SceneBuilders[FinalSettings.sceneName_multiplayerLobby] = () =>
-        {
-            var scene = new SceneLoader();
-            TextChatManager chatWindow = scene.Add<TextChatManager>();
-            SetField(chatWindow, "prefab_TextChat_TextMessage", SceneLoader.Prefab("TextChat_TextMessage", typeof(TextChat_TextMessage)));
-            // The message list's scroll view and the content its lines go under.
-            scene.Wire<ScrollRect>(scrollRect =>
-            {
-                scrollRect.content = new GameObject("Content", typeof(RectTransform)).GetComponent<RectTransform>();
-                scrollRect.content.SetParent(scrollRect.transform, false);
-            });
-            scene.Activate();
-        };
-        GameMaster.GM.getMainMenuManager().OnClick_Play();
-        EngineLoop.RunFrames(3);
-        NetworkRoomManagerExt roomManager = GameMaster.GM.getNetworkMaster().getNetworkRoomManagerExt();
-        // The room manager prefab goes online into its room scene.
-        roomManager.onlineScene = roomManager.RoomScene;
-        GameMaster.GM.getSteamManager().getSteamLobby_Heathen().hostLobby();
-        EngineLoop.RunFrames(3);
-
-        NetworkServer.Spawn(UnityEngine.Object.Instantiate(SceneLoader.Prefab("TextChat_Networked", typeof(NetworkIdentity), typeof(TextChat_Networked))));
-        EngineLoop.RunFrames(1);
+        HostedLobby.Start();
         return (GameMaster.GM.getNetworkMaster().getTextChatManager(), GameMaster.GM.getNetworkMaster().getTextChat_Networked());
     }
 
@@ -77,16 +46,16 @@ public class TextChatTests : IDisposable
         playerObject.SetActive(false);
         NetworkInGamePlayer inGamePlayer = playerObject.AddComponent<NetworkInGamePlayer>();
         Player player = playerObject.AddComponent<Player>();
-        SetField(player, "syncVar_teamNumber", teamNumber);
+        HostedLobby.SetField(player, "syncVar_teamNumber", teamNumber);
         inGamePlayer.setPlayer(player);
         GameMaster.GM.getNetworkMaster().getList_NetworkInGamePlayers().Add(inGamePlayer);
     }
 
     /// <summary>The chat's message lines, oldest first, without the timestamp lines.</summary>
     private static string[] Lines(TextChatManager chat) =>
-        ((ScrollRect)typeof(TextChatManager).GetField("scrollRect_messages", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(chat)).content
+        HostedLobby.GetField<ScrollRect>(chat, "scrollRect_messages").content
             .Cast<Transform>()
-            .Select(line => ((TMP_Text)typeof(TextChat_TextMessage).GetField("tmp_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(line.GetComponent<TextChat_TextMessage>())).text)
+            .Select(line => HostedLobby.GetField<TMP_Text>(line.GetComponent<TextChat_TextMessage>(), "tmp_text").text)
             .Where(text => text.StartsWith(StringSettings.TextChat_Message_StartDot))
             .ToArray();
 
@@ -131,7 +100,7 @@ public class TextChatTests : IDisposable
 
         // Enter on an empty field: nothing is sent and typing stops.
         chat.setIsTyping(true, true);
-        ((TMP_InputField)typeof(TextChatManager).GetField("tmp_InputField_message", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(chat)).text = "   ";
+        HostedLobby.GetField<TMP_InputField>(chat, "tmp_InputField_message").text = "   ";
         linesBefore = Lines(chat).Length;
         chat.sendMessage();
         Assert.Equal(linesBefore, Lines(chat).Length);
