@@ -44,6 +44,13 @@ internal static class HostedLobby
             SetField(lobbyManager, "prefab_TextChat_Networked", SceneLoader.Prefab("TextChat_Networked", typeof(NetworkIdentity), typeof(TextChat_Networked)));
             SetField(lobbyManager, "prefab_ServerSettings_Networked", SceneLoader.Prefab("ServerSettings_Networked", typeof(NetworkIdentity), typeof(ServerSettings_Networked), typeof(ServerSettings_Networked_Weapons)));
         });
+        // The lobby's map preview is a UI rect the previewed map is laid out in.
+        scene.Wire<MapStorageManager>(mapStorage =>
+        {
+            var preview = new GameObject("SelectedMapPreview", typeof(RectTransform));
+            preview.transform.SetParent(mapStorage.transform, false);
+            SetField(mapStorage, "transform_MultiplayerLobby_SelectedMapPreview", preview.transform);
+        });
         // The chat's scroll view and the content its message lines go under.
         scene.Wire<ScrollRect>(scrollRect =>
         {
@@ -59,6 +66,13 @@ internal static class HostedLobby
             inputField.placeholder.transform.SetParent(inputField.transform, false);
         });
         scene.Wire<Toggle>(toggle => toggle.gameObject.AddComponent<Image>());
+        // A button shows its localized label.
+        scene.Wire<UI_Button_ChangeColorOnPointerEnter>(button =>
+        {
+            if (button.GetComponentInChildren<TMPro.TMP_Text>() != null) return;
+            var label = new GameObject("Label", typeof(RectTransform), typeof(TMPro.TextMeshProUGUI), typeof(I2.Loc.Localize));
+            label.transform.SetParent(button.transform, false);
+        });
         // In the lobby the options' main-menu object holds the menu's buttons, not the main menu.
         scene.Wire<Options_Main>(options => Object.DestroyImmediate(GetField<GameObject>(options, "obj_mainMenu").GetComponent<MainMenu>()));
         scene.Activate();
