@@ -55,6 +55,7 @@ public sealed class SceneLoader
     static GameObject Prefab(string name, int depth, Type[] components)
     {
         GameObject prefab = EngineLoop.CreatePrefab(name, components.Where(typeof(Transform).IsAssignableFrom).DefaultIfEmpty(typeof(Transform)).ToArray());
+        s_Prefabs.Add(prefab);
         // A prefab's references stay inside it: its own objects, never a scene's.
         var asset = new SceneLoader { isPrefab = true };
         AddComponents(prefab, components, asset.sceneObjects);
@@ -63,6 +64,7 @@ public sealed class SceneLoader
     }
 
     bool isPrefab;
+    static readonly List<GameObject> s_Prefabs = new List<GameObject>();
 
     /// <summary>The classes a scene holds as its own objects (its managers, the map's objects): a reference to one finds the
     /// scene's object and is never a placeholder copy; a prefab may still carry one.</summary>
@@ -89,8 +91,11 @@ public sealed class SceneLoader
     /// <summary>Fills the null references of every scene object, runs the wiring, then activates the roots in the order they were added.</summary>
     public void Activate()
     {
+        s_Prefabs.Clear();
         foreach (Component c in sceneObjects.ToList()) Fill(c, c.gameObject, 0, this);
-        foreach (var wire in wiring) wire(roots.SelectMany(r => r.GetComponentsInChildren<Component>(true)).ToArray());
+        // The wiring reaches the scene's objects and the prefabs it references.
+        foreach (var wire in wiring) wire(roots.Concat(s_Prefabs).SelectMany(r => r.GetComponentsInChildren<Component>(true)).ToArray());
+        s_Prefabs.Clear();
         foreach (Component c in sceneObjects.ToList()) Fill(c, c.gameObject, 0, this);
         foreach (GameObject root in roots) root.SetActive(true);
     }
@@ -223,11 +228,11 @@ public sealed class SceneLoader
                         // A component the code only tests for (GetComponent<T>() != null) is not one it needs.
                         string test = Resolve(m, il, il[i] == 0x14 ? i + 1 : i)?.Name;
                         bool probe = (il[i] == 0x14 && (test == "op_Equality" || test == "op_Inequality")) || test == "op_Implicit";
-                        // On its own object a class needs what it fetches when it wakes (Awake, Start, OnEnable); later fetches
-                        // depend on what kind of object it is.
+                        // On its own object a class needs the engine's parts it fetches and the project's scripts it fetches when it
+                        // wakes (Awake, Start, OnEnable); later fetches of scripts depend on what kind of object it is.
                         bool own = source.Value.root == OwnObject && source.Value.path == "";
                         bool ok = !probe && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !(own && t == type)
-                            && (!own || t == typeof(RectTransform) || m.Name == "Awake" || m.Name == "Start" || m.Name == "OnEnable");
+                            && (!own || t.Assembly != Boot.GameAssembly || m.Name == "Awake" || m.Name == "Start" || m.Name == "OnEnable");
                         Read(source.Value, ok && (!typeof(Transform).IsAssignableFrom(t) || t == typeof(RectTransform)) ? t : null);
                         next = source;
                     }
