@@ -56,11 +56,16 @@ public sealed class SceneLoader
     {
         GameObject prefab = EngineLoop.CreatePrefab(name, components.Where(typeof(Transform).IsAssignableFrom).DefaultIfEmpty(typeof(Transform)).ToArray());
         s_Prefabs.Add(prefab);
-        // A prefab's references stay inside it: its own objects, never a scene's.
-        var asset = new SceneLoader { isPrefab = true };
-        AddComponents(prefab, components, asset.sceneObjects);
-        foreach (Component c in asset.sceneObjects.ToList()) Fill(c, c.gameObject, depth, asset);
+        AddToAsset(prefab, components, depth);
         return prefab;
+    }
+
+    /// <summary>Adds components to a prefab and fills them; a prefab's references stay inside it, never reaching a scene.</summary>
+    static void AddToAsset(GameObject go, IEnumerable<Type> components, int depth)
+    {
+        var asset = new SceneLoader { isPrefab = true };
+        AddComponents(go, components, asset.sceneObjects);
+        foreach (Component c in asset.sceneObjects.ToList()) Fill(c, c.gameObject, depth, asset);
     }
 
     bool isPrefab;
@@ -73,14 +78,8 @@ public sealed class SceneLoader
     /// <summary>Wiring: puts components on an object of the scene or on a prefab, with what their code reads, filled as the editor would.</summary>
     public void Carry(GameObject go, params Type[] components)
     {
-        if (go.scene.IsValid())
-        {
-            AddComponents(go, components, sceneObjects);
-            return;
-        }
-        var asset = new SceneLoader { isPrefab = true };
-        AddComponents(go, components, asset.sceneObjects);
-        foreach (Component c in asset.sceneObjects.ToList()) Fill(c, c.gameObject, 1, asset);
+        if (go.scene.IsValid()) AddComponents(go, components, sceneObjects);
+        else AddToAsset(go, components, 1);
     }
 
     readonly List<Action<Component[]>> wiring = new List<Action<Component[]>>();
