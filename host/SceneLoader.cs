@@ -55,10 +55,31 @@ public sealed class SceneLoader
     static GameObject Prefab(string name, int depth, Type[] components)
     {
         GameObject prefab = EngineLoop.CreatePrefab(name, components.Where(typeof(Transform).IsAssignableFrom).DefaultIfEmpty(typeof(Transform)).ToArray());
-        var added = new List<Component>();
-        AddComponents(prefab, components, added);
-        foreach (Component c in added) Fill(c, c.gameObject, depth, null);
+        s_Prefabs.Add(prefab);
+        AddToAsset(prefab, components, depth);
         return prefab;
+    }
+
+    /// <summary>Adds components to a prefab and fills them; a prefab's references stay inside it, never reaching a scene.</summary>
+    static void AddToAsset(GameObject go, IEnumerable<Type> components, int depth)
+    {
+        var asset = new SceneLoader { isPrefab = true };
+        AddComponents(go, components, asset.sceneObjects);
+        foreach (Component c in asset.sceneObjects.ToList()) Fill(c, c.gameObject, depth, asset);
+    }
+
+    bool isPrefab;
+    static readonly List<GameObject> s_Prefabs = new List<GameObject>();
+
+    /// <summary>The classes a scene holds as its own objects (its managers, the map's objects): a reference to one finds the
+    /// scene's object and is never a placeholder copy; a prefab may still carry one.</summary>
+    public static readonly HashSet<Type> Managers = new HashSet<Type>();
+
+    /// <summary>Wiring: puts components on an object of the scene or on a prefab, with what their code reads, filled as the editor would.</summary>
+    public void Carry(GameObject go, params Type[] components)
+    {
+        if (go.scene.IsValid()) AddComponents(go, components, sceneObjects);
+        else AddToAsset(go, components, 1);
     }
 
     readonly List<Action<Component[]>> wiring = new List<Action<Component[]>>();
@@ -69,8 +90,11 @@ public sealed class SceneLoader
     /// <summary>Fills the null references of every scene object, runs the wiring, then activates the roots in the order they were added.</summary>
     public void Activate()
     {
+        s_Prefabs.Clear();
         foreach (Component c in sceneObjects.ToList()) Fill(c, c.gameObject, 0, this);
-        foreach (var wire in wiring) wire(roots.SelectMany(r => r.GetComponentsInChildren<Component>(true)).ToArray());
+        // The wiring reaches the scene's objects and the prefabs it references.
+        foreach (var wire in wiring) wire(roots.Concat(s_Prefabs).SelectMany(r => r.GetComponentsInChildren<Component>(true)).ToArray());
+        s_Prefabs.Clear();
         foreach (Component c in sceneObjects.ToList()) Fill(c, c.gameObject, 0, this);
         foreach (GameObject root in roots) root.SetActive(true);
     }
@@ -88,9 +112,17 @@ public sealed class SceneLoader
         foreach (Type t in components)
         {
             if (typeof(Transform).IsAssignableFrom(t) || go.GetComponent(t) != null) continue;
+            // A networked script needs a NetworkIdentity on its object or a parent, as the editor adds it.
+            if (typeof(Mirror.NetworkBehaviour).IsAssignableFrom(t) && go.GetComponentInParent<Mirror.NetworkIdentity>(true) == null)
+                go.AddComponent<Mirror.NetworkIdentity>();
             Component c = go.AddComponent(t);
             added.Add(c);
             if (c is TMPro.TMP_Text) go.AddComponent<I2.Loc.Localize>();
+            if (c is SpriteRenderer renderer) renderer.sprite = BlankSprite();
+            // The parts a widget is made of in the editor: an input field's text, a scroll view's viewport and content.
+            if (c is TMPro.TMP_InputField input) input.textComponent = NewChild(go, "Text", true).AddComponent<TMPro.TextMeshProUGUI>();
+            if (c is UnityEngine.UI.ScrollRect scroll)
+                (scroll.viewport, scroll.content) = ((RectTransform)NewChild(go, "Viewport", true).transform, (RectTransform)NewChild(go, "Content", true).transform);
             Build(go, ObjectsRead(t, OwnObject), added);
         }
     }
@@ -110,18 +142,22 @@ public sealed class SceneLoader
         }
     }
 
-    static readonly Dictionary<Type, Dictionary<FieldInfo, Dictionary<string, HashSet<Type>>>> s_Reads = new Dictionary<Type, Dictionary<FieldInfo, Dictionary<string, HashSet<Type>>>>();
+    static Dictionary<FieldInfo, Dictionary<string, HashSet<Type>>> s_FieldReads;
+    static readonly Dictionary<Type, Dictionary<string, HashSet<Type>>> s_OwnReads = new Dictionary<Type, Dictionary<string, HashSet<Type>>>();
     static readonly FieldInfo OwnObject = typeof(SceneLoader).GetField(nameof(roots), InstanceFields);
     static readonly Dictionary<string, HashSet<Type>> Nothing = new Dictionary<string, HashSet<Type>>();
 
-    /// <summary>What a class's code reads from the object a field holds (or its own object): by child path, the components it
-    /// gets there (field.GetComponent&lt;T&gt;(), transform.GetChild(1).GetComponent&lt;T&gt;(), Instantiate(prefab).GetComponent&lt;T&gt;()).
-    /// Read from the compiled code, so a placeholder holds what the code reads.</summary>
+    /// <summary>What the game's code reads from the object a field holds (OwnObject: what a class reads from its own object):
+    /// by child path, the components it gets there (field.GetComponent&lt;T&gt;(), transform.GetChild(1).GetComponent&lt;T&gt;(),
+    /// Instantiate(other.prefab).GetComponent&lt;T&gt;()). Read from the compiled code, so a placeholder holds what the code reads.</summary>
     static Dictionary<string, HashSet<Type>> ObjectsRead(Type type, FieldInfo field)
     {
-        if (type.Assembly != Boot.GameAssembly) return Nothing;
-        if (!s_Reads.TryGetValue(type, out var reads)) s_Reads[type] = reads = ScanReads(type);
-        return reads.GetValueOrDefault(field, Nothing);
+        if (s_FieldReads == null)
+        {
+            s_FieldReads = new Dictionary<FieldInfo, Dictionary<string, HashSet<Type>>>();
+            foreach (Type t in Boot.GameAssembly.GetTypes()) ScanReads(t);
+        }
+        return (field == OwnObject ? s_OwnReads.GetValueOrDefault(type) : s_FieldReads.GetValueOrDefault(field)) ?? Nothing;
     }
 
     static readonly Dictionary<short, OpCode> s_OpCodes = typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static)
@@ -129,12 +165,13 @@ public sealed class SceneLoader
 
     /// <summary>Walks each method's IL, following which object (this, a field's object, a prefab copy kept in a local, a child by
     /// constant index) a GetComponent&lt;T&gt;() or GetChild(k) call reads from.</summary>
-    static Dictionary<FieldInfo, Dictionary<string, HashSet<Type>>> ScanReads(Type type)
+    static void ScanReads(Type type)
     {
-        var reads = new Dictionary<FieldInfo, Dictionary<string, HashSet<Type>>>();
         void Read((FieldInfo root, string path) at, Type t)
         {
-            if (!reads.TryGetValue(at.root, out var paths)) reads[at.root] = paths = new Dictionary<string, HashSet<Type>>();
+            Dictionary<string, HashSet<Type>> paths = at.root == OwnObject ? s_OwnReads.GetValueOrDefault(type) : s_FieldReads.GetValueOrDefault(at.root);
+            if (paths == null && at.root == OwnObject) s_OwnReads[type] = paths = new Dictionary<string, HashSet<Type>>();
+            else if (paths == null) s_FieldReads[at.root] = paths = new Dictionary<string, HashSet<Type>>();
             if (!paths.TryGetValue(at.path, out HashSet<Type> set)) paths[at.path] = set = new HashSet<Type>();
             if (t != null) set.Add(t);
         }
@@ -148,25 +185,33 @@ public sealed class SceneLoader
             var locals = new Dictionary<int, (FieldInfo, string)>();
             (FieldInfo root, string path)? source = null;
             FieldInfo firstField = null;
+            bool afterField = false, argsStarted = false;
             int? constant = null;
             for (int i = 0; il != null && i < il.Length;)
             {
                 OpCode op = il[i] == 0xFE ? s_OpCodes[(short)(0xFE00 | il[i + 1])] : s_OpCodes[il[i]];
                 int at = i + op.Size;
                 i = at + OperandSize(op, il, at);
+                // The first object a call's arguments load (a.b.prefab: the end of the chain) is what Instantiate copies.
+                if (afterField && op != OpCodes.Ldfld && op != OpCodes.Ldsfld && !argsStarted) (firstField, argsStarted) = (source?.root, true);
+                // A call's first argument loaded from a parameter or a local that holds no field's object: not a known prefab.
+                if (!argsStarted && op.Name.StartsWith("ldloc") && !op.Name.StartsWith("ldloca") && locals.TryGetValue(LocalIndex(op, il, at).Value, out var kept))
+                    (firstField, argsStarted) = (kept.Item1, true);
+                else if (!argsStarted && ((op.Name.StartsWith("ldarg") && op != OpCodes.Ldarg_0) || op.Name.StartsWith("ldloc"))) argsStarted = true;
                 (FieldInfo, string)? next = null;
                 int? pushed = op.Name.StartsWith("ldc.i4") ? (op.OperandType == OperandType.InlineNone ? (op.Name.EndsWith("m1") ? -1 : op.Name[^1] - '0')
                     : op.OperandType == OperandType.ShortInlineI ? (sbyte)il[at] : BitConverter.ToInt32(il, at)) : null;
+                afterField = false;
                 if (op == OpCodes.Ldarg_0 && !m.IsStatic) next = (OwnObject, "");
-                else if (op == OpCodes.Ldfld && source?.root == OwnObject && source?.path == "" && TryResolveField(m, BitConverter.ToInt32(il, at)) is FieldInfo f
+                else if ((op == OpCodes.Ldfld || op == OpCodes.Ldsfld) && TryResolveField(m, BitConverter.ToInt32(il, at)) is FieldInfo f
                     && typeof(Object).IsAssignableFrom(f.FieldType))
                 {
-                    firstField ??= f;
                     next = aliases.TryGetValue(f, out var alias) ? alias : (f, "");
+                    afterField = true;
                 }
                 else if (pushed != null) next = source;
                 else if (LocalIndex(op, il, at) is int load && op.Name.StartsWith("ldloc")) next = locals.TryGetValue(load, out var held) ? held : null;
-                else if (LocalIndex(op, il, at) is int store) { if (source != null) locals[store] = source.Value; firstField = null; }
+                else if (LocalIndex(op, il, at) is int store) { if (source != null) locals[store] = source.Value; (firstField, argsStarted) = (null, false); }
                 else if (op == OpCodes.Call || op == OpCodes.Callvirt)
                 {
                     MethodBase called = Resolve(m, il, at - op.Size);
@@ -179,21 +224,28 @@ public sealed class SceneLoader
                     {
                         Type t = g.GetGenericArguments()[0];
                         t = Concrete.TryGetValue(t, out Type c) ? c : t;
-                        bool ok = typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && (source.Value.root != OwnObject || source.Value.path != "" || t != type);
+                        // A component the code only tests for (GetComponent<T>() != null) is not one it needs.
+                        string test = Resolve(m, il, il[i] == 0x14 ? i + 1 : i)?.Name;
+                        bool probe = (il[i] == 0x14 && (test == "op_Equality" || test == "op_Inequality")) || test == "op_Implicit";
+                        // On its own object a class needs the engine's parts it fetches and the project's scripts it fetches when it
+                        // wakes (Awake, Start, OnEnable); later fetches of scripts depend on what kind of object it is.
+                        bool own = source.Value.root == OwnObject && source.Value.path == "";
+                        bool ok = !probe && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !(own && t == type)
+                            && (!own || t.Assembly != Boot.GameAssembly || m.Name == "Awake" || m.Name == "Start" || m.Name == "OnEnable");
                         Read(source.Value, ok && (!typeof(Transform).IsAssignableFrom(t) || t == typeof(RectTransform)) ? t : null);
                         next = source;
                     }
-                    if (called is MethodInfo v && v.ReturnType == typeof(void)) firstField = null;
+                    if (called is MethodInfo v && v.ReturnType == typeof(void)) (firstField, argsStarted) = (null, false);
                 }
                 else if (op == OpCodes.Stfld && source?.path.Length > 0 && TryResolveField(m, BitConverter.ToInt32(il, at)) is FieldInfo target && target.DeclaringType == type)
                     aliases[target] = source.Value;
-                if (op == OpCodes.Stfld || op == OpCodes.Pop || op.FlowControl != FlowControl.Next) firstField = null;
+                if (op == OpCodes.Stfld || op == OpCodes.Pop || op.FlowControl == FlowControl.Branch || op.FlowControl == FlowControl.Cond_Branch || op.FlowControl == FlowControl.Return)
+                    (firstField, argsStarted) = (null, false);
                 if (next?.Item2.Length > 0) Read(next.Value, null);
                 source = next;
                 constant = pushed;
             }
         }
-        return reads;
     }
 
     static int OperandSize(OpCode op, byte[] il, int at)
@@ -220,6 +272,7 @@ public sealed class SceneLoader
     /// <summary>The method a call or callvirt at this IL offset calls, if there is one.</summary>
     static MethodBase Resolve(MethodBase m, byte[] il, int at)
     {
+        if (at < 0 || at + 4 >= il.Length || (il[at] != 0x28 && il[at] != 0x6F)) return null;
         try { return m.Module.ResolveMethod(BitConverter.ToInt32(il, at + 1), GenericArguments(m.DeclaringType), m.IsGenericMethod ? m.GetGenericArguments() : null); }
         catch (ArgumentException) { return null; }
     }
@@ -294,14 +347,16 @@ public sealed class SceneLoader
                 }
                 Component found = component ? owner.GetComponent(type) : null;
                 if (found == null && component && share && scene != null && type.Assembly == Boot.GameAssembly)
-                    found = scene.sceneObjects.FirstOrDefault(type.IsInstanceOfType)
-                        ?? Object.FindObjectsOfType(type).Cast<Component>().FirstOrDefault(c => c.gameObject.scene.name == "DontDestroyOnLoad");
+                    found = scene.sceneObjects.FirstOrDefault(type.IsInstanceOfType) ?? (scene.isPrefab ? null
+                        : Object.FindObjectsOfType(type).Cast<Component>().FirstOrDefault(c => c.gameObject.scene.name == "DontDestroyOnLoad"));
                 if (found != null) return found;
             }
             type = Concrete.GetValueOrDefault(type, type);
-            if (type.IsAbstract || depth >= MaxDepth) return null;
+            if (type.IsAbstract || depth >= MaxDepth || (!prefab && Managers.Contains(type))) return null;
+            if (!prefab) read[""].ExceptWith(Managers);
             read[""] = new HashSet<Type>(read[""].Select(t => Concrete.GetValueOrDefault(t, t)));
-            bool ui = type == typeof(RectTransform) || owner.transform is RectTransform || read[""].Any(IsUI);
+            // A Transform field is given a RectTransform: code hands it on to UI code that reads one.
+            bool ui = typeof(Transform).IsAssignableFrom(type) || owner.transform is RectTransform || read[""].Any(IsUI);
             if (prefab) return Unwrap(Prefab(field.Name, depth + 1, (ui ? new[] { typeof(RectTransform) } : Type.EmptyTypes).Concat(read[""]).ToArray()), type);
             GameObject child = NewChild(owner, field.Name, ui);
             var added = new List<Component>();

@@ -12,29 +12,27 @@ public static class Scenes
 {
     public static void Register()
     {
-        Add(FinalSettings.sceneName_mainMenu, scene =>
+        SceneLoader.Managers.UnionWith(new[]
         {
-            scene.Add<MainMenu>();
-            scene.Add<MapStorageManager>();
-            // The background options list their art: one blank background and foreground.
-            scene.Wire<Options_Video_BackgroundSettings>(options =>
-            {
-                foreach (string list in new[] { "list_MainBackgrounds_ImagePreview", "list_ForegroundBackgrounds_ImagePreview" })
-                    ((List<Sprite>)GetField(options, list)).Add(SceneLoader.BlankSprite());
-                foreach (string list in new[] { "list_backgroundPreviewNames", "list_foregroundPreviewNames" })
-                    ((List<string>)GetField(options, list)).Add("Blank");
-            });
+            typeof(MainMenu), typeof(MapStorageManager), typeof(ShipBuilderManager), typeof(ShipStorageManager), typeof(MapMakerManager),
+            typeof(MapMakerUIManager), typeof(ServerListManager), typeof(MultiplayerLobbyManager), typeof(GameManager),
+            typeof(pelverio.TutorialManager), typeof(InGameNetworkSpawnManager), typeof(PoolManager), typeof(CameraManager_InGame),
+            typeof(CreateShipAreaStartPosition), typeof(ItemPickupCaptureArea), typeof(TerrainRedirector), typeof(Terrain_TeamShield), typeof(ShipSpawnPoint),
+            typeof(Terrain_OuterMapBorder), typeof(SpawnArea), typeof(DynamicTerrainObject), typeof(OutsideMapBoundsArea), typeof(Terrain_StaticMapBorder),
+            typeof(MapManager), typeof(TerrainManager),
         });
+        Add(FinalSettings.sceneName_mainMenu, typeof(MainMenu), typeof(MapStorageManager));
         Add(FinalSettings.sceneName_shipBuilder, ShipBuilder);
-        Add(FinalSettings.sceneName_mapMakerScene, typeof(MapMakerManager), typeof(MapMakerUIManager), typeof(MapStorageManager), typeof(GameManager));
+        Add(FinalSettings.sceneName_mapMakerScene, MapMaker);
         Add(FinalSettings.sceneName_serverList, typeof(ServerListManager));
         Add(FinalSettings.sceneName_multiplayerLobby, typeof(MultiplayerLobbyManager), typeof(MapStorageManager));
-        Add(FinalSettings.sceneName_multiplayerInGame, typeof(GameManager));
-        Add(FinalSettings.sceneName_testShipScene, typeof(GameManager));
+        Add(FinalSettings.sceneName_multiplayerInGame, typeof(GameManager), typeof(InGameNetworkSpawnManager), typeof(PoolManager), typeof(CameraManager_InGame));
+        Add(FinalSettings.sceneName_testShipScene, typeof(GameManager), typeof(InGameNetworkSpawnManager), typeof(PoolManager), typeof(CameraManager_InGame));
         Add(FinalSettings.sceneName_tutorial, typeof(pelverio.TutorialManager), typeof(GameManager));
     }
 
-    /// <summary>The hangar: the manager with its inventory (a group per inventory type, sixteen block slots) and the
+    /// <summary>The hangar: the manager with its inventory (a group per inventory type holding the block ids of that type,
+    /// sixteen block slots) and the
     /// building grid with its two mirroring tools two levels under it, as their code finds them.</summary>
     static void ShipBuilder(SceneLoader scene)
     {
@@ -50,8 +48,9 @@ public static class Scenes
         {
             ShipBuilder_InventoryGroup group = scene.AddChild(inventory, "InventoryGroup_" + type, typeof(ShipBuilder_InventoryGroup)).GetComponent<ShipBuilder_InventoryGroup>();
             group.inventoryGroupNumber = type;
-            group.list_shipBlockInts = BlockSettingsMainBlocks().Where(b => BlockSettings.getBlockID_inventoryGroupNumber(b) == type)
-                .Concat(Enumerable.Repeat(BlockSettings.empty, 16)).Take(16).ToList();
+            group.list_shipBlockInts = Enum.GetValues(typeof(pelverio.ENUM_ShipBlockID)).Cast<pelverio.ENUM_ShipBlockID>()
+                .Where(id => id != pelverio.ENUM_ShipBlockID.Empty && !id.ToString().Contains("Filler") && BlockSettings.getBlockID_inventoryGroupNumber((short)id) == type)
+                .Select(id => BlockSettings.Compose(id, 0)).Concat(Enumerable.Repeat(BlockSettings.empty, 16)).Take(16).ToList();
             groups.Add(group);
         }
         SetField(inventory, "list_ShipBuilder_InventoryGroups", groups);
@@ -60,10 +59,34 @@ public static class Scenes
         SetField(inventory, "inventoryBlocksManager", blocks);
     }
 
-    /// <summary>The blocks BlockSettings names, main blocks only (a filler block belongs to a bigger block).</summary>
-    static IEnumerable<short> BlockSettingsMainBlocks() => typeof(BlockSettings).GetFields(BindingFlags.Public | BindingFlags.Static)
-        .Where(f => f.FieldType == typeof(short)).Select(f => (short)f.GetValue(null))
-        .Where(b => b > 0 && BlockSettings.getMainBlockInt_from_fillerBlockInt(b) == b).Distinct().OrderBy(b => b);
+    /// <summary>The map editor: its managers, the match managers it runs, and in its inventory a spawn point whose prefab
+    /// (the map manager's) carries the ids the editor sets on it.</summary>
+    static void MapMaker(SceneLoader scene)
+    {
+        foreach (Type t in new[] { typeof(MapMakerManager), typeof(MapMakerUIManager), typeof(MapStorageManager), typeof(GameManager), typeof(CameraManager_InGame) })
+            scene.Add(t.Name, t);
+        scene.Wire<MapMakerManager>(editor =>
+        {
+            MapManager map = UnityEngine.Object.FindObjectOfType<GameManager>(true).prefab_MapManager.GetComponent<MapManager>();
+            foreach (var (field, id) in new[] { ("terrain_OuterMapBorder", MapSettings.MAP_OBJECT_ID_OUTER_MAP_BORDER_TYPE_NORMAL), ("terrain_PortalEnclosure", MapSettings.MAP_OBJECT_ID_OUTER_MAP_BORDER_TYPE_PORTAL_ENCLOSURE) })
+            {
+                GameObject border = scene.AddChild(editor, field, typeof(Terrain_OuterMapBorder));
+                MapObject(scene, border, MapSettings.MAP_OBJECT_CATEGORY_OUTER_MAP_BORDER, id);
+                SetField(editor, field, border.GetComponent<Terrain_OuterMapBorder>());
+            }
+            MapObject(scene, map.prefab_SpawnPoint, MapSettings.MAP_OBJECT_CATEGORY_SPAWN_POINT, MapSettings.MAP_OBJECT_ID_SPAWN_POINT_NORMAL1);
+            MapMakerUIManager ui = UnityEngine.Object.FindObjectOfType<MapMakerUIManager>(true);
+            GameObject item = scene.AddChild(Boot.Get<GameObject>(ui, "obj_inventory_subCategory_SpawnPoint").transform, "Inventory_SpawnPoint", typeof(MapMaker_Inventory_Object));
+            SetField(item.GetComponent<MapMaker_Inventory_Object>(), "prefab_mapObjectToSpawn", map.prefab_SpawnPoint);
+        });
+    }
+
+    /// <summary>A map object (placed or a prefab) as the editor sets it up: the ids saved maps name it by, and its editor handle.</summary>
+    static void MapObject(SceneLoader scene, GameObject go, ushort category, ushort id)
+    {
+        scene.Carry(go, typeof(MapObjectData), typeof(MapMaker_WorldMapObject), typeof(SpriteRenderer));
+        (go.GetComponent<MapObjectData>().mapObject_category_ID, go.GetComponent<MapObjectData>().mapObject_prefab_ID) = (category, id);
+    }
 
     /// <summary>A scene of one root object per given class, in that order.</summary>
     static void Add(string sceneName, params Type[] managers) => Add(sceneName, scene =>
@@ -75,6 +98,14 @@ public static class Scenes
     {
         var scene = new SceneLoader();
         build(scene);
+        // The background options (in every scene's options) list their art: one blank background and foreground.
+        scene.Wire<Options_Video_BackgroundSettings>(options =>
+        {
+            foreach (string list in new[] { "list_MainBackgrounds_ImagePreview", "list_ForegroundBackgrounds_ImagePreview" })
+                ((List<Sprite>)GetField(options, list)).Add(SceneLoader.BlankSprite());
+            foreach (string list in new[] { "list_backgroundPreviewNames", "list_foregroundPreviewNames" })
+                ((List<string>)GetField(options, list)).Add("Blank");
+        });
         scene.Activate();
     };
 
