@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Mirror;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -38,13 +37,11 @@ public class LobbyTests : IDisposable
         MultiplayerLobbyManager lobbyManager = GameMaster.GM.getMultiplayerLobbyManager();
         MultiplayerLobby_Networked lobby = lobbyManager.getMultiplayerLobby_Networked();
         MultiplayerLobbyUI_Ready_and_Start readyAndStart = lobbyManager.getMultiplayerLobbyUI().getMultiplayerLobbyUI_Ready_and_Start();
-        NetworkRoomPlayerExt_Commands hostCommands = GameMaster.GM.getNetworkMaster().getNetworkRoomManagerExt().getLocalNetworkRoomPlayerExt().getNetworkRoomPlayerExt_Commands();
 
-        // The join buttons' command, as the server receives it from the host's own connection.
-        hostCommands.Cmd_MultiplayerLobby_client_clicked_to_join_teamNumber(FinalSettings.teamNumber_spectator, NetworkServer.localConnection);
+        lobbyManager.OnClick_Join_TeamSpectator(null);
         EngineLoop.RunFrames(1);
         Assert.Equal((1, 0), (lobby.numberOfPlayersInTeam_Spectator, lobby.numberOfPlayersInTeam1));
-        hostCommands.Cmd_MultiplayerLobby_client_clicked_to_join_teamNumber(FinalSettings.team1Number, NetworkServer.localConnection);
+        lobbyManager.OnClick_Join_Team1(null);
         EngineLoop.RunFrames(1);
         Assert.Equal((0, 1), (lobby.numberOfPlayersInTeam_Spectator, lobby.numberOfPlayersInTeam1));
 

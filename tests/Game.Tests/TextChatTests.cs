@@ -39,6 +39,15 @@ public class TextChatTests : IDisposable
         return (GameMaster.GM.getNetworkMaster().getTextChatManager(), GameMaster.GM.getNetworkMaster().getTextChat_Networked());
     }
 
+    /// <summary>The host types a message into the chat and presses the send key.</summary>
+    private static void TypeAndSend(TextChatManager chat, Enum_TextChat_MessageType channel, string message)
+    {
+        chat.setMessagingChannel(channel);
+        chat.setIsTyping(true, true);
+        HostedLobby.GetField<TMP_InputField>(chat, "tmp_InputField_message").text = message;
+        chat.sendMessage();
+    }
+
     /// <summary>A player of the match on the given team, in the network master's player list.</summary>
     private static void AddInGamePlayer(byte teamNumber)
     {
@@ -67,13 +76,14 @@ public class TextChatTests : IDisposable
         string hostName = SteamLobbyManager_Heathen.Get_Player_Name_by_steamID(Steamworks.SteamUser.GetSteamID().m_SteamID);
         Assert.True(chat.getIsReadyToUse());
 
-        // Another player connects: every chat gets the "joined" system message.
+        // Another player connects (the server's connect callback registers it): every chat gets the "joined" system message.
         var otherConnection = new NetworkConnectionToClient(1, OtherPlayerID.ToString());
         roomManager.addClientConnectionToDictionary(otherConnection, false);
         string otherName = SteamLobbyManager_Heathen.Get_Player_Name_by_steamID(OtherPlayerID);
         Assert.Contains("[" + otherName + "]", Lines(chat).Last());
 
-        networked.Cmd_SendTextMessage(Enum_TextChat_MessageType.Chat_All, "hello <b>all</b>", NetworkServer.localConnection);
+        TypeAndSend(chat, Enum_TextChat_MessageType.Chat_All, "hello <b>all</b>");
+        Assert.False(chat.getIsTyping());
         Assert.Equal(StringSettings.TextChat_Message_StartDot + "[" + hostName + "] hello <\u200Bb>all<\u200B/b>", Lines(chat).Last());
 
         networked.Cmd_SendTextMessage(Enum_TextChat_MessageType.Chat_All, "/roll", otherConnection);
@@ -88,21 +98,19 @@ public class TextChatTests : IDisposable
         AddInGamePlayer(FinalSettings.team1Number);
         AddInGamePlayer(FinalSettings.team1Number);
         AddInGamePlayer(FinalSettings.team2Number);
-        networked.Cmd_SendTextMessage(Enum_TextChat_MessageType.Chat_Team, "team one only", NetworkServer.localConnection);
+        TypeAndSend(chat, Enum_TextChat_MessageType.Chat_Team, "team one only");
         Assert.Equal(2, Lines(chat).Count(line => line.EndsWith("team one only")));
 
         ClientSettings.IS_MUTE_ALL_PLAYERS = true;
         int linesBefore = Lines(chat).Length;
         networked.Cmd_SendTextMessage(Enum_TextChat_MessageType.Chat_All, "from a muted player", otherConnection);
         Assert.Equal(linesBefore, Lines(chat).Length);
-        networked.Cmd_SendTextMessage(Enum_TextChat_MessageType.Chat_All, "my own", NetworkServer.localConnection);
+        TypeAndSend(chat, Enum_TextChat_MessageType.Chat_All, "my own");
         Assert.EndsWith("my own", Lines(chat).Last());
 
         // Enter on an empty field: nothing is sent and typing stops.
-        chat.setIsTyping(true, true);
-        HostedLobby.GetField<TMP_InputField>(chat, "tmp_InputField_message").text = "   ";
         linesBefore = Lines(chat).Length;
-        chat.sendMessage();
+        TypeAndSend(chat, Enum_TextChat_MessageType.Chat_All, "   ");
         Assert.Equal(linesBefore, Lines(chat).Length);
         Assert.False(chat.getIsTyping());
     }
