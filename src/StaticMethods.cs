@@ -150,7 +150,7 @@ public static class StaticMethods
         Debug.Log(
             "[StaticMethods] Get_file_name_with_number_at_the_end_of_name_if_already_exist() - file name available: " +
             concat_fullPath);
-        return fileName = fileName + "(" + number + ")";
+        return number == 0 ? fileName : fileName + "(" + number + ")";
     }
 
     public static bool Does_file_with_the_same_name_already_exist_in_folder(string fileName_with_extension,

@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -49,15 +50,16 @@ public class MapTests : IDisposable
         Assert.Equal(("Arena", "Two teams"), (saved.mapName, saved.mapDescription));
         Assert.Equal(2, saved.get_list_containing_map_objects_in_category(MapSettings.MAP_OBJECT_CATEGORY_OUTER_MAP_BORDER).Count);
 
-        // A map named "Arena" was downloaded before. The host selects the saved map, and the
-        // client's map request is answered with its packet, which the client's save stores.
-        File.Copy(savedPath, "Maps/Downloads/Arena.map4");
+        // The host selects the saved map, and the client's map request is answered with its packet,
+        // which the client's save stores: under its own name first, with a number once that is taken.
         HostedLobby.Start();
         GameMaster.GM.GetMapStorageManager().setSelectedMap(saved, savedPath);
         NetworkRoomPlayerExt_Commands hostCommands = GameMaster.GM.getNetworkMaster().getNetworkRoomManagerExt().getLocalNetworkRoomPlayerExt().getNetworkRoomPlayerExt_Commands();
         hostCommands.Cmd_request_SavedMap_from_server();
         GameMaster.GM.getMultiplayerLobbyManager().OnClick_SaveMap(null);
+        GameMaster.GM.getMultiplayerLobbyManager().OnClick_SaveMap(null);
 
+        Assert.Equal(new[] { "Arena(1).map4", "Arena.map4" }, Directory.GetFiles("Maps/Downloads").Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
         SavedMap_v4 downloaded = ReadMapFile("Maps/Downloads/Arena(1).map4");
         Assert.Equal(saved.mapID, downloaded.mapID);
         Assert.Equal(2, downloaded.get_list_containing_map_objects_in_category(MapSettings.MAP_OBJECT_CATEGORY_OUTER_MAP_BORDER).Count);
