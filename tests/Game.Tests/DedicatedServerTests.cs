@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using Mirror;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>
+/// The dedicated server job: started with the batch-mode flag, the game starts a server without Steam
+/// lobbies, goes to the lobby, and starts the match three seconds after everyone is ready.
+/// </summary>
+public class DedicatedServerTests : IDisposable
+{
+    const ulong PlayerID = 76561190000000321;
+
+    private readonly string previousDirectory = Directory.GetCurrentDirectory();
+    private readonly string workDirectory = Directory.CreateTempSubdirectory("dedicated-").FullName;
+
+    public DedicatedServerTests()
+    {
+        Directory.SetCurrentDirectory(workDirectory);
+    }
+
+    public void Dispose()
+    {
+        Hosting.Stop();
+        Directory.SetCurrentDirectory(previousDirectory);
+        Directory.Delete(workDirectory, true);
+    }
+
+    [Fact]
+    public void BatchModeStartsServerWithoutSteamLobby_AndMatchThreeSecondsAfterEveryoneIsReady()
+    {
+        Boot.Start();
+        Application.isBatchMode = true;
+        EngineLoop.RunFrames(1);
+        Hosting.WireLobbyScene();
+        EngineLoop.RunFrames(10);
+
+        Assert.True(GameMaster.isRunningInBatchMode);
+        Assert.Equal(FinalSettings.sceneName_multiplayerLobby, SceneManager.GetActiveScene().name);
+        Assert.True(NetworkServer.active);
+        Assert.False(NetworkClient.active);
+        Assert.Equal(0ul, GameMaster.GM.getSteamManager().getSteamLobby_Heathen().getJoinedLobby().SteamId.m_SteamID);
+
+        // A player joins and readies up.
+        NetworkRoomManagerExt roomManager = GameMaster.GM.getNetworkMaster().getNetworkRoomManagerExt();
+        NetworkConnectionToClient player = Hosting.Connect(1, PlayerID);
+        roomManager.OnServerAddPlayer(player);
+        roomManager.roomSlots[0].CmdChangeReadyState(true);
+
+        EngineLoop.RunFrames(3 * 60 - 10);
+        Assert.Equal(FinalSettings.sceneName_multiplayerLobby, SceneManager.GetActiveScene().name);
+        EngineLoop.RunFrames(20);
+        Assert.Equal(FinalSettings.sceneName_multiplayerInGame, SceneManager.GetActiveScene().name);
+    }
+}
