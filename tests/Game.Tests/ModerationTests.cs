@@ -169,11 +169,14 @@ internal static class Hosting
     {
         MainMenu mainMenu = StartGame();
         WireLobbyScene();
-        // What hosting checks for: a ship selected for combat and a map on disk.
-        var ships = new ShipStorage_Multiplayer(SteamUser.GetSteamID().m_SteamID);
-        ships.addShipToList(new ShipStorageSavedShip_Multiplayer(1, new short[24, 24], "Ship", "", 0, 0f, true));
-        ShipsSelectedForCombatManager.STATIC_LOCAL_SHIPSTORAGE_MULTIPLAYER = ships;
-        MapStorageManager.STATIC_TOTAL_NUMBER_OF_MAPS = 1;
+        // What hosting checks for, where the player has none: a ship selected for combat and a map on disk.
+        if (ShipsSelectedForCombatManager.STATIC_LOCAL_SHIPSTORAGE_MULTIPLAYER.getShipList().Count == 0)
+        {
+            var ships = new ShipStorage_Multiplayer(SteamUser.GetSteamID().m_SteamID);
+            ships.addShipToList(new ShipStorageSavedShip_Multiplayer(1, new short[24, 24], "Ship", "", 0, 0f, true));
+            ShipsSelectedForCombatManager.STATIC_LOCAL_SHIPSTORAGE_MULTIPLAYER = ships;
+        }
+        if (MapStorageManager.STATIC_TOTAL_NUMBER_OF_MAPS == 0) MapStorageManager.STATIC_TOTAL_NUMBER_OF_MAPS = 1;
 
         mainMenu.OnClick_Play();
         EngineLoop.RunFrames(3);
