@@ -56,15 +56,22 @@ public sealed class SceneLoader
     static GameObject Prefab(string name, int depth, Type[] components, Dictionary<string, HashSet<Type>> children = null)
     {
         GameObject prefab = EngineLoop.CreatePrefab(name, components.Where(typeof(Transform).IsAssignableFrom).DefaultIfEmpty(typeof(Transform)).ToArray());
-        // A prefab's references stay inside it: its own objects, never a scene's.
-        var asset = new SceneLoader { isPrefab = true };
-        AddComponents(prefab, components, asset.sceneObjects);
-        if (children != null) Build(prefab, children.Where(c => c.Key != "").ToDictionary(c => c.Key, c => c.Value), asset.sceneObjects);
-        foreach (Component c in asset.sceneObjects.ToList()) Fill(c, c.gameObject, depth, asset);
+        s_Prefabs.Add(prefab);
+        AddToAsset(prefab, components, depth, children);
         return prefab;
     }
 
+    /// <summary>Adds components to a prefab and fills them; a prefab's references stay inside it, never reaching a scene.</summary>
+    static void AddToAsset(GameObject go, IEnumerable<Type> components, int depth, Dictionary<string, HashSet<Type>> children = null)
+    {
+        var asset = new SceneLoader { isPrefab = true };
+        AddComponents(go, components, asset.sceneObjects);
+        if (children != null) Build(go, children.Where(c => c.Key != "").ToDictionary(c => c.Key, c => c.Value), asset.sceneObjects);
+        foreach (Component c in asset.sceneObjects.ToList()) Fill(c, c.gameObject, depth, asset);
+    }
+
     bool isPrefab;
+    static readonly List<GameObject> s_Prefabs = new List<GameObject>();
 
     /// <summary>The classes a scene holds as its own objects (its managers, the map's objects): a reference to one finds the
     /// scene's object and is never a placeholder copy; a prefab may still carry one.</summary>
@@ -73,14 +80,8 @@ public sealed class SceneLoader
     /// <summary>Wiring: puts components on an object of the scene or on a prefab, with what their code reads, filled as the editor would.</summary>
     public void Carry(GameObject go, params Type[] components)
     {
-        if (go.scene.IsValid())
-        {
-            AddComponents(go, components, sceneObjects);
-            return;
-        }
-        var asset = new SceneLoader { isPrefab = true };
-        AddComponents(go, components, asset.sceneObjects);
-        foreach (Component c in asset.sceneObjects.ToList()) Fill(c, c.gameObject, 1, asset);
+        if (go.scene.IsValid()) AddComponents(go, components, sceneObjects);
+        else AddToAsset(go, components, 1);
     }
 
     readonly List<Action<Component[]>> wiring = new List<Action<Component[]>>();
@@ -91,8 +92,11 @@ public sealed class SceneLoader
     /// <summary>Fills the null references of every scene object, runs the wiring, then activates the roots in the order they were added.</summary>
     public void Activate()
     {
+        s_Prefabs.Clear();
         foreach (Component c in sceneObjects.ToList()) Fill(c, c.gameObject, 0, this);
-        foreach (var wire in wiring) wire(roots.SelectMany(r => r.GetComponentsInChildren<Component>(true)).ToArray());
+        // The wiring reaches the scene's objects and the prefabs it references.
+        foreach (var wire in wiring) wire(roots.Concat(s_Prefabs).SelectMany(r => r.GetComponentsInChildren<Component>(true)).ToArray());
+        s_Prefabs.Clear();
         foreach (Component c in sceneObjects.ToList()) Fill(c, c.gameObject, 0, this);
         foreach (GameObject root in roots) root.SetActive(true);
     }
@@ -225,12 +229,11 @@ public sealed class SceneLoader
                         // A component the code only tests for (GetComponent<T>() != null) is not one it needs.
                         string test = Resolve(m, il, il[i] == 0x14 ? i + 1 : i)?.Name;
                         bool probe = (il[i] == 0x14 && (test == "op_Equality" || test == "op_Inequality")) || test == "op_Implicit";
-                        // On its own object a class needs what it fetches when it wakes (Awake, Start, OnEnable) and what it keeps in
-                        // a field (an AudioSourceScript's AudioSource); later fetches depend on what kind of object it is.
+                        // On its own object a class needs the engine's parts it fetches and the project's scripts it fetches when it
+                        // wakes (Awake, Start, OnEnable); later fetches of scripts depend on what kind of object it is.
                         bool own = source.Value.root == OwnObject && source.Value.path == "";
                         bool ok = !probe && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !(own && t == type)
-                            && (!own || t == typeof(RectTransform) || m.Name == "Awake" || m.Name == "Start" || m.Name == "OnEnable"
-                                || type.GetFields(all).Any(f => f.FieldType == t));
+                            && (!own || t.Assembly != Boot.GameAssembly || m.Name == "Awake" || m.Name == "Start" || m.Name == "OnEnable");
                         Read(source.Value, ok && (!typeof(Transform).IsAssignableFrom(t) || t == typeof(RectTransform)) ? t : null);
                         next = source;
                     }

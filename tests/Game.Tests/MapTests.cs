@@ -1,0 +1,67 @@
+using System.Linq;
+using System;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Issue 8's map job: a map made in the map maker is saved as a .map4 file; in the lobby the
+/// selected map goes to the client as a packet and the client's save stores it under ./Maps/Downloads,
+/// with a number added since a map of that name is there already. (Editing a saved map back into
+/// the map maker is MapMakerTests' job.)
+/// </summary>
+public class MapTests : IDisposable
+{
+    private readonly string previousDirectory = Directory.GetCurrentDirectory();
+    private readonly string workDirectory = Directory.CreateTempSubdirectory("maps-").FullName;
+
+    public MapTests()
+    {
+        Directory.SetCurrentDirectory(workDirectory);
+    }
+
+    public void Dispose()
+    {
+        Boot.Stop();
+        StaticServerSettings.setStaticServerSettings_To_DefaultSettings_ALL_SETTINGS();
+        Directory.SetCurrentDirectory(previousDirectory);
+        Directory.Delete(workDirectory, true);
+    }
+
+    private static SavedMap_v4 ReadMapFile(string path)
+    {
+        using (FileStream file = File.OpenRead(path))
+        {
+            return (SavedMap_v4)new BinaryFormatter().Deserialize(file);
+        }
+    }
+
+    [Fact]
+    public void MapMakerMapSavedAsMap4_MapReceivedInLobbyStoredInDownloadsWithNumber()
+    {
+        Boot.StartAndRun();
+        Boot.Find<MapStorageManager>().OnClick_CreateNewMap(null);
+        EngineLoop.RunFrames(3);
+
+        Assert.True(Boot.Find<MapStorageManager>().save_map_as_SavedMap_v4_from_MapMaker("Arena", "Two teams", true, false));
+        string savedPath = Path.GetFullPath("Maps/Custom maps/Arena.map4");
+        SavedMap_v4 saved = ReadMapFile(savedPath);
+        Assert.Equal(("Arena", "Two teams"), (saved.mapName, saved.mapDescription));
+        Assert.Equal(2, saved.get_list_containing_map_objects_in_category(MapSettings.MAP_OBJECT_CATEGORY_OUTER_MAP_BORDER).Count);
+
+        // The host selects the saved map, and the client's map request is answered with its packet,
+        // which the client's save stores: under its own name first, with a number once that is taken.
+        HostedLobby.Start();
+        GameMaster.GM.GetMapStorageManager().setSelectedMap(saved, savedPath);
+        NetworkRoomPlayerExt_Commands hostCommands = GameMaster.GM.getNetworkMaster().getNetworkRoomManagerExt().getLocalNetworkRoomPlayerExt().getNetworkRoomPlayerExt_Commands();
+        hostCommands.Cmd_request_SavedMap_from_server();
+        GameMaster.GM.getMultiplayerLobbyManager().OnClick_SaveMap(null);
+        GameMaster.GM.getMultiplayerLobbyManager().OnClick_SaveMap(null);
+
+        Assert.Equal(new[] { "Arena(1).map4", "Arena.map4" }, Directory.GetFiles("Maps/Downloads").Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
+        SavedMap_v4 downloaded = ReadMapFile("Maps/Downloads/Arena(1).map4");
+        Assert.Equal(saved.mapID, downloaded.mapID);
+        Assert.Equal(2, downloaded.get_list_containing_map_objects_in_category(MapSettings.MAP_OBJECT_CATEGORY_OUTER_MAP_BORDER).Count);
+    }
+}
