@@ -29,7 +29,7 @@ public static class Program
 /// Steps a player would take, one a line (`#` starts a comment):
 /// `frames N` runs N frames; `trigger Map/Action [value]` performs an input action (a button press when no value);
 /// `call Type[i].member.Method arg...` calls a method of the live object of that class (the i-th one, or a static method),
-/// reached through its fields, properties or methods without arguments; `set Type[i].member value` sets a field or property there.
+/// reached through its fields, properties or methods without arguments (`member[i]`, `member[i,j]`: an element of it); `set Type[i].member value` sets a field or property there.
 /// Arguments: numbers, true/false, enum names, null, text (`\s` for a space), `./path` for a path in the working directory.
 /// A call's result is printed.
 /// </summary>
@@ -94,10 +94,14 @@ public static class Script
             if (type == null) continue;
             object owner = typeof(UnityEngine.Object).IsAssignableFrom(type)
                 ? UnityEngine.Object.FindObjectsOfType(type).ElementAtOrDefault(index == null ? 0 : int.Parse(index)) : null;
-            foreach (string step in parts.Skip(n).Take(parts.Length - n - 1))
+            foreach (string part in parts.Skip(n).Take(parts.Length - n - 1))
             {
+                string step = part.Split('[')[0];
                 object next = type.GetField(step, Members)?.GetValue(owner) ?? type.GetProperty(step, Members)?.GetValue(owner)
                     ?? type.GetMethod(step, Members, Type.EmptyTypes)?.Invoke(owner, null) ?? throw new ArgumentException(step + " of " + type.Name + " is null or missing");
+                // An element of an array or list: cells[11,11], list[0].
+                int[] at = part.Contains('[') ? part.Split('[', ']')[1].Split(',').Select(int.Parse).ToArray() : null;
+                if (at != null) next = next is Array array ? array.GetValue(at) : ((System.Collections.IList)next)[at[0]];
                 (owner, type) = (next, next.GetType());
             }
             return (owner, type, parts[^1]);
