@@ -1,5 +1,6 @@
 // What Unity does before the first frame: the load-time methods, the boot scene's objects, the first scene.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using AeLa.EasyFeedback;
@@ -86,13 +87,6 @@ public static class Boot
         scene.Add<GameMaster>();
         NetworkMaster networkMaster = scene.Add<NetworkMaster>(typeof(NetworkObjectSyncManager));
         networkMaster.prefab_NetworkRoomManagerExt = Scenes.NetworkRoomManagerPrefab();
-        GameObject lobby = scene.Add("SteamLobbyManager_Heathen", typeof(SteamLobbyManager_Heathen), typeof(LobbyManager), typeof(SteamEventCalls_Lobby));
-        LobbyManager lobbyManager = lobby.GetComponent<LobbyManager>();
-        SteamEventCalls_Lobby lobbyEvents = lobby.GetComponent<SteamEventCalls_Lobby>();
-        lobbyManager.evtCreated.AddListener(lobbyEvents.OnLobbyCreated);
-        lobbyManager.evtEnterSuccess.AddListener(lobbyEvents.OnLobbyEnterSuccess);
-        lobbyManager.evtEnterFailed.AddListener(lobbyEvents.OnLobbyEnterFailed);
-        lobbyManager.evtFound.AddListener(lobbyEvents.OnLobbyDataListEvent);
         GameObject input = scene.Add("Player_Input_Manager", new[] { typeof(PlayerInput), typeof(Player_Input_Manager) }.Concat(ControlMaps.Select(c => c.controls)).ToArray());
         input.GetComponent<PlayerInput>().actions = (InputActionAsset)SceneLoader.SharedAssets[0];
         scene.Add<LocalizationMaster>();
@@ -100,6 +94,15 @@ public static class Boot
         FeedbackForm form = scene.AddChild(feedback, "FeedbackForm", typeof(FeedbackForm)).GetComponent<FeedbackForm>();
         form.Form = (RectTransform)scene.AddChild(form, "Form", typeof(RectTransform)).transform;
         Scenes.SetField(feedback, "feedbackForm", form);
+        form.OnFormOpened.AddListener(feedback.On_Feedback_Window_Open);
+        form.OnFormClosed.AddListener(feedback.On_Feedback_Window_Closed);
+        form.OnSubmissionSucceeded.AddListener(feedback.OnSubmissionSucceeded);
+        // Each achievement asset carries the API name its field is named after (ACH_LOSE_ALL_THRUSTERS: LOSE_ALL_THRUSTERS).
+        scene.Wire<AchievementManager>(achievements =>
+        {
+            foreach (FieldInfo f in typeof(AchievementManager).GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.Name.StartsWith("ACH_")))
+                ((AchievementObject)f.GetValue(achievements)).Id = f.Name.Substring(4);
+        });
         scene.Activate();
     }
 
@@ -113,10 +116,19 @@ public static class Boot
             InputActionMap map = asset.AddActionMap(mapName);
             foreach (MethodInfo m in controls.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 if (m.Name.StartsWith("On") && m.GetParameters().Select(p => p.ParameterType).SequenceEqual(new[] { typeof(InputValue) }))
-                    map.AddAction(m.Name.Substring(2));
+                    map.AddAction(m.Name.Substring(2), binding: DefaultKeys.FirstOrDefault(k => m.Name.EndsWith(k.Key)).Value, interactions: "press");
         }
         return asset;
     }
+
+    /// <summary>The default keys of the actions the options rebind and of Escape. The code shows a key without its interaction's
+    /// word ("Press Tab" as "Tab"), so each is pressed; the scoreboard is on Tab, as the code's comments have it.</summary>
+    static readonly Dictionary<string, string> DefaultKeys = new Dictionary<string, string>
+    {
+        { "EscapeButton", "<Keyboard>/escape" }, { "InGame_ShowScoreboard", "<Keyboard>/tab" }, { "InGame_ToggleSelectShipMenu", "<Keyboard>/b" },
+        { "InGame_ActivateSelfDestruct", "<Keyboard>/x" }, { "Hangar_Inventory_rotateLeft", "<Keyboard>/q" }, { "Hangar_Inventory_rotateRight", "<Keyboard>/e" },
+        { "Hangar_Inventory_flipVertically", "<Keyboard>/v" }, { "Hangar_Inventory_flipHorizontally", "<Keyboard>/h" },
+    };
 
     static readonly RuntimeInitializeLoadType[] LoadOrder =
     {

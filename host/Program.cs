@@ -29,7 +29,8 @@ public static class Program
 /// Steps a player would take, one a line (`#` starts a comment):
 /// `frames N` runs N frames; `trigger Map/Action [value]` performs an input action (a button press when no value);
 /// `call Type[i].member.Method arg...` calls a method of the live object of that class (the i-th one, or a static method),
-/// reached through its fields, properties or methods without arguments (`member[i]`, `member[i,j]`: an element of it); `set Type[i].member value` sets a field or property there.
+/// reached through its fields, properties or methods without arguments (`member[i]`, `member[i,j]`: an element of it);
+/// `set Type[i].member value` sets a field or property there; `get Type[i].member` prints it.
 /// Arguments: numbers, true/false, enum names, null, text (`\s` for a space), `./path` for a path in the working directory.
 /// A call's result is printed.
 /// </summary>
@@ -63,11 +64,13 @@ public static class Script
                 return;
             case "call":
             case "set":
+            case "get":
                 var (owner, type, member) = Walk(target);
-                if (verb == "set")
+                if (verb != "call")
                 {
                     MemberInfo m = (MemberInfo)type.GetField(member, Members) ?? type.GetProperty(member, Members) ?? throw new ArgumentException("no field " + target);
-                    if (m is FieldInfo f) f.SetValue(owner, Convert(args[0], f.FieldType));
+                    if (verb == "get") Debug.Log("[Script] => " + (m is FieldInfo g ? g.GetValue(owner) : ((PropertyInfo)m).GetValue(owner)));
+                    else if (m is FieldInfo f) f.SetValue(owner, Convert(args[0], f.FieldType));
                     else ((PropertyInfo)m).SetValue(owner, Convert(args[0], ((PropertyInfo)m).PropertyType));
                     return;
                 }

@@ -121,8 +121,11 @@ public sealed class SceneLoader
             added.Add(c);
             if (c is TMPro.TMP_Text) go.AddComponent<I2.Loc.Localize>();
             if (c is SpriteRenderer renderer) renderer.sprite = BlankSprite();
-            // The parts a widget is made of in the editor: an input field's text, a scroll view's viewport and content.
-            if (c is TMPro.TMP_InputField input) input.textComponent = NewChild(go, "Text", true).AddComponent<TMPro.TextMeshProUGUI>();
+            // The parts a widget is made of in the editor: an input field's text and placeholder, a scroll view's viewport and content,
+            // the background image of an input field or a toggle.
+            if (c is TMPro.TMP_InputField input)
+                (input.textComponent, input.placeholder) = (NewChild(go, "Text", true).AddComponent<TMPro.TextMeshProUGUI>(), NewChild(go, "Placeholder", true).AddComponent<TMPro.TextMeshProUGUI>());
+            if ((c is TMPro.TMP_InputField || c is UnityEngine.UI.Toggle) && go.GetComponent<UnityEngine.UI.Image>() == null) go.AddComponent<UnityEngine.UI.Image>();
             if (c is UnityEngine.UI.ScrollRect scroll)
                 (scroll.viewport, scroll.content) = ((RectTransform)NewChild(go, "Viewport", true).transform, (RectTransform)NewChild(go, "Content", true).transform);
             Build(go, ObjectsRead(t, OwnObject), added);

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using HeathenEngineering.SteamworksIntegration;
 using Mirror;
 using pelverio;
 using UnityEngine;
@@ -22,10 +23,10 @@ public static class Scenes
             typeof(Terrain_OuterMapBorder), typeof(SpawnArea), typeof(DynamicTerrainObject), typeof(OutsideMapBoundsArea), typeof(Terrain_StaticMapBorder),
             typeof(MapManager), typeof(TerrainManager), typeof(CaptureThePointManager),
         });
-        Add(FinalSettings.sceneName_mainMenu, typeof(MainMenu), typeof(MapStorageManager));
+        Add(FinalSettings.sceneName_mainMenu, Menu);
         Add(FinalSettings.sceneName_shipBuilder, ShipBuilder);
         Add(FinalSettings.sceneName_mapMakerScene, MapMaker);
-        Add(FinalSettings.sceneName_serverList, typeof(ServerListManager));
+        Add(FinalSettings.sceneName_serverList, ServerList);
         Add(FinalSettings.sceneName_multiplayerLobby, scene =>
         {
             scene.Add<MultiplayerLobbyManager>();
@@ -35,10 +36,86 @@ public static class Scenes
             scene.Wire<MultiplayerLobbyManager>(lobby => ((GameObject)GetField(lobby, "prefab_ServerSettings_Networked")).AddComponent<ServerSettings_Networked_Weapons>());
             // The start button's label reads "start" or "cancel".
             scene.Wire<MultiplayerLobbyUI_Ready_and_Start>(buttons => scene.AddChild(buttons.getUI_Button_ChangeColorOnPointerEnter_StartGameButton(), "Text", typeof(TMPro.TextMeshProUGUI)));
+            LobbyMenus(scene);
         });
         Add(FinalSettings.sceneName_multiplayerInGame, Match);
         Add(FinalSettings.sceneName_testShipScene, typeof(GameManager), typeof(InGameNetworkSpawnManager), typeof(PoolManager), typeof(CameraManager_InGame));
-        Add(FinalSettings.sceneName_tutorial, typeof(pelverio.TutorialManager), typeof(GameManager));
+        Add(FinalSettings.sceneName_tutorial, Tutorial);
+    }
+
+    /// <summary>The main menu: the menu with its map selecter, the Discord pop-up and the countdown to the next scheduled match;
+    /// the patch notes, the language picker and the credits each open their own panel.</summary>
+    static void Menu(SceneLoader scene)
+    {
+        foreach (Type t in new[] { typeof(MainMenu), typeof(MapStorageManager), typeof(DiscordPopup), typeof(Countdown_to_next_scheduled_match) })
+            scene.Add(t.Name, t);
+        scene.Wire<MainMenu>(menu =>
+        {
+            foreach (var (owner, panel) in new (Component, string)[] { (menu, "patchNotes_OpenClose_TransformAndFadeUI"),
+                (menu.getCreditsUI(), "credits_OpenClose_TransformAndFadeUI"), (menu.getLanguageSelection(), "languageSelection_OpenClose_TransformAndFadeUI") })
+                SetField(owner, panel, scene.AddChild(owner, panel, typeof(OpenClose_TransformAndFadeUI)).GetComponent<OpenClose_TransformAndFadeUI>());
+        });
+    }
+
+    /// <summary>The server list: the privacy choices (public, friends only, private) and the server name field sending its edits;
+    /// the Steam lobby manager with its events (kept into the lobby and the match; the main menu destroys it).</summary>
+    static void ServerList(SceneLoader scene)
+    {
+        scene.Add<ServerListManager>();
+        GameObject lobby = scene.Add("SteamLobbyManager_Heathen", typeof(SteamLobbyManager_Heathen), typeof(LobbyManager), typeof(SteamEventCalls_Lobby));
+        LobbyManager lobbyManager = lobby.GetComponent<LobbyManager>();
+        SteamEventCalls_Lobby lobbyEvents = lobby.GetComponent<SteamEventCalls_Lobby>();
+        lobbyManager.evtCreated.AddListener(lobbyEvents.OnLobbyCreated);
+        lobbyManager.evtEnterSuccess.AddListener(lobbyEvents.OnLobbyEnterSuccess);
+        lobbyManager.evtEnterFailed.AddListener(lobbyEvents.OnLobbyEnterFailed);
+        lobbyManager.evtFound.AddListener(lobbyEvents.OnLobbyDataListEvent);
+        scene.Wire<ServerListManager>(list =>
+        {
+            Boot.Get<TMPro.TMP_Dropdown>(list, "TMP_Dropdown_isServerPublic_Private_FriendsOnly").AddOptions(new List<string> { "Public", "Friends only", "Private" });
+            TMPro.TMP_InputField serverName = Boot.Get<TMPro.TMP_InputField>(list, "tmp_InputField_serverName");
+            serverName.onValueChanged.AddListener(_ => list.inputField_serverName_OnValueChanged());
+            serverName.onEndEdit.AddListener(_ => list.inputField_serverName_OnEndEdit());
+        });
+    }
+
+    /// <summary>The lobby's player menu (mute, kick, ban) and idle prompt; each settings row marks its own control (an input field
+    /// or toggle under it, side arrows on it).</summary>
+    static void LobbyMenus(SceneLoader scene)
+    {
+        scene.Add<ClickPlayerActions>();
+        scene.Add<AreYouStillHerePopup>();
+        scene.Wire<Component>(row =>
+        {
+            if (!(row is MultiplayerLobby_Setting_InputField || row is MultiplayerLobby_Setting_Toggle || row is MultiplayerLobby_Setting_SideArrowSelection)) return;
+            if (row is MultiplayerLobby_Setting_SideArrowSelection)
+            {
+                scene.Carry(row.gameObject, typeof(MultiplayerLobby_UI_SideArrows));
+                SetField(row, "sideArrows", row.GetComponent<MultiplayerLobby_UI_SideArrows>());
+            }
+            scene.Carry(row.gameObject, typeof(Lobby_Setting_Modified_Methods));
+            SetField(row, "lobby_Setting_Modified_Methods", row.GetComponent<Lobby_Setting_Modified_Methods>());
+        });
+    }
+
+    /// <summary>The tutorial: its subjects (game data) are one per subject the game names, each of two steps, with placeholder text terms.</summary>
+    static void Tutorial(SceneLoader scene)
+    {
+        scene.Add<TutorialManager>();
+        scene.Add<GameManager>();
+        scene.Wire<TutorialManager>(tutorial => tutorial.Get_SO_Tutorial_SubjectContainer().Get_list_SO_Tutorial_Subject().AddRange(
+            Enum.GetValues(typeof(Enum_Tutorial_Subject)).Cast<Enum_Tutorial_Subject>().Select(name =>
+            {
+                var subject = ScriptableObject.CreateInstance<SO_Tutorial_Subject>();
+                SetField(subject, "tutorial_Subject", name);
+                SetField(subject, "text_localization_key", "TUTORIAL_" + name.ToString().ToUpperInvariant());
+                SetField(subject, "list_SO_Tutorial_Step", Enumerable.Range(1, 2).Select(step =>
+                {
+                    var tutorialStep = ScriptableObject.CreateInstance<SO_Tutorial_Step>();
+                    SetField(tutorialStep, "text_localization_key", "TUTORIAL_" + name.ToString().ToUpperInvariant() + "_STEP_" + step);
+                    return tutorialStep;
+                }).ToList());
+                return subject;
+            })));
     }
 
     /// <summary>The hangar: the manager with its inventory (a group per inventory type holding the block ids of that type,
@@ -208,8 +285,46 @@ public static class Scenes
             foreach (string list in new[] { "list_backgroundPreviewNames", "list_foregroundPreviewNames" })
                 ((List<string>)GetField(options, list)).Add("Blank");
         });
+        Options(scene);
         scene.Activate();
     };
+
+    /// <summary>The key fields the key-change manager names: the action each rebinds and the group its duplicates are checked in.</summary>
+    static readonly (string field, string map, string action, Enum_InputAction_Check_For_Duplicate_Category group)[] KeyFields =
+    {
+        ("krf_ShowScoreboard", Player_Input_Manager.STATIC_Action_Map_name_In_Game_Controls, "InGame_ShowScoreboard", Enum_InputAction_Check_For_Duplicate_Category.In_Game),
+        ("krf_OpenShipSelecter", Player_Input_Manager.STATIC_Action_Map_name_In_Game_Controls, "InGame_ToggleSelectShipMenu", Enum_InputAction_Check_For_Duplicate_Category.In_Game),
+        ("krf_ActivateSelfDestruct", Player_Input_Manager.STATIC_Action_Map_name_In_Game_Controls, "InGame_ActivateSelfDestruct", Enum_InputAction_Check_For_Duplicate_Category.In_Game),
+        ("krf_ShipBuilder_RotateSelectedBlockLeft", Player_Input_Manager.STATIC_Action_Map_name_Hangar, "Hangar_Inventory_rotateLeft", Enum_InputAction_Check_For_Duplicate_Category.Hangar),
+        ("krf_ShipBuilder_RotateSelectedBlockRight", Player_Input_Manager.STATIC_Action_Map_name_Hangar, "Hangar_Inventory_rotateRight", Enum_InputAction_Check_For_Duplicate_Category.Hangar),
+        ("krf_ShipBuilder_FlipSelectedBlockVertically", Player_Input_Manager.STATIC_Action_Map_name_Hangar, "Hangar_Inventory_flipVertically", Enum_InputAction_Check_For_Duplicate_Category.Hangar),
+        ("krf_ShipBuilder_FlipSelectedBlockHorizontally", Player_Input_Manager.STATIC_Action_Map_name_Hangar, "Hangar_Inventory_flipHorizontally", Enum_InputAction_Check_For_Duplicate_Category.Hangar),
+    };
+
+    /// <summary>Every scene's options: Gameplay counts the muted and banned players and holds the camera settings (edge-pan speed
+    /// 1 to 50), Controls holds the key-change manager and the key fields it names.</summary>
+    static void Options(SceneLoader scene)
+    {
+        scene.Wire<Options_Gameplay>(gameplay =>
+        {
+            scene.AddChild(gameplay, "PlayerFilter", typeof(Options_Gameplay_PlayerFilter));
+            Component camera = scene.AddChild(gameplay, "CameraSettings", typeof(Options_Gameplay_CameraSettings)).GetComponent<Options_Gameplay_CameraSettings>();
+            var speed = scene.AddChild(camera, "slider_edgePanCameraSpeed", typeof(UnityEngine.UI.Slider)).GetComponent<UnityEngine.UI.Slider>();
+            (speed.minValue, speed.maxValue) = (1, 50);
+            SetField(camera, "slider_edgePanCameraSpeed", speed);
+        });
+        scene.Wire<Options_Controls>(controls =>
+        {
+            var keys = scene.AddChild(controls, "KeyBindsChangedManager", typeof(Options_Controls_KeyBindsChangedManager)).GetComponent<Options_Controls_KeyBindsChangedManager>();
+            foreach (var (field, map, action, group) in KeyFields)
+            {
+                KeyRebindingField key = scene.AddChild(controls, field, typeof(KeyRebindingField)).GetComponent<KeyRebindingField>();
+                SetField(key, "action", UnityEngine.InputSystem.InputActionReference.Create(Boot.Action(map, action)));
+                SetField(key, "enum_InputAction_Check_For_Duplicate_Category", group);
+                SetField(keys, field, key);
+            }
+        });
+    }
 
     /// <summary>The network room manager prefab: transport, room player, game player and the four scenes.</summary>
     public static GameObject NetworkRoomManagerPrefab()

@@ -28,6 +28,22 @@ namespace Mirror
             return localConnection;
         }
 
+        /// <summary>
+        /// Stand-in only (the transports reach no other machine): another player's client connects, as the transport reports it
+        /// under the address it names the client by (a Steam id), then readies and asks for its player as a client does; a
+        /// connection the server turns away gets no further.
+        /// </summary>
+        public static NetworkConnectionToClient ConnectRemoteClient(int connectionId, string address)
+        {
+            var conn = new NetworkConnectionToClient(connectionId, address);
+            connections[connectionId] = conn;
+            NetworkManager.singleton.OnServerConnect(conn);
+            if (!connections.ContainsKey(connectionId)) return conn;
+            NetworkManager.singleton.OnServerReady(conn);
+            NetworkManager.singleton.OnServerAddPlayer(conn);
+            return conn;
+        }
+
         static NetworkIdentity IdentityOf(GameObject obj)
         {
             NetworkIdentity identity = obj.GetComponent<NetworkIdentity>();

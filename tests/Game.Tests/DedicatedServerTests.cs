@@ -23,7 +23,7 @@ public class DedicatedServerTests : IDisposable
 
     public void Dispose()
     {
-        Hosting.Stop();
+        Boot.Stop();
         Directory.SetCurrentDirectory(previousDirectory);
         Directory.Delete(workDirectory, true);
     }
@@ -33,9 +33,7 @@ public class DedicatedServerTests : IDisposable
     {
         Boot.Start();
         Application.isBatchMode = true;
-        EngineLoop.RunFrames(1);
-        Hosting.WireLobbyScene();
-        EngineLoop.RunFrames(10);
+        EngineLoop.RunFrames(11);
 
         Assert.True(GameMaster.isRunningInBatchMode);
         Assert.Equal(FinalSettings.sceneName_multiplayerLobby, SceneManager.GetActiveScene().name);
@@ -44,10 +42,8 @@ public class DedicatedServerTests : IDisposable
         Assert.Equal(0ul, GameMaster.GM.getSteamManager().getSteamLobby_Heathen().getJoinedLobby().SteamId.m_SteamID);
 
         // A player joins and readies up.
-        NetworkRoomManagerExt roomManager = GameMaster.GM.getNetworkMaster().getNetworkRoomManagerExt();
-        NetworkConnectionToClient player = Hosting.Connect(1, PlayerID);
-        roomManager.OnServerAddPlayer(player);
-        roomManager.roomSlots[0].CmdChangeReadyState(true);
+        NetworkServer.ConnectRemoteClient(1, PlayerID.ToString());
+        GameMaster.GM.getNetworkMaster().getNetworkRoomManagerExt().roomSlots[0].CmdChangeReadyState(true);
 
         EngineLoop.RunFrames(3 * 60 - 10);
         Assert.Equal(FinalSettings.sceneName_multiplayerLobby, SceneManager.GetActiveScene().name);

@@ -21,7 +21,7 @@ public class EscMenuTests : IDisposable
 
     public void Dispose()
     {
-        Hosting.Stop();
+        HostedLobby.Stop();
         Directory.SetCurrentDirectory(previousDirectory);
         Directory.Delete(workDirectory, true);
     }
@@ -41,7 +41,7 @@ public class EscMenuTests : IDisposable
     [Fact]
     public void OptionsChangeTeamReturnToLobbyAndDisconnect()
     {
-        Hosting.HostLobby();
+        HostedLobby.Start();
         EscMenu_UI escMenu = StartMatchAndPressEscape();
 
         escMenu.OnClick_Options();

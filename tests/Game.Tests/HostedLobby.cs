@@ -1,80 +1,41 @@
-using System.Reflection;
-using Mirror;
+using Steamworks;
+using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
+using Xunit;
 
 /// <summary>
-/// The host's multiplayer lobby for the lobby, settings and chat tests: the game is started, the
-/// server list opened and the host button's Steam lobby made, so the room manager hosts and loads
-/// the lobby scene. The lobby scene holds the lobby manager (a scene network object, with the
-/// networked lobby, chat and settings prefabs it spawns), the map storage and the chat window.
+/// Hosting from the program's start, as a player does it: main menu → Play → a server name → Host Game, which opens the
+/// host's multiplayer lobby. The player has what hosting checks for: a ship selected for combat and a map.
 /// </summary>
 internal static class HostedLobby
 {
-    public static void SetField(object target, string fieldName, object value) =>
-        target.GetType().GetField(fieldName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
-
-    public static T GetField<T>(object target, string fieldName) =>
-        (T)target.GetType().GetField(fieldName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
-
-    public static void Start()
+    public static void Start(string serverName = "Lobby")
     {
         Boot.StartAndRun();
-        SceneManager.SceneBuilders[FinalSettings.sceneName_multiplayerLobby] = BuildLobbyScene;
+        SelectOneShipAndOneMap();
         GameMaster.GM.getMainMenuManager().OnClick_Play();
         EngineLoop.RunFrames(3);
-        NetworkRoomManagerExt roomManager = GameMaster.GM.getNetworkMaster().getNetworkRoomManagerExt();
-        // The room manager prefab goes online into its room scene.
-        roomManager.onlineScene = roomManager.RoomScene;
-        GameMaster.GM.getSteamManager().getSteamLobby_Heathen().hostLobby();
-        EngineLoop.RunFrames(3);
+        Boot.Get<TMP_InputField>(Boot.Find<ServerListManager>(), "tmp_InputField_serverName").text = serverName;
+        Boot.Find<ServerListManager>().OnClick_HostGame();
+        EngineLoop.RunFrames(5);
+        Assert.Equal(FinalSettings.sceneName_multiplayerLobby, SceneManager.GetActiveScene().name);
     }
 
-    static void BuildLobbyScene()
+    /// <summary>The ship selected for combat and the map found on disk that hosting checks for.</summary>
+    public static void SelectOneShipAndOneMap()
     {
-        var scene = new SceneLoader();
-        scene.Add<MultiplayerLobbyManager>(typeof(NetworkIdentity));
-        scene.Add<MapStorageManager>();
-        TextChatManager chatWindow = scene.Add<TextChatManager>();
-        SetField(chatWindow, "prefab_TextChat_TextMessage", SceneLoader.Prefab("TextChat_TextMessage", typeof(TextChat_TextMessage)));
-        scene.Wire<MultiplayerLobbyManager>(lobbyManager =>
-        {
-            SetField(lobbyManager, "prefab_MultiplayerLobby_Networked", SceneLoader.Prefab("MultiplayerLobby_Networked", typeof(NetworkIdentity), typeof(MultiplayerLobby_Networked)));
-            SetField(lobbyManager, "prefab_TextChat_Networked", SceneLoader.Prefab("TextChat_Networked", typeof(NetworkIdentity), typeof(TextChat_Networked)));
-            SetField(lobbyManager, "prefab_ServerSettings_Networked", SceneLoader.Prefab("ServerSettings_Networked", typeof(NetworkIdentity), typeof(ServerSettings_Networked), typeof(ServerSettings_Networked_Weapons)));
-        });
-        // The lobby's map preview is a UI rect the previewed map is laid out in.
-        scene.Wire<MapStorageManager>(mapStorage =>
-        {
-            var preview = new GameObject("SelectedMapPreview", typeof(RectTransform));
-            preview.transform.SetParent(mapStorage.transform, false);
-            SetField(mapStorage, "transform_MultiplayerLobby_SelectedMapPreview", preview.transform);
-        });
-        // The chat's scroll view and the content its message lines go under.
-        scene.Wire<ScrollRect>(scrollRect =>
-        {
-            scrollRect.content = new GameObject("Content", typeof(RectTransform)).GetComponent<RectTransform>();
-            scrollRect.content.SetParent(scrollRect.transform, false);
-        });
-        // An input field draws its own background image, which the setting rows tint, and holds
-        // its placeholder text; a toggle draws its background image too.
-        scene.Wire<TMPro.TMP_InputField>(inputField =>
-        {
-            inputField.gameObject.AddComponent<Image>();
-            inputField.placeholder = new GameObject("Placeholder", typeof(RectTransform)).AddComponent<TMPro.TextMeshProUGUI>();
-            inputField.placeholder.transform.SetParent(inputField.transform, false);
-        });
-        scene.Wire<Toggle>(toggle => toggle.gameObject.AddComponent<Image>());
-        // A button shows its localized label.
-        scene.Wire<UI_Button_ChangeColorOnPointerEnter>(button =>
-        {
-            if (button.GetComponentInChildren<TMPro.TMP_Text>() != null) return;
-            var label = new GameObject("Label", typeof(RectTransform), typeof(TMPro.TextMeshProUGUI), typeof(I2.Loc.Localize));
-            label.transform.SetParent(button.transform, false);
-        });
-        // In the lobby the options' main-menu object holds the menu's buttons, not the main menu.
-        scene.Wire<Options_Main>(options => Object.DestroyImmediate(GetField<GameObject>(options, "obj_mainMenu").GetComponent<MainMenu>()));
-        scene.Activate();
+        var ships = new ShipStorage_Multiplayer(SteamUser.GetSteamID().m_SteamID);
+        ships.addShipToList(new ShipStorageSavedShip_Multiplayer(1, new short[24, 24], "Ship", "", 0, 0f, true));
+        ShipsSelectedForCombatManager.STATIC_LOCAL_SHIPSTORAGE_MULTIPLAYER = ships;
+        MapStorageManager.STATIC_TOTAL_NUMBER_OF_MAPS = 1;
+    }
+
+    /// <summary>Ends the run and clears the ship and map counts hosting set.</summary>
+    public static void Stop()
+    {
+        Boot.Stop();
+        ShipsSelectedForCombatManager.STATIC_LOCAL_SHIPSTORAGE_MULTIPLAYER = null;
+        MapStorageManager.STATIC_TOTAL_NUMBER_OF_MAPS = 0;
     }
 }

@@ -22,7 +22,7 @@ public class IdleHostTests : IDisposable
 
     public void Dispose()
     {
-        Hosting.Stop();
+        HostedLobby.Stop();
         Directory.SetCurrentDirectory(previousDirectory);
         Directory.Delete(workDirectory, true);
     }
@@ -30,11 +30,10 @@ public class IdleHostTests : IDisposable
     [Fact]
     public void AsksAfter300IdleSeconds_ImHereResets_ShutsDownAt600()
     {
-        Hosting.HostLobby();
+        HostedLobby.Start();
         Assert.Equal(0, Static_Local_ServerSettings.struct_Networked_ServerSettings_Server.is_server_Public_FriendsOnly_Private);
-        // The lobby holds the pop-up; the scene builder does not add it yet.
-        AreYouStillHerePopup popup = Boot.Find<AreYouStillHerePopup>() ?? Hosting.AddToScene<AreYouStillHerePopup>();
-        CanvasGroup window = Hosting.Get<CanvasGroup>(popup, "canvasGroup");
+        AreYouStillHerePopup popup = Boot.Find<AreYouStillHerePopup>();
+        CanvasGroup window = Boot.Get<CanvasGroup>(popup, "canvasGroup");
         // Two frames and physics steps a second: the pop-up counts the frames' time.
         EngineLoop.FrameDuration = 0.5f;
         Time.fixedDeltaTime = 0.5f;

@@ -21,7 +21,7 @@ public class LobbySettingsTests : IDisposable
 
     public void Dispose()
     {
-        Boot.Stop();
+        HostedLobby.Stop();
         StaticServerSettings.setStaticServerSettings_To_DefaultSettings_ALL_SETTINGS();
         Directory.SetCurrentDirectory(previousDirectory);
         Directory.Delete(workDirectory, true);

@@ -20,7 +20,7 @@ public class LobbyTests : IDisposable
 
     public void Dispose()
     {
-        Boot.Stop();
+        HostedLobby.Stop();
         StaticServerSettings.setStaticServerSettings_To_DefaultSettings_ALL_SETTINGS();
         MultiplayerLobbyManager.STATIC_dictionary_PlayerID_TeamNumber_serverOnly = null;
         MultiplayerLobbyManager.STATIC_list_Struct_MultiplayerLobbyPlayer_BOT_PLAYERS_at_game_start = null;

@@ -31,40 +31,16 @@ public class MainMenuTests : IDisposable
         Directory.Delete(workDirectory, true);
     }
 
-    internal static T Get<T>(object target, string fieldName) =>
-        (T)target.GetType().GetField(fieldName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
-
-    /// <summary>An object the main menu scene holds beside MainMenu (the boot helper's scene builder does not add it yet).</summary>
-    private static T AddToMainMenuScene<T>() where T : Component
-    {
-        var scene = new SceneLoader();
-        T added = scene.Add<T>();
-        scene.Activate();
-        return added;
-    }
-
     /// <summary>A start of the game, as a player would launch it again (statics of the last run are gone).</summary>
     private static MainMenu StartGame()
     {
         DiscordPopup.hasShownDiscordPopupThisSession = false;
-        Boot.Start();
-        // The scene builder gives the patch notes, the language picker and the credits one shared
-        // panel; the scene has a panel for each, so the patch notes get their own here.
-        Action buildMainMenu = SceneManager.SceneBuilders[FinalSettings.sceneName_mainMenu];
-        SceneManager.SceneBuilders[FinalSettings.sceneName_mainMenu] = () =>
-        {
-            buildMainMenu();
-            var scene = new SceneLoader();
-            OpenClose_TransformAndFadeUI patchNotes = scene.Add<OpenClose_TransformAndFadeUI>();
-            scene.Activate();
-            Scenes.SetField(Boot.Find<MainMenu>(), "patchNotes_OpenClose_TransformAndFadeUI", patchNotes);
-        };
-        EngineLoop.RunFrames(2);
+        Boot.StartAndRun();
         return GameMaster.GM.getMainMenuManager();
     }
 
     private static bool IsPatchNotesOpen(MainMenu mainMenu) =>
-        Get<bool>(Get<OpenClose_TransformAndFadeUI>(mainMenu, "patchNotes_OpenClose_TransformAndFadeUI"), "isOpen");
+        Boot.Get<bool>(Boot.Get<OpenClose_TransformAndFadeUI>(mainMenu, "patchNotes_OpenClose_TransformAndFadeUI"), "isOpen");
 
     [Fact]
     public void PatchNotesOpenOncePerVersion_AndDiscordPopUpNotShownAgainAfterRestart()
@@ -73,19 +49,18 @@ public class MainMenuTests : IDisposable
         MainMenu mainMenu = StartGame();
         Assert.False(IsPatchNotesOpen(mainMenu));
         mainMenu.getLanguageSelection().OnClick_SelectLanguage(LocalizationMaster.LANGUAGE_NAME_ENGLISH);
-        DiscordPopup popup = AddToMainMenuScene<DiscordPopup>();
-        EngineLoop.RunFrames(1);
-        Assert.Equal(1f, Get<CanvasGroup>(popup, "canvasGroup").alpha);
-        Get<Toggle>(popup, "toggle_doNotShowAgain").isOn = true;
+        DiscordPopup popup = Boot.Find<DiscordPopup>();
+        Assert.Equal(1f, Boot.Get<CanvasGroup>(popup, "canvasGroup").alpha);
+        Boot.Get<Toggle>(popup, "toggle_doNotShowAgain").isOn = true;
         popup.OnClick_Close();
 
         // Second start: the notes of this version open once and are marked read; the pop-up stays closed.
         mainMenu = StartGame();
         Assert.True(IsPatchNotesOpen(mainMenu));
         Assert.Equal(GameMaster.gameVersionNumber, PlayerPrefs.GetInt(FinalSettings.PlayerPrefKey_lastReadPatchnoteVersion));
-        popup = AddToMainMenuScene<DiscordPopup>();
-        Assert.True(Get<Toggle>(popup, "toggle_doNotShowAgain").isOn);
-        Assert.Equal(0f, Get<CanvasGroup>(popup, "canvasGroup").alpha);
+        popup = Boot.Find<DiscordPopup>();
+        Assert.True(Boot.Get<Toggle>(popup, "toggle_doNotShowAgain").isOn);
+        Assert.Equal(0f, Boot.Get<CanvasGroup>(popup, "canvasGroup").alpha);
 
         // Third start: already read.
         mainMenu = StartGame();
@@ -121,15 +96,14 @@ public class MainMenuTests : IDisposable
     public void CountdownShowsTimeLeftToNextScheduledMatch_AndNowWhileItRuns()
     {
         StartGame();
-        var countdownObject = new GameObject("Countdown_to_next_scheduled_match");
-        countdownObject.SetActive(false);
-        var countdown = countdownObject.AddComponent<Countdown_to_next_scheduled_match>();
-        TMP_Text label = new GameObject("tmp_MainMenu_countdown").AddComponent<TextMeshProUGUI>();
-        typeof(Countdown_to_next_scheduled_match).GetField("tmp_MainMenu_countdown", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(countdown, label);
+        Countdown_to_next_scheduled_match countdown = Boot.Find<Countdown_to_next_scheduled_match>();
+        GameObject countdownObject = countdown.gameObject;
+        TMP_Text label = Boot.Get<TMP_Text>(countdown, "tmp_MainMenu_countdown");
         FieldInfo target = typeof(Countdown_to_next_scheduled_match).GetField("target_time_of_day_unix_time", BindingFlags.Instance | BindingFlags.NonPublic);
 
         // The given clock: the daily match time is 1 h 2 min 5 s from now, set two days back.
         long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        countdownObject.SetActive(false);
         target.SetValue(countdown, now + 3725 - 2 * 24 * 60 * 60);
         countdownObject.SetActive(true);
         Assert.Contains(label.text, new[] { "Next scheduled match: 01:02:05", "Next scheduled match: 01:02:04" });
@@ -159,7 +133,7 @@ public class MainMenuTests : IDisposable
         }
 
         MainMenu menu = StartGame();
-        CanvasGroup mapSelecter = Get<CanvasGroup>(Get<MapStorageManager>(menu, "mapStorageManager"), "canvasGroup");
+        CanvasGroup mapSelecter = Boot.Get<CanvasGroup>(Boot.Get<MapStorageManager>(menu, "mapStorageManager"), "canvasGroup");
         Assert.Equal(0f, mapSelecter.alpha);
         menu.OnClick_Maps();
         Assert.Equal(1f, mapSelecter.alpha);

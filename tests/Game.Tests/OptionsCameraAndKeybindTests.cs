@@ -1,10 +1,8 @@
 using System;
 using System.IO;
-using System.Reflection;
 using TMPro;
 using UnityEngine;
 using UnityEngine.InputSystem;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -24,7 +22,6 @@ public class OptionsCameraAndKeybindTests : IDisposable
     public OptionsCameraAndKeybindTests()
     {
         Directory.SetCurrentDirectory(workDirectory);
-        EngineLoop.Reset();
     }
 
     public void Dispose()
@@ -39,35 +36,19 @@ public class OptionsCameraAndKeybindTests : IDisposable
         Directory.Delete(workDirectory, true);
     }
 
-    /// <summary>Sets an inspector field, as the scene file would before Awake.</summary>
-    private static void SetField(object target, string fieldName, object value) =>
-        target.GetType().GetField(fieldName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
-
-    /// <summary>The camera part of Options → Gameplay as the scene holds it: two toggles' worth of settings and the edge-pan slider.</summary>
-    private static (Toggle rotateCameraWithShip, Slider edgePanSpeed, TMP_Text edgePanLabel) OpenCameraOptions()
+    /// <summary>Starts the game; the main menu's Options → Gameplay holds the camera settings.</summary>
+    private static (Toggle rotateCameraWithShip, Slider edgePanSpeed, TMP_Text edgePanLabel) StartGameAndFindCameraOptions()
     {
-        var panel = new GameObject("Options_Gameplay_Camera");
-        panel.SetActive(false);
-        var cameraSettings = panel.AddComponent<Options_Gameplay_CameraSettings>();
-        var rotateCameraWithShip = new GameObject("Toggle_RotateCameraWithShip").AddComponent<Toggle>();
-        var edgePanSpeed = new GameObject("Slider_EdgePanSpeed").AddComponent<Slider>();
-        edgePanSpeed.maxValue = 50;
-        edgePanSpeed.minValue = 1;
-        var edgePanLabel = new GameObject("Text_EdgePanSpeed").AddComponent<TextMeshProUGUI>();
-        SetField(cameraSettings, "toggle_rotateCameraWithShip", rotateCameraWithShip);
-        SetField(cameraSettings, "toggle_reverseCameraGrip", new GameObject("Toggle_ReverseCameraGrip").AddComponent<Toggle>());
-        SetField(cameraSettings, "toggle_enableEdgePan", new GameObject("Toggle_EnableEdgePan").AddComponent<Toggle>());
-        SetField(cameraSettings, "slider_edgePanCameraSpeed", edgePanSpeed);
-        SetField(cameraSettings, "text_slider_edgePanCameraSpeed", edgePanLabel);
-        panel.SetActive(true);
-        EngineLoop.RunFrames(1);
-        return (rotateCameraWithShip, edgePanSpeed, edgePanLabel);
+        Boot.StartAndRun(3);
+        var cameraSettings = Boot.Find<Options_Gameplay_CameraSettings>();
+        return (Boot.Get<Toggle>(cameraSettings, "toggle_rotateCameraWithShip"), Boot.Get<Slider>(cameraSettings, "slider_edgePanCameraSpeed"),
+            Boot.Get<TMP_Text>(cameraSettings, "text_slider_edgePanCameraSpeed"));
     }
 
     [Fact]
     public void CameraSettingsAreSavedAndShownAgainAfterRestart()
     {
-        var (rotateCameraWithShip, edgePanSpeed, edgePanLabel) = OpenCameraOptions();
+        var (rotateCameraWithShip, edgePanSpeed, edgePanLabel) = StartGameAndFindCameraOptions();
         Assert.False(rotateCameraWithShip.isOn);
         Assert.Equal(20f, edgePanSpeed.value);
 
@@ -78,10 +59,9 @@ public class OptionsCameraAndKeybindTests : IDisposable
         Assert.Equal(35f, PlayerPrefs.GetFloat(FinalSettings.PlayerPrefKey_EdgePanCameraSpeed));
         Assert.Equal(3.5f, ClientSettings.EDGE_PAN_CAMERA_SPEED);
 
-        EngineLoop.Reset();
         ClientSettings.IS_ROTATE_CAMERA_WITH_SHIP = false;
         ClientSettings.EDGE_PAN_CAMERA_SPEED = previousEdgePanCameraSpeed;
-        (rotateCameraWithShip, edgePanSpeed, edgePanLabel) = OpenCameraOptions();
+        (rotateCameraWithShip, edgePanSpeed, edgePanLabel) = StartGameAndFindCameraOptions();
 
         Assert.True(rotateCameraWithShip.isOn);
         Assert.True(ClientSettings.IS_ROTATE_CAMERA_WITH_SHIP);
@@ -90,32 +70,11 @@ public class OptionsCameraAndKeybindTests : IDisposable
         Assert.Equal("35", edgePanLabel.text);
     }
 
-    /// <summary>
-    /// Starts the game; the main menu's options get the key field of the scoreboard key. The scene has
-    /// such fields and the key-change manager under Options → Controls, and the input asset gives the
-    /// action its default key (Tab, on press); the scene builder has neither, so they are added here.
-    /// </summary>
+    /// <summary>Starts the game; Options → Controls holds the scoreboard's key field, its action on Tab by default.</summary>
     private static KeyRebindingField StartGameWithScoreboardKeyField()
     {
-        Boot.Start();
-        KeyRebindingField field = null;
-        Action buildMainMenu = SceneManager.SceneBuilders[FinalSettings.sceneName_mainMenu];
-        SceneManager.SceneBuilders[FinalSettings.sceneName_mainMenu] = () =>
-        {
-            buildMainMenu();
-            InputAction scoreboard = Boot.Action(pelverio.Player_Input_Manager.STATIC_Action_Map_name_In_Game_Controls, "InGame_ShowScoreboard");
-            scoreboard.AddBinding("<Keyboard>/tab", "press");
-            var scene = new SceneLoader();
-            scene.Add<Options_Controls_KeyBindsChangedManager>();
-            field = scene.Add<KeyRebindingField>();
-            SetField(field, "options_Main", Boot.Find<Options_Main>());
-            SetField(field, "options_Controls", Boot.Find<Options_Controls>());
-            SetField(field, "action", InputActionReference.Create(scoreboard));
-            SetField(field, "enum_InputAction_Check_For_Duplicate_Category", Enum_InputAction_Check_For_Duplicate_Category.In_Game);
-            scene.Activate();
-        };
-        EngineLoop.RunFrames(3);
-        return field;
+        Boot.StartAndRun(3);
+        return Options_Controls_KeyBindsChangedManager.current_Options_Controls_KeyBindsChangedManager.krf_ShowScoreboard;
     }
 
     [Fact]

@@ -26,7 +26,7 @@ public class TextChatTests : IDisposable
 
     public void Dispose()
     {
-        Boot.Stop();
+        HostedLobby.Stop();
         ClientSettings.IS_MUTE_ALL_PLAYERS = false;
         Directory.SetCurrentDirectory(previousDirectory);
         Directory.Delete(workDirectory, true);
@@ -44,7 +44,7 @@ public class TextChatTests : IDisposable
     {
         chat.setMessagingChannel(channel);
         chat.setIsTyping(true, true);
-        HostedLobby.GetField<TMP_InputField>(chat, "tmp_InputField_message").text = message;
+        Boot.Get<TMP_InputField>(chat, "tmp_InputField_message").text = message;
         chat.sendMessage();
     }
 
@@ -55,16 +55,16 @@ public class TextChatTests : IDisposable
         playerObject.SetActive(false);
         NetworkInGamePlayer inGamePlayer = playerObject.AddComponent<NetworkInGamePlayer>();
         Player player = playerObject.AddComponent<Player>();
-        HostedLobby.SetField(player, "syncVar_teamNumber", teamNumber);
+        Scenes.SetField(player, "syncVar_teamNumber", teamNumber);
         inGamePlayer.setPlayer(player);
         GameMaster.GM.getNetworkMaster().getList_NetworkInGamePlayers().Add(inGamePlayer);
     }
 
     /// <summary>The chat's message lines, oldest first, without the timestamp lines.</summary>
     private static string[] Lines(TextChatManager chat) =>
-        HostedLobby.GetField<ScrollRect>(chat, "scrollRect_messages").content
+        Boot.Get<ScrollRect>(chat, "scrollRect_messages").content
             .Cast<Transform>()
-            .Select(line => HostedLobby.GetField<TMP_Text>(line.GetComponent<TextChat_TextMessage>(), "tmp_text").text)
+            .Select(line => Boot.Get<TMP_Text>(line.GetComponent<TextChat_TextMessage>(), "tmp_text").text)
             .Where(text => text.StartsWith(StringSettings.TextChat_Message_StartDot))
             .ToArray();
 
