@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
+using Mirror;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -339,8 +340,8 @@ public sealed class SceneLoader
         {
             var read = new Dictionary<string, HashSet<Type>>(ObjectsRead(field.DeclaringType, field));
             read[""] = new HashSet<Type>((component ? new[] { type } : Type.EmptyTypes).Concat(read.GetValueOrDefault("") ?? Enumerable.Empty<Type>()));
-            // A prefab field named after a project component (prefab_GameSyncVars) holds that component.
-            if (prefab && Boot.GameAssembly.GetType(field.Name.Substring(field.Name.IndexOf('_') + 1)) is Type named && typeof(Component).IsAssignableFrom(named)) read[""].Add(named);
+            // A prefab field named after a networked script (prefab_GameSyncVars) is the object spawned with it.
+            if (prefab && Boot.GameAssembly.GetType(field.Name.Substring(field.Name.IndexOf('_') + 1)) is Type named && typeof(NetworkBehaviour).IsAssignableFrom(named)) read[""].Add(named);
             if (!prefab)
             {
                 // An object whose code reads another project component from it is the scene's object holding that component.

@@ -69,7 +69,8 @@ public static class Scenes
         SetField(inventory, "inventoryBlocksManager", blocks);
     }
 
-    /// <summary>The match: the managers, and the bots' pathfinding graph with its node tags.</summary>
+    /// <summary>The match: its managers, the pools of UI pieces and ship fixtures, the weapons' visuals and projectiles, the
+    /// capture point's circle, and for the bots their pathfinding graph with its node tags, their team sets and their drone.</summary>
     static void Match(SceneLoader scene)
     {
         foreach (Type t in new[] { typeof(GameManager), typeof(InGameNetworkSpawnManager), typeof(PoolManager), typeof(CameraManager_InGame), typeof(AstarPath), typeof(ObjectPooler) })
@@ -95,8 +96,11 @@ public static class Scenes
                 SetField(drone.GetComponent<Bot_Entity_Drone>(), "iBotEntity_Team_" + team + "_RuntimeSet_SO", teamSet);
             }
             game.prefab_SpawnManager.GetComponent<ShipAndSpawnManager>().prefab_Ship.GetComponent<Ship>().prefab_Bot_Entity_Drone = drone;
-            // A map's capture point is a terrain object carrying the point, whose circle an engine enters to capture it.
-            GameObject point = game.prefab_MapManager.GetComponent<MapManager>().prefab_Terrain_CAPTURETHEPOINT_POINT_ONLY;
+            // Ships are built at the map's creation area; its capture point is a terrain object carrying the point, whose circle
+            // an engine enters to capture it.
+            MapManager map = game.prefab_MapManager.GetComponent<MapManager>();
+            scene.Carry(map.prefab_CreateShipAreaStartPosition, typeof(CreateShipAreaStartPosition));
+            GameObject point = map.prefab_Terrain_CAPTURETHEPOINT_POINT_ONLY;
             scene.Carry(point, typeof(CaptureThePoint_Point));
             CircleCollider2D circle = point.GetComponent<CaptureThePoint_Point>().get_CaptureThePoint_Point_CircleCollider();
             (circle.radius, circle.gameObject.tag) = (20f, StaticVariables.tag_CaptureThePoint_Point);
