@@ -49,7 +49,7 @@ public static class Boot
         SceneManager.LoadScene(FinalSettings.sceneName_mainMenu);
     }
 
-    /// <summary>Destroys everything and clears the engine's and the game's singletons (a test's end, or before a restart).</summary>
+    /// <summary>Destroys everything and clears the engine's, the game's and Steam's in-process state (a test's end, or before a restart).</summary>
     public static void Stop()
     {
         NetworkManager.ResetStatics();
@@ -60,6 +60,7 @@ public static class Boot
         LocalizationMaster.LM = null;
         EasyFeedback_Customized.easyFeedback_Customized = null;
         SceneLoader.SharedAssets.Clear();
+        Steamworks.SteamStandIn.Reset();
     }
 
     /// <summary>Start, then runs frames until the main menu has started.</summary>
