@@ -31,8 +31,9 @@ public static class Program
 /// `call Type[i].member.Method arg...` calls a method of the live object of that class (the i-th one, or a static method),
 /// reached through its fields, properties or methods without arguments (`member[i]`, `member[i,j]`: an element of it);
 /// `set Type[i].member value` sets a field or property there; `get Type[i].member` prints it.
-/// Arguments: numbers, true/false, enum names, null, text (`\s` for a space), `./path` for a path in the working directory.
-/// A call's result is printed.
+/// Arguments: numbers, true/false, enum names, null, text (`\s` for a space), `./path` for a path in the working directory,
+/// `$` for the last call's result, `left`/`right` for a click of that mouse button.
+/// A call's or get's result is printed and kept: `$` at the start of a path is that result (`call $.set_Item key value`).
 /// </summary>
 public static class Script
 {
@@ -69,7 +70,7 @@ public static class Script
                 if (verb != "call")
                 {
                     MemberInfo m = (MemberInfo)type.GetField(member, Members) ?? type.GetProperty(member, Members) ?? throw new ArgumentException("no field " + target);
-                    if (verb == "get") Debug.Log("[Script] => " + (m is FieldInfo g ? g.GetValue(owner) : ((PropertyInfo)m).GetValue(owner)));
+                    if (verb == "get") Debug.Log("[Script] => " + (lastResult = m is FieldInfo g ? g.GetValue(owner) : ((PropertyInfo)m).GetValue(owner)));
                     else if (m is FieldInfo f) f.SetValue(owner, Convert(args[0], f.FieldType));
                     else ((PropertyInfo)m).SetValue(owner, Convert(args[0], ((PropertyInfo)m).PropertyType));
                     return;
@@ -78,7 +79,7 @@ public static class Script
                     ?? throw new ArgumentException("no method " + target + " with " + args.Length + " arguments");
                 if (owner == null && !method.IsStatic) throw new ArgumentException("no live " + type.Name);
                 object result = method.Invoke(owner, method.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray());
-                if (method.ReturnType != typeof(void)) Debug.Log("[Script] => " + result);
+                if (method.ReturnType != typeof(void)) Debug.Log("[Script] => " + (lastResult = result));
                 return;
             default:
                 throw new ArgumentException("unknown step " + verb);
@@ -86,6 +87,9 @@ public static class Script
     }
 
     /// <summary>Finds the class named at the start of the path, its live object, and walks the fields and properties between.</summary>
+    /// <summary>What the last call returned: `$` at the start of a path.</summary>
+    static object lastResult;
+
     static (object owner, Type type, string member) Walk(string target)
     {
         string[] parts = target.Split('.');
@@ -93,9 +97,10 @@ public static class Script
         {
             string name = string.Join(".", parts.Take(n)), index = name.Contains('[') ? name.Split('[', ']')[1] : null;
             name = name.Split('[')[0];
-            Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name) ?? a.GetType("pelverio." + name)).FirstOrDefault(t => t != null);
+            Type type = name == "$" ? lastResult?.GetType()
+                : AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name) ?? a.GetType("pelverio." + name)).FirstOrDefault(t => t != null);
             if (type == null) continue;
-            object owner = typeof(UnityEngine.Object).IsAssignableFrom(type)
+            object owner = name == "$" ? lastResult : typeof(UnityEngine.Object).IsAssignableFrom(type)
                 ? UnityEngine.Object.FindObjectsOfType(type).ElementAtOrDefault(index == null ? 0 : int.Parse(index)) : null;
             foreach (string part in parts.Skip(n).Take(parts.Length - n - 1))
             {
@@ -118,6 +123,10 @@ public static class Script
     static object Convert(string word, Type type)
     {
         if (word == "null") return null;
+        if (word == "$") return lastResult;
+        // A click of the left or right mouse button, as the event trigger hands it on.
+        if ((word == "left" || word == "right") && type.IsAssignableFrom(typeof(UnityEngine.EventSystems.PointerEventData)))
+            return new UnityEngine.EventSystems.PointerEventData(null) { button = word == "left" ? UnityEngine.EventSystems.PointerEventData.InputButton.Left : UnityEngine.EventSystems.PointerEventData.InputButton.Right };
         if (type == typeof(string)) return word.StartsWith("./") ? Path.GetFullPath(word.Replace("\\s", " ")) : word.Replace("\\s", " ");
         if (type.IsEnum) return Enum.Parse(type, word);
         return System.Convert.ChangeType(word, type, System.Globalization.CultureInfo.InvariantCulture);

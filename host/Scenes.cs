@@ -305,13 +305,14 @@ public static class Scenes
         ("krf_ShipBuilder_FlipSelectedBlockHorizontally", Player_Input_Manager.STATIC_Action_Map_name_Hangar, "Hangar_Inventory_flipHorizontally", Enum_InputAction_Check_For_Duplicate_Category.Hangar),
     };
 
-    /// <summary>Every scene's options: Gameplay counts the muted and banned players and holds the camera settings (edge-pan speed
-    /// 1 to 50), Controls holds the key-change manager and the key fields it names.</summary>
+    /// <summary>Every scene's options: Gameplay counts the muted and banned players and holds the chat's "mute all players" and the
+    /// camera settings (edge-pan speed 1 to 50), Controls holds the key-change manager and the key fields it names.</summary>
     static void Options(SceneLoader scene)
     {
         scene.Wire<Options_Gameplay>(gameplay =>
         {
-            scene.AddChild(gameplay, "PlayerFilter", typeof(Options_Gameplay_PlayerFilter));
+            foreach (Type part in new[] { typeof(Options_Gameplay_PlayerFilter), typeof(Options_Gameplay_TextChat) })
+                scene.AddChild(gameplay, part.Name, part);
             Component camera = scene.AddChild(gameplay, "CameraSettings", typeof(Options_Gameplay_CameraSettings)).GetComponent<Options_Gameplay_CameraSettings>();
             var speed = scene.AddChild(camera, "slider_edgePanCameraSpeed", typeof(UnityEngine.UI.Slider)).GetComponent<UnityEngine.UI.Slider>();
             (speed.minValue, speed.maxValue) = (1, 50);
