@@ -86,10 +86,10 @@ public static class Script
         }
     }
 
-    /// <summary>Finds the class named at the start of the path, its live object, and walks the fields and properties between.</summary>
-    /// <summary>What the last call returned: `$` at the start of a path.</summary>
+    /// <summary>What the last call or get returned: `$`.</summary>
     static object lastResult;
 
+    /// <summary>Finds the class named at the start of the path, its live object, and walks the fields and properties between.</summary>
     static (object owner, Type type, string member) Walk(string target)
     {
         string[] parts = target.Split('.');
