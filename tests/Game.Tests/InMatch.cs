@@ -52,11 +52,12 @@ public abstract class InMatch : IDisposable
     }
 
     /// <summary>
-    /// A ship saved in the ship folder, and a map with a spawn point for each team, the ships'
-    /// creation area, a capture point at the given place and the given other objects, saved in the
-    /// map folder, as the hangar and the map editor would.
+    /// A ship saved in the ship folder, and a map with a spawn point for each team (team 1 to the
+    /// left, team 2 to the right, each spawnDistance from the middle), the ships' creation area, a
+    /// capture point at the given place and the given other objects, saved in the map folder, as
+    /// the hangar and the map editor would.
     /// </summary>
-    public static void SaveShipAndMap(short[,] blocks = null, Vector2 capturePoint = default, params MapData_v4[] more)
+    public static void SaveShipAndMap(short[,] blocks = null, Vector2 capturePoint = default, float spawnDistance = 100f, params MapData_v4[] more)
     {
         GameSettingsManager.setCurrentGameSettings_to_DefaultSettings();
         Directory.CreateDirectory("Ships/Custom ships");
@@ -65,9 +66,9 @@ public abstract class InMatch : IDisposable
         ShipStorageManager_ShipFileManager.Save_SavedShip_v1_to_file(0, ship, Path.GetFullPath("Ships/Custom ships"), SaveShipFile_Type.Save_after_checking_for_duplicate_shipID_and_ship_requirements);
 
         SavedMap_v4 map = new SavedMap_v4 { mapID = 4242, mapName = "Duel", mapDescription = "", last_edited_by_playerName = "", mapBuildVersionNumber = MapSaver_Map_v4.current_mapBuildVersionNumber,
-            mapSize = new Vector2_Serializable(300f, 200f), numberOfTeam1SpawnPoints = 1, numberOfTeam2SpawnPoints = 1, isMapPlayable = true };
-        map.addMapData(new MapData_v4_ShipSpawnPoint(MapObject(MapSettings.MAP_OBJECT_CATEGORY_SPAWN_POINT, MapSettings.MAP_OBJECT_ID_SPAWN_POINT_NORMAL1, 1), new Vector2_Serializable(-100f, 0f), 0f, 1, FinalSettings.team1Number, false, 0, 0, 0f));
-        map.addMapData(new MapData_v4_ShipSpawnPoint(MapObject(MapSettings.MAP_OBJECT_CATEGORY_SPAWN_POINT, MapSettings.MAP_OBJECT_ID_SPAWN_POINT_NORMAL1, 2), new Vector2_Serializable(100f, 0f), 0f, 1, FinalSettings.team2Number, false, 0, 0, 0f));
+            mapSize = new Vector2_Serializable(3f * spawnDistance, 200f), numberOfTeam1SpawnPoints = 1, numberOfTeam2SpawnPoints = 1, isMapPlayable = true };
+        map.addMapData(new MapData_v4_ShipSpawnPoint(MapObject(MapSettings.MAP_OBJECT_CATEGORY_SPAWN_POINT, MapSettings.MAP_OBJECT_ID_SPAWN_POINT_NORMAL1, 1), new Vector2_Serializable(-spawnDistance, 0f), 0f, 1, FinalSettings.team1Number, false, 0, 0, 0f));
+        map.addMapData(new MapData_v4_ShipSpawnPoint(MapObject(MapSettings.MAP_OBJECT_CATEGORY_SPAWN_POINT, MapSettings.MAP_OBJECT_ID_SPAWN_POINT_NORMAL1, 2), new Vector2_Serializable(spawnDistance, 0f), 0f, 1, FinalSettings.team2Number, false, 0, 0, 0f));
         map.addMapData(new MapData_v4_CreateShipArea(MapObject(MapSettings.MAP_OBJECT_CATEGORY_CREATING_SHIP_AREA, MapSettings.MAP_OBJECT_ID_CREATING_SHIP_AREA_TYPE_NORMAL, 3), new Vector2_Serializable(0f, -1000f)));
         map.addMapData(new MapData_v4_DynamicTerrainObject(MapObject(MapSettings.MAP_OBJECT_CATEGORY_DYNAMIC_TERRAIN_OBJECT, TerrainObjectType.ENUM_TERRAIN_OBJECT_TYPE_CAPTURETHEPOINT_POINT_ONLY, 4),
             TerrainObjectType.ENUM_TYPE_CAPTURE_THE_POINT__POINT, true, new Vector2_Serializable(capturePoint.x, capturePoint.y), 0f, new Vector2_Serializable(1f, 1f), 0f, new Vector2_Serializable(0f, 0f), 0, 0, 0, 0, 0f, 0f));
