@@ -312,12 +312,17 @@ public sealed class SceneLoader
                 if (!f.IsDefined(typeof(SerializeField)) && f.FieldType.Assembly == Boot.GameAssembly && typeof(Component).IsAssignableFrom(f.FieldType)
                     && f.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) < 0) continue;
                 // A class's only field of a project type is the scene's object of that type; several fields of one type are several objects.
-                bool single = fields.Count(g => g.FieldType == f.FieldType) == 1;
+                bool single = fields.Count(g => g.FieldType == f.FieldType) == 1 && !Repeated.Contains(f.FieldType);
                 object value = Placeholder(f.FieldType, f, owner, depth, scene, single);
                 if (value != null) f.SetValue(target, value);
             }
         }
     }
+
+    /// <summary>The project's types some class holds several fields of (a settings row, a button): pieces a scene has many of, so a
+    /// class's only field of such a type is its own object too.</summary>
+    static readonly HashSet<Type> Repeated = Boot.GameAssembly.GetTypes().SelectMany(t => t.GetFields(InstanceFields).Where(IsSerialized)
+        .GroupBy(f => f.FieldType).Where(g => g.Count() > 1 && g.Key.Assembly == Boot.GameAssembly).Select(g => g.Key)).ToHashSet();
 
     /// <summary>What the scene file holds for a field of this type: a scene object, a blank asset, a child carrying the component.</summary>
     static object Placeholder(Type type, FieldInfo field, GameObject owner, int depth, SceneLoader scene, bool share)
