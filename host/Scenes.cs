@@ -182,6 +182,45 @@ public static class Scenes
             CircleCollider2D circle = point.GetComponent<CaptureThePoint_Point>().get_CaptureThePoint_Point_CircleCollider();
             (circle.radius, circle.gameObject.tag) = (20f, StaticVariables.tag_CaptureThePoint_Point);
         });
+        // The minimap's map objects: the outer border carries its map ids (the minimap draws the normal border only), and a
+        // spawn area's art is a sprite under its visuals, which its minimap marker copies.
+        scene.Wire<GameManager>(game =>
+        {
+            MapManager map = game.prefab_MapManager.GetComponent<MapManager>();
+            scene.Carry(map.prefab_Terrain_OuterMapBorder, typeof(MapObjectData));
+            (map.prefab_Terrain_OuterMapBorder.GetComponent<MapObjectData>().mapObject_category_ID, map.prefab_Terrain_OuterMapBorder.GetComponent<MapObjectData>().mapObject_prefab_ID) =
+                (MapSettings.MAP_OBJECT_CATEGORY_OUTER_MAP_BORDER, MapSettings.MAP_OBJECT_ID_OUTER_MAP_BORDER_TYPE_NORMAL);
+            new GameObject("Sprite", typeof(SpriteRenderer)).transform.SetParent(map.prefab_SPAWN_AREA_TYPE_RJB_5_SPAWN_POINTS.GetComponent<SpawnArea>().GetVisuals_SpritePosition(), false);
+        });
+        // Each minimap marker, of the map's objects and of the ships, draws one image, which it sizes and fades.
+        void MinimapMarkers(Component markers)
+        {
+            foreach (FieldInfo field in markers.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.Name.StartsWith("pf_Minimap_UI_")))
+            {
+                Component marker = ((GameObject)field.GetValue(markers)).GetComponents<MonoBehaviour>().Single(c => c.GetType().Name.StartsWith("Minimap_UI_"));
+                ((List<UnityEngine.UI.Image>)GetField(marker, "list_minimap_images")).Add(scene.AddChild(marker, "Image", typeof(RectTransform), typeof(UnityEngine.UI.Image)).GetComponent<UnityEngine.UI.Image>());
+            }
+        }
+        scene.Wire<Minimap_TerrainManager>(MinimapMarkers);
+        scene.Wire<Minimap_SpacecraftManager>(MinimapMarkers);
+        // The video options' map and minimap panel, whose settings (percent sliders) the minimap reads.
+        scene.Wire<Options_Video>(video =>
+        {
+            Component panel = scene.AddChild(video, "MapAndMinimap", typeof(Options_Video_Map_and_minimap)).GetComponent<Options_Video_Map_and_minimap>();
+            foreach (string name in new[] { "slider_minimapSize", "slider_minimap_background_alpha", "slider_minimap_terrain_alpha", "slider_minimap_spacecraft_radar_range_alpha" })
+            {
+                var slider = scene.AddChild(panel, name, typeof(UnityEngine.UI.Slider)).GetComponent<UnityEngine.UI.Slider>();
+                (slider.minValue, slider.maxValue) = (0, 100);
+                SetField(panel, name, slider);
+            }
+        });
+        // The ship selector draws the previewed ship on the preview image, where the weapon slot buttons go; a button of its
+        // weapon inventory holds the weapon's data and takes clicks.
+        scene.Wire<ShipSelector>(selector =>
+        {
+            SetField(selector, "shipPreviewTextureTransform", Boot.Get<UnityEngine.UI.RawImage>(selector, "image_shipPreview").transform);
+            selector.prefab_button_ShipSelector_AvailableWeapon = SceneLoader.Prefab("button_ShipSelector_AvailableWeapon", typeof(RectTransform), typeof(WeaponInInventoryData), typeof(UnityEngine.EventSystems.EventTrigger));
+        });
         // Each pool of ship fixtures makes its kind: a fixture flagged as that kind, with the kind's part beside it.
         scene.Wire<PoolManager>(pools =>
         {
