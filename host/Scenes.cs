@@ -281,8 +281,8 @@ public static class Scenes
         typeof(Bot_Entity_Drone_Behaviour_State_Changer), typeof(Bot_Entity_Drone_Behaviour_State_Idle), typeof(Bot_Entity_Drone_Behaviour_State_Patrol_whole_map_randomly),
         typeof(Bot_Entity_Drone_Behaviour_State_Capture_Capture_Point), typeof(Bot_Entity_Drone_Behaviour_State_Defend_Capture_Point), typeof(Bot_Entity_Drone_Behaviour_State_Hunt_and_Attack_Player) };
 
-    /// <summary>The map editor: its managers, the match managers it runs, and in its inventory a spawn point whose prefab
-    /// (the map manager's) carries the ids the editor sets on it.</summary>
+    /// <summary>The map editor: its managers, the match managers it runs, the map's outer border and portal enclosure, and in its
+    /// inventory, under each sub-category, the map manager's prefabs of the objects placed from there.</summary>
     static void MapMaker(SceneLoader scene)
     {
         foreach (Type t in new[] { typeof(MapMakerManager), typeof(MapMakerUIManager), typeof(MapStorageManager), typeof(GameManager), typeof(CameraManager_InGame) })
@@ -290,24 +290,100 @@ public static class Scenes
         scene.Wire<MapMakerManager>(editor =>
         {
             MapManager map = UnityEngine.Object.FindObjectOfType<GameManager>(true).prefab_MapManager.GetComponent<MapManager>();
-            foreach (var (field, id) in new[] { ("terrain_OuterMapBorder", MapSettings.MAP_OBJECT_ID_OUTER_MAP_BORDER_TYPE_NORMAL), ("terrain_PortalEnclosure", MapSettings.MAP_OBJECT_ID_OUTER_MAP_BORDER_TYPE_PORTAL_ENCLOSURE) })
+            foreach (var (field, id, enclosure) in new[] { ("terrain_OuterMapBorder", MapSettings.MAP_OBJECT_ID_OUTER_MAP_BORDER_TYPE_NORMAL, null),
+                ("terrain_PortalEnclosure", MapSettings.MAP_OBJECT_ID_OUTER_MAP_BORDER_TYPE_PORTAL_ENCLOSURE, typeof(Terrain_PortalEnclosure)) })
             {
-                GameObject border = scene.AddChild(editor, field, typeof(Terrain_OuterMapBorder));
+                GameObject border = scene.AddChild(editor, field, new[] { typeof(Terrain_OuterMapBorder), enclosure }.Where(t => t != null).ToArray());
                 MapObject(scene, border, MapSettings.MAP_OBJECT_CATEGORY_OUTER_MAP_BORDER, id);
                 SetField(editor, field, border.GetComponent<Terrain_OuterMapBorder>());
             }
-            MapObject(scene, map.prefab_SpawnPoint, MapSettings.MAP_OBJECT_CATEGORY_SPAWN_POINT, MapSettings.MAP_OBJECT_ID_SPAWN_POINT_NORMAL1);
             MapMakerUIManager ui = UnityEngine.Object.FindObjectOfType<MapMakerUIManager>(true);
-            GameObject item = scene.AddChild(Boot.Get<GameObject>(ui, "obj_inventory_subCategory_SpawnPoint").transform, "Inventory_SpawnPoint", typeof(MapMaker_Inventory_Object));
-            SetField(item.GetComponent<MapMaker_Inventory_Object>(), "prefab_mapObjectToSpawn", map.prefab_SpawnPoint);
+            foreach (var (subCategory, prefab, category, id) in MapEditorInventory)
+            {
+                GameObject mapObject = (GameObject)GetField(map, "prefab_" + prefab);
+                var (script, settings) = MapObjectKinds[category];
+                scene.Carry(mapObject, script);
+                MapObject(scene, mapObject, category, (ushort)id, settings.Append("canBeSelected").ToArray());
+                if (script == typeof(DynamicTerrainObject))
+                {
+                    // A terrain object carries its terrain type (asteroid, or the point on its own) and its id, as saved maps have them.
+                    SetField(mapObject.GetComponent<DynamicTerrainObject>(), "TERRAIN_TYPE", id == TerrainObjectType.ENUM_TERRAIN_OBJECT_TYPE_CAPTURETHEPOINT_POINT_ONLY
+                        ? TerrainObjectType.ENUM_TYPE_CAPTURE_THE_POINT__POINT : TerrainObjectType.ENUM_TYPE_ASTEROID);
+                    SetField(mapObject.GetComponent<DynamicTerrainObject>(), "TERRAIN_OBJECT_ID", (short)id);
+                    // Its map editor colliders stand for the object itself.
+                    Component colliders = (Component)GetField(mapObject.GetComponent<DynamicTerrainObject>(), "mapMaker_Colliders");
+                    UnityEngine.Object.DestroyImmediate(((Component)GetField(colliders, "main_WorldMapObject")).gameObject);
+                    SetField(colliders, "main_WorldMapObject", mapObject.GetComponent<MapMaker_WorldMapObject>());
+                }
+                GameObject item = scene.AddChild(Boot.Get<GameObject>(ui, "obj_inventory_subCategory_" + subCategory).transform, "Inventory_" + prefab, typeof(MapMaker_Inventory_Object));
+                SetField(item.GetComponent<MapMaker_Inventory_Object>(), "prefab_mapObjectToSpawn", mapObject);
+            }
         });
     }
 
-    /// <summary>A map object (placed or a prefab) as the editor sets it up: the ids saved maps name it by, and its editor handle.</summary>
-    static void MapObject(SceneLoader scene, GameObject go, ushort category, ushort id)
+    static readonly ushort Terrain = MapSettings.MAP_OBJECT_CATEGORY_DYNAMIC_TERRAIN_OBJECT;
+
+    /// <summary>The map editor's inventory: each sub-category the editor's UI names, the map manager's prefab of each object it offers
+    /// and that object's category and id; the outer border is sized, not placed.</summary>
+    static readonly (string subCategory, string prefab, ushort category, int id)[] MapEditorInventory =
+    {
+        ("SpawnAreaWithSpawnPoints", "SPAWN_AREA_TYPE_RJB_5_SPAWN_POINTS", MapSettings.MAP_OBJECT_CATEGORY_SPAWN_AREA, MapSettings.MAP_OBJECT_ID_SPAWN_AREA_TYPE_RJB_5_SPAWN_POINTS),
+        ("SpawnPoint", "SpawnPoint", MapSettings.MAP_OBJECT_CATEGORY_SPAWN_POINT, MapSettings.MAP_OBJECT_ID_SPAWN_POINT_NORMAL1),
+        ("TorAsteroids", "Terrain_Asteroid_Small1", Terrain, MapSettings.MAP_OBJECT_ID_ASTEROID_SMALL_1),
+        ("TorAsteroids", "Terrain_Asteroid_MediumHollow1", Terrain, MapSettings.MAP_OBJECT_ID_ASTEROID_MEDIUM_HOLLOW_1),
+        ("TorAsteroids", "Terrain_Asteroid_Medium2", Terrain, MapSettings.MAP_OBJECT_ID_ASTEROID_MEDIUM_2),
+        ("TorAsteroids", "Terrain_Asteroid_Big1", Terrain, MapSettings.MAP_OBJECT_ID_ASTEROID_BIG_1),
+        ("TorAsteroids", "Terrain_Asteroid_Big_Hollow1", Terrain, MapSettings.MAP_OBJECT_ID_ASTEROID_BIG_HOLLOW_1),
+        ("LizAsteroids", "Terrain_LIZ_ASTEROID_BIG_HOLLOW_1", Terrain, MapSettings.MAP_OBJECT_ID_LIZ_ASTEROID_BIG_HOLLOW_1),
+        ("WenAsteroids", "Terrain_WEN_ASTEROID_SMALL_1", Terrain, MapSettings.MAP_OBJECT_ID_WEN_ASTEROID_SMALL_1),
+        ("WenAsteroids", "Terrain_WEN_ASTEROID_SMALL_2", Terrain, MapSettings.MAP_OBJECT_ID_WEN_ASTEROID_SMALL_2),
+        ("WenAsteroids", "Terrain_WEN_ASTEROID_SMALL_3", Terrain, MapSettings.MAP_OBJECT_ID_WEN_ASTEROID_SMALL_3),
+        ("WenAsteroids", "Terrain_WEN_ASTEROID_MEDIUM_2", Terrain, MapSettings.MAP_OBJECT_ID_WEN_ASTEROID_MEDIUM_2),
+        ("WenAsteroids", "Terrain_WEN_ASTEROID_MEDIUM_3", Terrain, MapSettings.MAP_OBJECT_ID_WEN_ASTEROID_MEDIUM_3),
+        ("WenAsteroids", "Terrain_WEN_ASTEROID_BIG_1", Terrain, MapSettings.MAP_OBJECT_ID_WEN_ASTEROID_BIG_1),
+        ("WenAsteroids", "Terrain_WEN_ASTEROID_BIG_2", Terrain, MapSettings.MAP_OBJECT_ID_WEN_ASTEROID_BIG_2),
+        ("WenAsteroids", "Terrain_WEN_ASTEROID_BIG_HOLLOW_1", Terrain, MapSettings.MAP_OBJECT_ID_WEN_ASTEROID_BIG_HOLLOW_1),
+        ("WenAsteroids", "Terrain_WEN_ASTEROID_BIG_HOLLOW_1_LEFT", Terrain, MapSettings.MAP_OBJECT_ID_WEN_ASTEROID_BIG_HOLLOW_1_LEFT),
+        ("WenAsteroids", "Terrain_WEN_ASTEROID_BIG_HOLLOW_1_TOP", Terrain, MapSettings.MAP_OBJECT_ID_WEN_ASTEROID_BIG_HOLLOW_1_TOP),
+        ("WenAsteroids", "Terrain_WEN_ASTEROID_BIG_HOLLOW_1_RIGHT", Terrain, MapSettings.MAP_OBJECT_ID_WEN_ASTEROID_BIG_HOLLOW_1_RIGHT),
+        ("WenAsteroids", "Terrain_WEN_ASTEROID_BIG_HOLLOW_2", Terrain, MapSettings.MAP_OBJECT_ID_WEN_ASTEROID_BIG_HOLLOW_2),
+        ("WenAsteroids", "Terrain_WEN_ASTEROID_BIG_HOLLOW_2_LEFT", Terrain, MapSettings.MAP_OBJECT_ID_WEN_ASTEROID_BIG_HOLLOW_2_LEFT),
+        ("WenAsteroids", "Terrain_WEN_ASTEROID_BIG_HOLLOW_2_RIGHT", Terrain, MapSettings.MAP_OBJECT_ID_WEN_ASTEROID_BIG_HOLLOW_2_RIGHT),
+        ("CaptureThePoint", "Terrain_CAPTURETHEPOINT_POINT_ONLY", Terrain, MapSettings.MAP_OBJECT_ID_CAPTURETHEPOINT_POINT_POINT_ONLY),
+        ("CaptureThePoint", "Terrain_CAPTURETHEPOINT_ASTEROID_BIG_HOLLOW_1", Terrain, MapSettings.MAP_OBJECT_ID_CAPTURETHEPOINT_ASTEROID_BIG_HOLLOW_1),
+        ("CaptureThePoint", "Terrain_LIZ_CAPTURETHEPOINT_ASTEROID_BIG_HOLLOW_1", Terrain, MapSettings.MAP_OBJECT_ID_LIZ_CAPTURETHEPOINT_ASTEROID_BIG_HOLLOW_1),
+        ("CaptureThePoint", "Terrain_WEN_CAPTURETHEPOINT_ASTEROID_BIG_HOLLOW_1", Terrain, MapSettings.MAP_OBJECT_ID_WEN_CAPTURETHEPOINT_ASTEROID_BIG_HOLLOW_1),
+        ("CaptureThePoint", "Terrain_WEN_CAPTURETHEPOINT_ASTEROID_BIG_HOLLOW_2", Terrain, MapSettings.MAP_OBJECT_ID_WEN_CAPTURETHEPOINT_ASTEROID_BIG_HOLLOW_2),
+        ("PowerupSpawnPoint", "ItemPickupCaptureArea", MapSettings.MAP_OBJECT_CATEGORY_POWERUP_SPAWN_AREA, MapSettings.MAP_OBJECT_ID_POWERUP_SPAWN_AREA_TYPE_CIRCLE_1),
+        ("OutOfMapBoundsArea", "OutsideMapBoundsArea", MapSettings.MAP_OBJECT_CATEGORY_OUTSIDE_MAP_BOUNDS_AREA, MapSettings.MAP_OBJECT_ID_OUTSIDE_MAP_BOUNDS_AREA_RECTANGLE1),
+        ("Redirectors", "Redirector_Reverse_DynamicTerrain", MapSettings.MAP_OBJECT_CATEGORY_TERRAIN_REDIRECTOR, MapSettings.MAP_OBJECT_ID_REDIRECTOR_REVERSE_DYNAMIC_TERRAIN),
+        ("Redirectors", "Redirector_Directional_DynamicTerrain", MapSettings.MAP_OBJECT_CATEGORY_TERRAIN_REDIRECTOR, MapSettings.MAP_OBJECT_ID_REDIRECTOR_DIRECTIONAL_DYNAMIC_TERRAIN),
+        ("Shields", "TeamShield_Line1", MapSettings.MAP_OBJECT_CATEGORY_TEAM_SHIELD, MapSettings.MAP_OBJECT_ID_TEAM_SHIELD_LINE1),
+    };
+
+    /// <summary>Per category, the script the map code reads from a placed copy and the settings the editor offers for it (each
+    /// only where the handle's code reads that value: teams, spawn priority, power-up group, size, scale, velocities, redirector layer).</summary>
+    static readonly Dictionary<ushort, (Type script, string[] settings)> MapObjectKinds = new Dictionary<ushort, (Type, string[])>
+    {
+        { MapSettings.MAP_OBJECT_CATEGORY_SPAWN_AREA, (typeof(SpawnArea), new[] { "mustSetTeamNumber" }) },
+        { MapSettings.MAP_OBJECT_CATEGORY_SPAWN_POINT, (typeof(ShipSpawnPoint), new[] { "mustSetTeamNumber", "isSpawnPoint" }) },
+        { Terrain, (typeof(DynamicTerrainObject), new[] { "canBeScaled", "canSetAngularVelocity", "canSetLinearVelocity", "canBeAffectedByRedirector" }) },
+        { MapSettings.MAP_OBJECT_CATEGORY_POWERUP_SPAWN_AREA, (typeof(ItemPickupCaptureArea), new[] { "isPowerupSpawnPoint", "canBeScaled", "canSetAngularVelocity", "canSetLinearVelocity", "canBeAffectedByRedirector" }) },
+        { MapSettings.MAP_OBJECT_CATEGORY_OUTSIDE_MAP_BOUNDS_AREA, (typeof(OutsideMapBoundsArea), new[] { "isCanSetSize_width", "isCanSetSize_height" }) },
+        { MapSettings.MAP_OBJECT_CATEGORY_TERRAIN_REDIRECTOR, (typeof(TerrainRedirector), new[] { "canBeScaled" }) },
+        { MapSettings.MAP_OBJECT_CATEGORY_TEAM_SHIELD, (typeof(Terrain_TeamShield), new[] { "mustSetTeamNumber", "isCanSetSize_width" }) },
+    };
+
+    /// <summary>A map object (placed or a prefab) as the editor sets it up: the ids saved maps name it by, and its editor handle with
+    /// the settings it offers.</summary>
+    static void MapObject(SceneLoader scene, GameObject go, ushort category, ushort id, params string[] settings)
     {
         scene.Carry(go, typeof(MapObjectData), typeof(MapMaker_WorldMapObject), typeof(SpriteRenderer));
         (go.GetComponent<MapObjectData>().mapObject_category_ID, go.GetComponent<MapObjectData>().mapObject_prefab_ID) = (category, id);
+        MapMaker_WorldMapObject handle = go.GetComponent<MapMaker_WorldMapObject>();
+        foreach (string setting in settings) SetField(handle, setting, true);
+        // Only an object that moves shows its velocities.
+        if (!settings.Contains("canSetLinearVelocity")) UnityEngine.Object.DestroyImmediate(go.GetComponent<MapMaker_WorldMapObject_Velocity_Indicator>());
     }
 
     /// <summary>A scene of one root object per given class, in that order.</summary>
