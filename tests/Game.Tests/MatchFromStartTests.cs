@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Mirror;
 using pelverio;
 using TMPro;
@@ -69,13 +68,11 @@ public class MatchFromStartTests : IDisposable
         game.inGameUIManager.getShipSelector().OnClick_SelectNewShipToSpawnWith(null);
         CaptureThePointManager captureThePointManager = game.gameObjectiveManager.getCaptureThePointManager();
         CaptureThePoint_Point point = captureThePointManager.Get_list_CaptureThePoint_Points().Single();
-        var engines_on_point = new HashSet<ShipFixture>();
         float progress_toward_team2 = 0f;
         for (int step = 0; step < 500 && !game.getGameSyncVars().getSyncVar_isGameEnded(); step++)
         {
             EngineLoop.RunFrames(10);
             states.Add((Enum_GameState)game.getGameSyncVars().get_GAME_STATE_NUMBER());
-            ReportEnginesEnteringAndLeavingThePoint(game, point, engines_on_point);
             progress_toward_team2 = Math.Min(progress_toward_team2, point.getPointCaptureProgress());
         }
 
@@ -93,25 +90,6 @@ public class MatchFromStartTests : IDisposable
         Assert.Equal(0, captureThePointManager.getSyncVar_score_team1());
         Assert.True(game.getGameSyncVars().getSyncVar_isGameEnded());
         Assert.Equal(FinalSettings.team2Number, game.getGameSyncVars().getSyncVar_winningTeamNumber());
-    }
-
-    /// <summary>
-    /// What the physics engine reports to a ship's engine fixture as it enters or leaves the
-    /// point's circle (the physics stand-in moves bodies but reports no trigger contacts).
-    /// </summary>
-    static void ReportEnginesEnteringAndLeavingThePoint(GameManager game, CaptureThePoint_Point point, HashSet<ShipFixture> engines_on_point)
-    {
-        CircleCollider2D circle = point.get_CaptureThePoint_Point_CircleCollider();
-        foreach (Ship ship in game.shipAndSpawnManager.getList_Ships_canBeNull().Where(ship => ship != null && ship.engineFixture != null))
-        {
-            ShipFixture engine = ship.engineFixture.shipFixture;
-            bool inside = Vector2.Distance(engine.transform.position, circle.transform.position) <= circle.radius;
-            if (inside == engines_on_point.Contains(engine)) continue;
-            string contact = inside ? "OnTriggerEnter2D" : "OnTriggerExit2D";
-            typeof(ShipFixture).GetMethod(contact, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(engine, new object[] { circle });
-            if (inside) engines_on_point.Add(engine);
-            else engines_on_point.Remove(engine);
-        }
     }
 
     /// <summary>
