@@ -103,15 +103,23 @@ public static class Scenes
             GameObject point = map.prefab_Terrain_CAPTURETHEPOINT_POINT_ONLY;
             scene.Carry(point, typeof(CaptureThePoint_Point));
             CircleCollider2D circle = point.GetComponent<CaptureThePoint_Point>().get_CaptureThePoint_Point_CircleCollider();
-            (circle.radius, circle.gameObject.tag) = (20f, StaticVariables.tag_CaptureThePoint_Point);
+            (circle.radius, circle.gameObject.tag, circle.isTrigger) = (20f, StaticVariables.tag_CaptureThePoint_Point, true);
         });
-        // Each pool of ship fixtures makes its kind: a fixture flagged as that kind, with the kind's part beside it.
+        // Each pool of ship fixtures makes its kind: a fixture flagged as that kind, with the kind's part beside it, tagged with its kind
+        // and carrying its own colliders (what a trigger it meets is told of, and whose object's scripts hear of the trigger).
         scene.Wire<PoolManager>(pools =>
         {
             foreach (var (kind, part) in new[] { ("", null), ("Engine", typeof(ShipFixture_Engine)), ("Thruster", typeof(ShipFixture_Thruster)),
                 ("Weapon", typeof(ShipFixture_Weapon)), ("ShieldGenerator", typeof(ShipFixture_ShieldGenerator)) })
             {
                 GameObject fixture = SceneLoader.Prefab("ShipFixture" + kind, new[] { typeof(ShipFixture), part }.Where(t => t != null).ToArray());
+                fixture.tag = "ShipFixture" + (kind == "" ? "" : "_" + kind);
+                foreach (string colliderField in new[] { "boxCollider2D_1", "boxCollider2D_2", "polygonCollider2D" })
+                {
+                    var placeholder = (Component)GetField(fixture.GetComponent<ShipFixture>(), colliderField);
+                    SetField(fixture.GetComponent<ShipFixture>(), colliderField, fixture.AddComponent(placeholder.GetType()));
+                    UnityEngine.Object.DestroyImmediate(placeholder.gameObject);
+                }
                 if (part != null)
                 {
                     SetField(fixture.GetComponent<ShipFixture>(), "is" + kind, true);
