@@ -122,8 +122,11 @@ public sealed class SceneLoader
             added.Add(c);
             if (c is TMPro.TMP_Text) go.AddComponent<I2.Loc.Localize>();
             if (c is SpriteRenderer renderer) renderer.sprite = BlankSprite();
-            // The parts a widget is made of in the editor: an input field's text, a scroll view's viewport and content.
-            if (c is TMPro.TMP_InputField input) input.textComponent = NewChild(go, "Text", true).AddComponent<TMPro.TextMeshProUGUI>();
+            // The parts a widget is made of in the editor: an input field's text and placeholder, a scroll view's viewport and content,
+            // the background image of an input field or a toggle.
+            if (c is TMPro.TMP_InputField input)
+                (input.textComponent, input.placeholder) = (NewChild(go, "Text", true).AddComponent<TMPro.TextMeshProUGUI>(), NewChild(go, "Placeholder", true).AddComponent<TMPro.TextMeshProUGUI>());
+            if ((c is TMPro.TMP_InputField || c is UnityEngine.UI.Toggle) && go.GetComponent<UnityEngine.UI.Image>() == null) go.AddComponent<UnityEngine.UI.Image>();
             if (c is UnityEngine.UI.ScrollRect scroll)
                 (scroll.viewport, scroll.content) = ((RectTransform)NewChild(go, "Viewport", true).transform, (RectTransform)NewChild(go, "Content", true).transform);
             Build(go, ObjectsRead(t, OwnObject), added);
@@ -309,12 +312,17 @@ public sealed class SceneLoader
                 if (!f.IsDefined(typeof(SerializeField)) && f.FieldType.Assembly == Boot.GameAssembly && typeof(Component).IsAssignableFrom(f.FieldType)
                     && f.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) < 0) continue;
                 // A class's only field of a project type is the scene's object of that type; several fields of one type are several objects.
-                bool single = fields.Count(g => g.FieldType == f.FieldType) == 1;
+                bool single = fields.Count(g => g.FieldType == f.FieldType) == 1 && !Repeated.Contains(f.FieldType);
                 object value = Placeholder(f.FieldType, f, owner, depth, scene, single);
                 if (value != null) f.SetValue(target, value);
             }
         }
     }
+
+    /// <summary>The project's types some class holds several fields of (a settings row, a button): pieces a scene has many of, so a
+    /// class's only field of such a type is its own object too.</summary>
+    static readonly HashSet<Type> Repeated = Boot.GameAssembly.GetTypes().SelectMany(t => t.GetFields(InstanceFields).Where(IsSerialized)
+        .GroupBy(f => f.FieldType).Where(g => g.Count() > 1 && g.Key.Assembly == Boot.GameAssembly).Select(g => g.Key)).ToHashSet();
 
     /// <summary>What the scene file holds for a field of this type: a scene object, a blank asset, a child carrying the component.</summary>
     static object Placeholder(Type type, FieldInfo field, GameObject owner, int depth, SceneLoader scene, bool share)
