@@ -21,13 +21,11 @@ public class MatchFromStartTests : InMatch
         game.inGameUIManager.getShipSelector().OnClick_SelectNewShipToSpawnWith(null);
         CaptureThePointManager captureThePointManager = game.gameObjectiveManager.getCaptureThePointManager();
         CaptureThePoint_Point point = captureThePointManager.Get_list_CaptureThePoint_Points().Single();
-        var engines_on_point = new HashSet<ShipFixture>();
         float progress_toward_team2 = 0f;
         for (int step = 0; step < 500 && !game.getGameSyncVars().getSyncVar_isGameEnded(); step++)
         {
             EngineLoop.RunFrames(10);
             states.Add((Enum_GameState)game.getGameSyncVars().get_GAME_STATE_NUMBER());
-            ReportEnginesEnteringAndLeavingThePoint(game, point, engines_on_point);
             progress_toward_team2 = Math.Min(progress_toward_team2, point.getPointCaptureProgress());
         }
 
