@@ -188,6 +188,9 @@ public static class Scenes
         {
             MapManager map = game.prefab_MapManager.GetComponent<MapManager>();
             scene.Carry(map.prefab_Terrain_OuterMapBorder, typeof(MapObjectData));
+            scene.Carry(map.prefab_Terrain_PortalEnclosure, typeof(MapObjectData), typeof(Terrain_PortalEnclosure));
+            (map.prefab_Terrain_PortalEnclosure.GetComponent<MapObjectData>().mapObject_category_ID, map.prefab_Terrain_PortalEnclosure.GetComponent<MapObjectData>().mapObject_prefab_ID) =
+                (MapSettings.MAP_OBJECT_CATEGORY_OUTER_MAP_BORDER, MapSettings.MAP_OBJECT_ID_OUTER_MAP_BORDER_TYPE_PORTAL_ENCLOSURE);
             (map.prefab_Terrain_OuterMapBorder.GetComponent<MapObjectData>().mapObject_category_ID, map.prefab_Terrain_OuterMapBorder.GetComponent<MapObjectData>().mapObject_prefab_ID) =
                 (MapSettings.MAP_OBJECT_CATEGORY_OUTER_MAP_BORDER, MapSettings.MAP_OBJECT_ID_OUTER_MAP_BORDER_TYPE_NORMAL);
             new GameObject("Sprite", typeof(SpriteRenderer)).transform.SetParent(map.prefab_SPAWN_AREA_TYPE_RJB_5_SPAWN_POINTS.GetComponent<SpawnArea>().GetVisuals_SpritePosition(), false);

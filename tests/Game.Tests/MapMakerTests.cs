@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -28,14 +29,14 @@ public class MapMakerTests : IDisposable
         Directory.Delete(workDirectory, true);
     }
 
-    /// <summary>Drags a spawn point from the editor's inventory into the world at the pointer and lets go.</summary>
-    private static void PlaceSpawnPoint(MapMakerUIManager editorUI, Vector3 pointer)
+    /// <summary>Drags a spawn point (or the first object of another sub-category) from the editor's inventory into the world at the pointer and lets go.</summary>
+    private static void PlaceFromInventory(MapMakerUIManager editorUI, Vector3 pointer, Action<BaseEventData> category = null, Action<BaseEventData> subCategory = null)
     {
         Input.mousePosition = pointer;
         EngineLoop.RunFrames(1);
-        editorUI.OnClick_objectCategory_PlayerSpawning(null);
-        editorUI.OnClick_subCategory_PlayerSpawning_SpawnPoint(null);
-        Boot.Find<MapMaker_Inventory_Object>().OnBeginDrag();
+        (category ?? editorUI.OnClick_objectCategory_PlayerSpawning)(null);
+        (subCategory ?? editorUI.OnClick_subCategory_PlayerSpawning_SpawnPoint)(null);
+        UnityEngine.Object.FindObjectOfType<MapMaker_Inventory_Object>().OnBeginDrag();
         editorUI.OnPointerEnter_WorldArea(null);
         EngineLoop.RunFrames(1);
         GameMaster.GM.getMapMakerManager().setIsDraggingSelectedMapObjects(false);
@@ -57,8 +58,8 @@ public class MapMakerTests : IDisposable
         MapMakerManager editor = GameMaster.GM.getMapMakerManager();
         MapMakerUIManager editorUI = editor.getMapMakerUIManager();
 
-        PlaceSpawnPoint(editorUI, new Vector3(100, 100, 0));
-        PlaceSpawnPoint(editorUI, new Vector3(300, 200, 0));
+        PlaceFromInventory(editorUI, new Vector3(100, 100, 0));
+        PlaceFromInventory(editorUI, new Vector3(300, 200, 0));
         Assert.Equal(2, SpawnPoints().Length);
         ShipSpawnPoint moved = SpawnPoints()[1];
         Vector3 placedAt = moved.transform.position;
@@ -85,6 +86,12 @@ public class MapMakerTests : IDisposable
         Assert.False(requirements.getIsAllMapRequirementsMet());
         Assert.True(requirements.isAtLeastOneSpawnPointPlaced);
         Assert.False(requirements.has_required_GameMode_gameObjectiveObjects_been_placed);
+        // A team for each spawn point and a capture point from the game objectives make the map playable.
+        SpawnPoints()[0].GetComponent<MapMaker_WorldMapObject>().setSelectedTeamNumber(FinalSettings.team1Number);
+        SpawnPoints()[1].GetComponent<MapMaker_WorldMapObject>().setSelectedTeamNumber(FinalSettings.team2Number);
+        PlaceFromInventory(editorUI, new Vector3(200, 150, 0), editorUI.OnClick_objectCategory_GameObjectives, editorUI.OnClick_subCategory_GameObjectives_CaptureThePoint);
+        editor.create_and_check_mapRequirements();
+        Assert.True(editor.getMap_v4_MapRequirementsObject().getIsAllMapRequirementsMet());
 
         editorUI.OnClick_SaveMapAsNew(null);
         Boot.Get<TMPro.TMP_InputField>(editorUI, "tmp_inputField_EnterMapNameWindow").text = "Arena";
