@@ -20,7 +20,8 @@ namespace I2.Loc
         public static List<RegisterGlobalParameters> ParamManagers = new List<RegisterGlobalParameters>();
 
         private static bool initialized;
-        private static string currentLanguage;
+        /// <summary>Where I2 keeps the chosen language, so it is the current one again at the next start.</summary>
+        private const string LanguagePlayerPrefsKey = "I2 Language";
         private static readonly HashSet<string> reportedMissingTerms = new HashSet<string>();
         private static readonly Regex parameterPattern = new Regex(@"\{\[([^\]]+)\]\}");
 
@@ -47,20 +48,20 @@ namespace I2.Loc
             Sources.Add(source);
         }
 
-        /// <summary>Starts as the first language of the first source; setting an unknown language changes nothing.</summary>
+        /// <summary>The language kept in PlayerPrefs, else the first language of the first source; setting an unknown language changes nothing.</summary>
         public static string CurrentLanguage
         {
             get
             {
                 InitializeIfNeeded();
-                if (currentLanguage == null && Sources.Count > 0 && Sources[0].mLanguages.Count > 0) currentLanguage = Sources[0].mLanguages[0].Name;
-                return currentLanguage;
+                string kept = GetSupportedLanguage(PlayerPrefs.GetString(LanguagePlayerPrefsKey), false);
+                return kept ?? (Sources.Count > 0 && Sources[0].mLanguages.Count > 0 ? Sources[0].mLanguages[0].Name : null);
             }
             set
             {
                 string supported = GetSupportedLanguage(value);
                 if (string.IsNullOrEmpty(supported) || supported == CurrentLanguage) return;
-                currentLanguage = supported;
+                PlayerPrefs.SetString(LanguagePlayerPrefsKey, supported);
                 LocalizeAll();
             }
         }

@@ -10,7 +10,7 @@ using Xunit;
 
 /// <summary>
 /// Issue 10's language job: the main menu's language picker opens by itself on the first start,
-/// choosing a row changes the language and saves the choice, and on the next start it stays shut.
+/// choosing a row changes the language and saves the choice, and on the next start it stays shut and the language is kept.
 /// </summary>
 public class LanguageSelectionTests : IDisposable
 {
@@ -84,5 +84,6 @@ public class LanguageSelectionTests : IDisposable
         (picker, panel, rows) = OpenMainMenu();
 
         Assert.False(panel.interactable);
+        Assert.Equal("German", LocalizationManager.CurrentLanguage);
     }
 }
