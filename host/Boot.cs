@@ -30,12 +30,17 @@ public static class Boot
         (typeof(Controls_DevInput), Player_Input_Manager.STATIC_Action_Map_name_Dev_Input),
     };
 
+    /// <summary>The project's script execution order for the scripts that need one: a lobby settings row finds its control before
+    /// the weapon panel above it sets the row's default (both when the lobby scene wakes).</summary>
+    static readonly (Type script, int order)[] ScriptExecutionOrder = { (typeof(Lobby_Setting_Modified_Methods), -1) };
+
     /// <summary>Resets the engine and the game's singletons, then loads the main menu with the boot scene's objects (at the end of the next frame).</summary>
     /// <param name="seed">Where the random generator starts: Unity seeds it anew at each launch, the stand-in with 0 so runs repeat.</param>
     public static void Start(int seed = 0)
     {
         Stop();
         UnityEngine.Random.InitState(seed);
+        foreach (var (script, order) in ScriptExecutionOrder) EngineLoop.ExecutionOrder[script] = order;
         Scenes.Register();
         RunRuntimeInitializeMethods();
         // The boot objects load with the first scene, so their Start sees the main menu as the active scene.

@@ -34,6 +34,10 @@ namespace UnityEngine
             finally { s_CreatingPrefab = false; }
         }
 
+        /// <summary>The project's script execution order (a project setting): when objects are activated, the scripts of a lower
+        /// order wake first; a script not listed has order 0.</summary>
+        public static readonly Dictionary<Type, int> ExecutionOrder = new Dictionary<Type, int>();
+
         static readonly List<(Object obj, float due)> s_PendingDestroys = new List<(Object, float)>();
 
         public static void RunFrames(int n)
@@ -192,12 +196,12 @@ namespace UnityEngine
         {
             bool now = go.activeInHierarchy;
             if (now == wasActive) return;
-            foreach (GameObject g in Subtree(go, true).ToList())
-                foreach (MonoBehaviour mb in g.m_Components.OfType<MonoBehaviour>().ToArray())
-                {
-                    if (now) Wake(mb);
-                    else { Disable(mb); Coroutines.StopAll(mb); }
-                }
+            var behaviours = Subtree(go, true).ToList().SelectMany(g => g.m_Components.OfType<MonoBehaviour>().ToArray());
+            foreach (MonoBehaviour mb in (now ? behaviours.OrderBy(b => EngineLoop.ExecutionOrder.GetValueOrDefault(b.GetType())) : behaviours).ToList())
+            {
+                if (now) Wake(mb);
+                else { Disable(mb); Coroutines.StopAll(mb); }
+            }
         }
 
         internal static void RunStarts()
