@@ -152,11 +152,11 @@ public static class Scenes
     {
         foreach (Type t in new[] { typeof(GameManager), typeof(InGameNetworkSpawnManager), typeof(PoolManager), typeof(CameraManager_InGame), typeof(AstarPath), typeof(ObjectPooler) })
             scene.Add(t.Name, t);
-        // The pooled UI pieces the ship selector and the fixtures' frames take, found by their tag.
+        // The pooled UI pieces the ship selector (its buttons take clicks) and the fixtures' frames take, found by their tag.
         scene.Wire<ObjectPooler>(pooler => pooler.itemsToPool = new[] { ("Button_ShipInShipList", typeof(ShipInShipListButtonData), typeof(UnityEngine.UI.Button)),
             ("Button_ShipPreviewWeaponSlot", typeof(ShipPreviewWeaponSlotData), typeof(UnityEngine.UI.Button)), ("RectangleSprite", typeof(RectangleSprite), typeof(SpriteRenderer)) }.Select(pooled =>
         {
-            GameObject prefab = SceneLoader.Prefab(pooled.Item1, typeof(RectTransform), pooled.Item2, pooled.Item3);
+            GameObject prefab = SceneLoader.Prefab(pooled.Item1, typeof(RectTransform), pooled.Item2, pooled.Item3, typeof(UnityEngine.EventSystems.EventTrigger));
             prefab.tag = pooled.Item1;
             return new ObjectPoolItem { objectToPool = prefab, shouldExpand = true };
         }).ToList());
@@ -214,6 +214,8 @@ public static class Scenes
                 SetField(panel, name, slider);
             }
         });
+        // The in-game UI makes its ship selector from its prefab when it is set up; it holds none before.
+        scene.Wire<InGameUIManager>(ui => UnityEngine.Object.DestroyImmediate(ui.getShipSelector().gameObject));
         // The ship selector draws the previewed ship on the preview image, where the weapon slot buttons go; a button of its
         // weapon inventory holds the weapon's data and takes clicks.
         scene.Wire<ShipSelector>(selector =>
