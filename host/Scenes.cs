@@ -216,11 +216,12 @@ public static class Scenes
         });
         // The in-game UI makes its ship selector from its prefab when it is set up; it holds none before.
         scene.Wire<InGameUIManager>(ui => UnityEngine.Object.DestroyImmediate(ui.getShipSelector().gameObject));
-        // The ship selector draws the previewed ship on the preview image, where the weapon slot buttons go; a button of its
-        // weapon inventory holds the weapon's data and takes clicks.
+        // The ship selector draws the previewed ship on the preview image, where the weapon slot buttons go, holds the choice of
+        // what to do when respawning; a button of its weapon inventory holds the weapon's data and takes clicks.
         scene.Wire<ShipSelector>(selector =>
         {
             SetField(selector, "shipPreviewTextureTransform", Boot.Get<UnityEngine.UI.RawImage>(selector, "image_shipPreview").transform);
+            scene.AddChild(selector, "SelectWhatToDoWhenRespawning", typeof(pelverio.ShipSelecter_Select_What_To_Do_When_Respawning));
             selector.prefab_button_ShipSelector_AvailableWeapon = SceneLoader.Prefab("button_ShipSelector_AvailableWeapon", typeof(RectTransform), typeof(WeaponInInventoryData), typeof(UnityEngine.EventSystems.EventTrigger));
         });
         // Each pool of ship fixtures makes its kind: a fixture flagged as that kind, with the kind's part beside it.
