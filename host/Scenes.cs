@@ -191,6 +191,10 @@ public static class Scenes
             (map.prefab_Terrain_OuterMapBorder.GetComponent<MapObjectData>().mapObject_category_ID, map.prefab_Terrain_OuterMapBorder.GetComponent<MapObjectData>().mapObject_prefab_ID) =
                 (MapSettings.MAP_OBJECT_CATEGORY_OUTER_MAP_BORDER, MapSettings.MAP_OBJECT_ID_OUTER_MAP_BORDER_TYPE_NORMAL);
             new GameObject("Sprite", typeof(SpriteRenderer)).transform.SetParent(map.prefab_SPAWN_AREA_TYPE_RJB_5_SPAWN_POINTS.GetComponent<SpawnArea>().GetVisuals_SpritePosition(), false);
+            // A power-up area is a map object with a capture circle (10 units at scale 1) that an engine enters.
+            scene.Carry(map.prefab_ItemPickupCaptureArea, typeof(MapObjectData));
+            CircleCollider2D captureCircle = Boot.Get<CircleCollider2D>(map.prefab_ItemPickupCaptureArea.GetComponent<ItemPickupCaptureArea>(), "circleCollider_capture_area_trigger");
+            (captureCircle.radius, captureCircle.gameObject.tag) = (10f, StaticVariables.tag_ItemPickupCaptureAreaTrigger);
         });
         // Each minimap marker, of the map's objects and of the ships, draws one image, which it sizes and fades.
         void MinimapMarkers(Component markers)

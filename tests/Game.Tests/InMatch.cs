@@ -83,15 +83,16 @@ public abstract class InMatch : IDisposable
 
     /// <summary>
     /// From the start: the player hosts from the server list, selects the saved map, takes team 1
-    /// against a bot on team 2 (when asked), readies and starts; the game scene loads.
+    /// against a bot on team 2 (when asked), readies and starts; the game scene loads. The match
+    /// time and the other settings are the host's, as set in the lobby.
     /// </summary>
-    public static GameManager HostMatch(int matchMinutes = 1, bool withBot = true)
+    public static GameManager HostMatch(int matchMinutes = 1, bool withBot = true, Action lobbySettings = null)
     {
         Boot.StartAndRun(5);
-        // The match time, as the host would set it in the lobby.
         Struct_Networked_ServerSettings_GameMode gameMode = Static_Local_ServerSettings.struct_Networked_ServerSettings_GameMode;
         gameMode.match_time = (short)matchMinutes;
         Static_Local_ServerSettings.struct_Networked_ServerSettings_GameMode = gameMode;
+        lobbySettings?.Invoke();
 
         GameMaster.GM.getMainMenuManager().OnClick_Play();
         EngineLoop.RunFrames(5);
@@ -117,17 +118,19 @@ public abstract class InMatch : IDisposable
         return GameMaster.GM.getGameManager();
     }
 
+    public static void ReportEnginesEnteringAndLeavingThePoint(GameManager game, CaptureThePoint_Point point, HashSet<ShipFixture> engines_on_point) =>
+        ReportEnginesEnteringAndLeaving(game, point.get_CaptureThePoint_Point_CircleCollider(), engines_on_point);
+
     /// <summary>
-    /// What the physics engine reports to a ship's engine fixture as it enters or leaves the
-    /// point's circle (the physics stand-in moves bodies but reports no trigger contacts).
+    /// What the physics engine reports to a ship's engine fixture as it enters or leaves a
+    /// trigger circle (the physics stand-in moves bodies but reports no trigger contacts).
     /// </summary>
-    public static void ReportEnginesEnteringAndLeavingThePoint(GameManager game, CaptureThePoint_Point point, HashSet<ShipFixture> engines_on_point)
+    public static void ReportEnginesEnteringAndLeaving(GameManager game, CircleCollider2D circle, HashSet<ShipFixture> engines_on_point)
     {
-        CircleCollider2D circle = point.get_CaptureThePoint_Point_CircleCollider();
         foreach (Ship ship in game.shipAndSpawnManager.getList_Ships_canBeNull().Where(ship => ship != null && ship.engineFixture != null))
         {
             ShipFixture engine = ship.engineFixture.shipFixture;
-            bool inside = Vector2.Distance(engine.transform.position, circle.transform.position) <= circle.radius;
+            bool inside = Vector2.Distance(engine.transform.position, circle.transform.position) <= circle.radius * circle.transform.lossyScale.x;
             if (inside == engines_on_point.Contains(engine)) continue;
             string contact = inside ? "OnTriggerEnter2D" : "OnTriggerExit2D";
             typeof(ShipFixture).GetMethod(contact, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(engine, new object[] { circle });
