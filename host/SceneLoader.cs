@@ -329,6 +329,8 @@ public sealed class SceneLoader
     {
         if (type == typeof(string)) return "";
         if (type.IsArray) return type.GetArrayRank() == 1 && !type.GetElementType().IsArray ? Array.CreateInstance(type.GetElementType(), 0) : null;
+        // A list of sounds holds the variants the code picks one of at random: one blank clip.
+        if (type == typeof(List<AudioClip>)) return new List<AudioClip> { new AudioClip() };
         if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
         if (!typeof(Object).IsAssignableFrom(type))
         {
