@@ -218,6 +218,12 @@ public static class Scenes
                 SetField(panel, name, slider);
             }
         });
+        // A player carries the ship action recorder (a developer's tool that records and replays a ship's inputs).
+        scene.Wire<NetworkSpawner_Players>(spawner =>
+        {
+            Player player = spawner.prefab_Player.GetComponent<Player>();
+            SetField(scene.AddChild(player, "PlayerShipActionRecorder", typeof(PlayerShipActionRecorder)).GetComponent<PlayerShipActionRecorder>(), "player", player);
+        });
         // The in-game UI makes its ship selector from its prefab when it is set up; it holds none before.
         scene.Wire<InGameUIManager>(ui => UnityEngine.Object.DestroyImmediate(ui.getShipSelector().gameObject));
         // The ship selector draws the previewed ship on the preview image, where the weapon slot buttons go, holds the choice of

@@ -83,10 +83,10 @@ public abstract class InMatch : IDisposable
 
     /// <summary>
     /// From the start: the player hosts from the server list, selects the saved map, takes team 1
-    /// against a bot on team 2 (when asked), readies and starts; the game scene loads. The match
-    /// time and the other settings are the host's, as set in the lobby.
+    /// (or team 2) against a bot on team 2 (when asked), readies and starts; the game scene loads.
+    /// The match time and the other settings are the host's, as set in the lobby.
     /// </summary>
-    public static GameManager HostMatch(int matchMinutes = 1, bool withBot = true, Action lobbySettings = null)
+    public static GameManager HostMatch(int matchMinutes = 1, bool withBot = true, Action lobbySettings = null, bool joinTeam2 = false)
     {
         Boot.StartAndRun(5);
         Struct_Networked_ServerSettings_GameMode gameMode = Static_Local_ServerSettings.struct_Networked_ServerSettings_GameMode;
@@ -107,7 +107,8 @@ public abstract class InMatch : IDisposable
         GameMaster.GM.GetMapStorageManager().OnClick_FolderObject(Path.GetFullPath("Maps/Custom maps"));
         Boot.Find<MapSelecter_MapObject>().OnPointerClick(null);
         GameMaster.GM.GetMapStorageManager().OnClick_SelectMap(null);
-        lobby.OnClick_Join_Team1(null);
+        if (joinTeam2) lobby.OnClick_Join_Team2(null);
+        else lobby.OnClick_Join_Team1(null);
         if (withBot) lobby.OnClick_Add_Bot_Team_2(null);
         EngineLoop.RunFrames(5);
         lobby.getMultiplayerLobbyUI().getMultiplayerLobbyUI_Ready_and_Start().OnClick_ReadyButton(null);
