@@ -152,11 +152,11 @@ public static class Scenes
     {
         foreach (Type t in new[] { typeof(GameManager), typeof(InGameNetworkSpawnManager), typeof(PoolManager), typeof(CameraManager_InGame), typeof(AstarPath), typeof(ObjectPooler) })
             scene.Add(t.Name, t);
-        // The pooled UI pieces the ship selector and the fixtures' frames take, found by their tag.
+        // The pooled UI pieces the ship selector (its buttons take clicks) and the fixtures' frames take, found by their tag.
         scene.Wire<ObjectPooler>(pooler => pooler.itemsToPool = new[] { ("Button_ShipInShipList", typeof(ShipInShipListButtonData), typeof(UnityEngine.UI.Button)),
             ("Button_ShipPreviewWeaponSlot", typeof(ShipPreviewWeaponSlotData), typeof(UnityEngine.UI.Button)), ("RectangleSprite", typeof(RectangleSprite), typeof(SpriteRenderer)) }.Select(pooled =>
         {
-            GameObject prefab = SceneLoader.Prefab(pooled.Item1, typeof(RectTransform), pooled.Item2, pooled.Item3);
+            GameObject prefab = SceneLoader.Prefab(pooled.Item1, typeof(RectTransform), pooled.Item2, pooled.Item3, typeof(UnityEngine.EventSystems.EventTrigger));
             prefab.tag = pooled.Item1;
             return new ObjectPoolItem { objectToPool = prefab, shouldExpand = true };
         }).ToList());
@@ -191,6 +191,10 @@ public static class Scenes
             (map.prefab_Terrain_OuterMapBorder.GetComponent<MapObjectData>().mapObject_category_ID, map.prefab_Terrain_OuterMapBorder.GetComponent<MapObjectData>().mapObject_prefab_ID) =
                 (MapSettings.MAP_OBJECT_CATEGORY_OUTER_MAP_BORDER, MapSettings.MAP_OBJECT_ID_OUTER_MAP_BORDER_TYPE_NORMAL);
             new GameObject("Sprite", typeof(SpriteRenderer)).transform.SetParent(map.prefab_SPAWN_AREA_TYPE_RJB_5_SPAWN_POINTS.GetComponent<SpawnArea>().GetVisuals_SpritePosition(), false);
+            // A power-up area is a map object with a capture circle (10 units at scale 1) that an engine enters.
+            scene.Carry(map.prefab_ItemPickupCaptureArea, typeof(MapObjectData));
+            CircleCollider2D captureCircle = Boot.Get<CircleCollider2D>(map.prefab_ItemPickupCaptureArea.GetComponent<ItemPickupCaptureArea>(), "circleCollider_capture_area_trigger");
+            (captureCircle.radius, captureCircle.gameObject.tag) = (10f, StaticVariables.tag_ItemPickupCaptureAreaTrigger);
         });
         // Each minimap marker, of the map's objects and of the ships, draws one image, which it sizes and fades.
         void MinimapMarkers(Component markers)
@@ -214,11 +218,20 @@ public static class Scenes
                 SetField(panel, name, slider);
             }
         });
-        // The ship selector draws the previewed ship on the preview image, where the weapon slot buttons go; a button of its
-        // weapon inventory holds the weapon's data and takes clicks.
+        // A player carries the ship action recorder (a developer's tool that records and replays a ship's inputs).
+        scene.Wire<NetworkSpawner_Players>(spawner =>
+        {
+            Player player = spawner.prefab_Player.GetComponent<Player>();
+            SetField(scene.AddChild(player, "PlayerShipActionRecorder", typeof(PlayerShipActionRecorder)).GetComponent<PlayerShipActionRecorder>(), "player", player);
+        });
+        // The in-game UI makes its ship selector from its prefab when it is set up; it holds none before.
+        scene.Wire<InGameUIManager>(ui => UnityEngine.Object.DestroyImmediate(ui.getShipSelector().gameObject));
+        // The ship selector draws the previewed ship on the preview image, where the weapon slot buttons go, holds the choice of
+        // what to do when respawning; a button of its weapon inventory holds the weapon's data and takes clicks.
         scene.Wire<ShipSelector>(selector =>
         {
             SetField(selector, "shipPreviewTextureTransform", Boot.Get<UnityEngine.UI.RawImage>(selector, "image_shipPreview").transform);
+            scene.AddChild(selector, "SelectWhatToDoWhenRespawning", typeof(pelverio.ShipSelecter_Select_What_To_Do_When_Respawning));
             selector.prefab_button_ShipSelector_AvailableWeapon = SceneLoader.Prefab("button_ShipSelector_AvailableWeapon", typeof(RectTransform), typeof(WeaponInInventoryData), typeof(UnityEngine.EventSystems.EventTrigger));
         });
         // Each pool of ship fixtures makes its kind: a fixture flagged as that kind, with the kind's part beside it, tagged with its kind
