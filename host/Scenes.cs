@@ -197,7 +197,7 @@ public static class Scenes
             // A power-up area is a map object with a capture circle (10 units at scale 1) that an engine enters.
             scene.Carry(map.prefab_ItemPickupCaptureArea, typeof(MapObjectData));
             CircleCollider2D captureCircle = Boot.Get<CircleCollider2D>(map.prefab_ItemPickupCaptureArea.GetComponent<ItemPickupCaptureArea>(), "circleCollider_capture_area_trigger");
-            (captureCircle.radius, captureCircle.gameObject.tag) = (10f, StaticVariables.tag_ItemPickupCaptureAreaTrigger);
+            (captureCircle.radius, captureCircle.gameObject.tag, captureCircle.isTrigger) = (10f, StaticVariables.tag_ItemPickupCaptureAreaTrigger, true);
         });
         // Each minimap marker, of the map's objects and of the ships, draws one image, which it sizes and fades.
         void MinimapMarkers(Component markers)

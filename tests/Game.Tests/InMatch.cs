@@ -1,16 +1,13 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Linq;
-using System.Reflection;
 using TMPro;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// What the in-match tests share: their own working directory with a saved ship and map (as the
-/// hangar and the map editor save them), hosting a match on that map from the server list against
-/// a lobby bot, and the trigger contacts the physics stand-in does not report.
+/// hangar and the map editor save them), and hosting a match on that map from the server list
+/// against a lobby bot.
 /// </summary>
 public abstract class InMatch : IDisposable
 {
@@ -117,26 +114,5 @@ public abstract class InMatch : IDisposable
         EngineLoop.RunFrames(200);
         Assert.Equal(FinalSettings.sceneName_multiplayerInGame, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         return GameMaster.GM.getGameManager();
-    }
-
-    public static void ReportEnginesEnteringAndLeavingThePoint(GameManager game, CaptureThePoint_Point point, HashSet<ShipFixture> engines_on_point) =>
-        ReportEnginesEnteringAndLeaving(game, point.get_CaptureThePoint_Point_CircleCollider(), engines_on_point);
-
-    /// <summary>
-    /// What the physics engine reports to a ship's engine fixture as it enters or leaves a
-    /// trigger circle (the physics stand-in moves bodies but reports no trigger contacts).
-    /// </summary>
-    public static void ReportEnginesEnteringAndLeaving(GameManager game, CircleCollider2D circle, HashSet<ShipFixture> engines_on_point)
-    {
-        foreach (Ship ship in game.shipAndSpawnManager.getList_Ships_canBeNull().Where(ship => ship != null && ship.engineFixture != null))
-        {
-            ShipFixture engine = ship.engineFixture.shipFixture;
-            bool inside = Vector2.Distance(engine.transform.position, circle.transform.position) <= circle.radius * circle.transform.lossyScale.x;
-            if (inside == engines_on_point.Contains(engine)) continue;
-            string contact = inside ? "OnTriggerEnter2D" : "OnTriggerExit2D";
-            typeof(ShipFixture).GetMethod(contact, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(engine, new object[] { circle });
-            if (inside) engines_on_point.Add(engine);
-            else engines_on_point.Remove(engine);
-        }
     }
 }

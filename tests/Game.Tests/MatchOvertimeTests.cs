@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using Mirror;
 using UnityEngine;
@@ -21,17 +20,15 @@ public class MatchOvertimeTests : InMatch
         GameSyncVars match = game.getGameSyncVars();
         CaptureThePointManager captureThePointManager = game.gameObjectiveManager.getCaptureThePointManager();
         CaptureThePoint_Point point = captureThePointManager.Get_list_CaptureThePoint_Points().Single();
-        var engines_on_point = new HashSet<ShipFixture>();
         int team1_score_when_it_lost_the_point = -1;
         (int team1, int team2, short holder)? scores_when_overtime_began = null;
         float progress_toward_team2 = 0f;
         for (int step = 0; step < 600 && !match.getSyncVar_isGameEnded(); step++)
         {
             EngineLoop.RunFrames(30);
-            ReportEnginesEnteringAndLeavingThePoint(game, point, engines_on_point);
             double matchTime = match.hasGameStarted() ? NetworkTime.time - match.getSyncVar_gameTime_gameStarted() : 0;
             // Late in the match, with team 1 holding the point and the bot's drone on it too, the player flies off.
-            if (team1_score_when_it_lost_the_point < 0 && matchTime > 75 && engines_on_point.Count == 2 && point.getSyncVar_pointCapturedByTeamNumber() == FinalSettings.team1Number)
+            if (team1_score_when_it_lost_the_point < 0 && matchTime > 75 && point.getSyncVar_Struct_CaptureThePoint_PointCaptureData().numberOfTeam2PlayersOnPoint == 1 && point.getSyncVar_pointCapturedByTeamNumber() == FinalSettings.team1Number)
             {
                 team1_score_when_it_lost_the_point = captureThePointManager.getSyncVar_score_team1();
                 Boot.Action(pelverio.Player_Input_Manager.STATIC_Action_Map_name_In_Game_Controls, "InGame_MoveForward").Trigger(true);

@@ -29,15 +29,12 @@ public class PowerupAreaTests : InMatch
         game.inGameUIManager.getShipSelector().OnClick_SelectNewShipToSpawnWith(null);
         Player host = game.getLocalNetworkInGamePlayer().getPlayer();
         ItemPickupManager powerupAreas = null;
-        var engines_in_area = new Dictionary<ItemPickupCaptureArea, HashSet<ShipFixture>>();
         byte announced = 0;
         List<int> weaponsBefore = null;
         for (int step = 0; step < 300 && (powerupAreas == null || !powerupAreas.getList_itemPickupCaptureArea().Any(area => area.getSyncVar_isAreaActive())); step++)
         {
             EngineLoop.RunFrames(10);
             powerupAreas = game.gameObjectiveManager.getItemPickupManager();
-            foreach (ItemPickupCaptureArea area in powerupAreas?.getList_itemPickupCaptureArea() ?? new List<ItemPickupCaptureArea>())
-                ReportEnginesEnteringAndLeaving(game, area.get_ItemCapturePoint_CircleCollider(), engines_in_area.TryGetValue(area, out var engines) ? engines : engines_in_area[area] = new HashSet<ShipFixture>());
             announced = powerupAreas?.getSyncVar_ItemPickupArea_groupNumber_to_activate_next() is byte next && next != 0 ? next : announced;
             weaponsBefore = host.getList_AvailableWeapons().ToList();
         }
@@ -47,7 +44,6 @@ public class PowerupAreaTests : InMatch
         Assert.Equal(3, areas.Count);
         Assert.All(areas, area => Assert.Equal(area.getItemPickupArea_groupNumber() == announced, area.getSyncVar_isAreaActive()));
         ItemPickupCaptureArea overSpawn = areas.Single(area => area.getItemPickupArea_groupNumber() == announced && area.transform.position.y == 0f);
-        Assert.Contains(host.getActiveShip().engineFixture.shipFixture, engines_in_area[overSpawn]);
 
         EngineLoop.RunFrames(4 * 60);
         Assert.False(overSpawn.getSyncVar_isAreaActive());

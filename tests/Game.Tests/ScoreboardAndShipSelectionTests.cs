@@ -49,13 +49,7 @@ public class ScoreboardAndShipSelectionTests : InMatch
         Assert.Equal(pelverio.ENUM_ShipSelecter_Select_What_To_Do_When_Respawning.Respawn_Instantly, host.Get_syncVar_ENUM_ShipSelecter_Select_What_To_Do_When_Respawning());
 
         CaptureThePointManager captureThePointManager = game.gameObjectiveManager.getCaptureThePointManager();
-        CaptureThePoint_Point point = captureThePointManager.Get_list_CaptureThePoint_Points().Single();
-        var engines_on_point = new HashSet<ShipFixture>();
-        for (int step = 0; step < 500 && captureThePointManager.getSyncVar_score_team2() < 3; step++)
-        {
-            EngineLoop.RunFrames(10);
-            ReportEnginesEnteringAndLeavingThePoint(game, point, engines_on_point);
-        }
+        for (int step = 0; step < 500 && captureThePointManager.getSyncVar_score_team2() < 3; step++) EngineLoop.RunFrames(10);
         Boot.Action(pelverio.Player_Input_Manager.STATIC_Action_Map_name_In_Game_Controls, "InGame_ShowScoreboard").Trigger(true);
         Scoreboard scoreboard = game.inGameUIManager.getScoreboard();
         Assert.True(scoreboard.get_isScoreboardOpen());
