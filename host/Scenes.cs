@@ -227,6 +227,12 @@ public static class Scenes
             Player player = spawner.prefab_Player.GetComponent<Player>();
             SetField(scene.AddChild(player, "PlayerShipActionRecorder", typeof(PlayerShipActionRecorder)).GetComponent<PlayerShipActionRecorder>(), "player", player);
         });
+        // A ship body's networked half is on its own object.
+        scene.Wire<ShipBody>(body =>
+        {
+            if (body.shipBody_Networked != null && body.shipBody_Networked.gameObject != body.gameObject) UnityEngine.Object.DestroyImmediate(body.shipBody_Networked.gameObject);
+            body.shipBody_Networked = body.GetComponent<ShipBody_Networked>();
+        });
         // The in-game UI makes its ship selector from its prefab when it is set up; it holds none before.
         scene.Wire<InGameUIManager>(ui => UnityEngine.Object.DestroyImmediate(ui.getShipSelector().gameObject));
         // The ship selector draws the previewed ship on the preview image, where the weapon slot buttons go, holds the choice of
@@ -465,6 +471,9 @@ public static class Scenes
                 KeyRebindingField key = scene.AddChild(controls, field, typeof(KeyRebindingField)).GetComponent<KeyRebindingField>();
                 SetField(key, "action", UnityEngine.InputSystem.InputActionReference.Create(Boot.Action(map, action)));
                 SetField(key, "enum_InputAction_Check_For_Duplicate_Category", group);
+                // Its options are those it stands in, wherever they are (in a match, the escape menu's).
+                SetField(key, "options_Controls", controls);
+                SetField(key, "options_Main", controls.GetComponentInParent<Options_Main>(true));
                 SetField(keys, field, key);
             }
         });
