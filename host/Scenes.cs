@@ -206,6 +206,10 @@ public static class Scenes
             {
                 Component marker = ((GameObject)field.GetValue(markers)).GetComponents<MonoBehaviour>().Single(c => c.GetType().Name.StartsWith("Minimap_UI_"));
                 ((List<UnityEngine.UI.Image>)GetField(marker, "list_minimap_images")).Add(scene.AddChild(marker, "Image", typeof(RectTransform), typeof(UnityEngine.UI.Image)).GetComponent<UnityEngine.UI.Image>());
+                // What it shows is added in game: the prefab holds none.
+                FieldInfo shown = marker.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Single(f => f.GetCustomAttribute<HeaderAttribute>()?.header == "ADDED IN GAME");
+                if (shown.GetValue(marker) is Component placeholder && placeholder) UnityEngine.Object.DestroyImmediate(placeholder.gameObject);
+                shown.SetValue(marker, null);
             }
         }
         scene.Wire<Minimap_TerrainManager>(MinimapMarkers);
