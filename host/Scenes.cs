@@ -39,7 +39,8 @@ public static class Scenes
             LobbyMenus(scene);
         });
         Add(FinalSettings.sceneName_multiplayerInGame, Match);
-        Add(FinalSettings.sceneName_testShipScene, typeof(GameManager), typeof(InGameNetworkSpawnManager), typeof(PoolManager), typeof(CameraManager_InGame));
+        // The test flight is a match scene of its own.
+        Add(FinalSettings.sceneName_testShipScene, Match);
         Add(FinalSettings.sceneName_tutorial, Tutorial);
     }
 
