@@ -237,6 +237,8 @@ public static class Scenes
         {
             if (body.shipBody_Networked != null && body.shipBody_Networked.gameObject != body.gameObject) UnityEngine.Object.DestroyImmediate(body.shipBody_Networked.gameObject);
             body.shipBody_Networked = body.GetComponent<ShipBody_Networked>();
+            // Its mass comes from its blocks' colliders, whose densities the ship creator sets per block.
+            if (body.GetComponent<Rigidbody2D>() is Rigidbody2D rigidBody) rigidBody.useAutoMass = true;
         });
         // The in-game UI makes its ship selector from its prefab when it is set up; it holds none before.
         scene.Wire<InGameUIManager>(ui => UnityEngine.Object.DestroyImmediate(ui.getShipSelector().gameObject));
