@@ -457,10 +457,18 @@ public static class Scenes
         ("krf_ShipBuilder_FlipSelectedBlockHorizontally", Player_Input_Manager.STATIC_Action_Map_name_Hangar, "Hangar_Inventory_flipHorizontally", Enum_InputAction_Check_For_Duplicate_Category.Hangar),
     };
 
-    /// <summary>Every scene's options: Gameplay counts the muted and banned players and holds the chat's "mute all players" and the
+    /// <summary>Every scene's options: Sound holds the master volume, Gameplay counts the muted and banned players and holds the chat's "mute all players" and the
     /// camera settings (edge-pan speed 1 to 50), Controls holds the key-change manager and the key fields it names.</summary>
     static void Options(SceneLoader scene)
     {
+        // Sound holds the master volume, whose slider calls its handler.
+        scene.Wire<Options_Sound>(sound =>
+        {
+            var volume = scene.AddChild(sound, "MasterVolume", typeof(Options_Audio_VolumeControl)).GetComponent<Options_Audio_VolumeControl>();
+            var slider = scene.AddChild(volume, "slider_masterVolume", typeof(UnityEngine.UI.Slider)).GetComponent<UnityEngine.UI.Slider>();
+            SetField(volume, "slider_masterVolume", slider);
+            slider.onValueChanged.AddListener(volume.OnValueChanged_MasterVolume);
+        });
         scene.Wire<Options_Gameplay>(gameplay =>
         {
             foreach (Type part in new[] { typeof(Options_Gameplay_PlayerFilter), typeof(Options_Gameplay_TextChat) })

@@ -120,6 +120,10 @@ namespace UnityEngine
             if (type.IsValueType || value is string) return value;
             if (map.TryGetValue(value, out object done)) return done;
             if (depth > 10) return Skip;
+            // An event's listener on a copied object calls the copy, as a saved listener does; any other stays as it is.
+            if (value is Delegate call)
+                return Delegate.Combine(call.GetInvocationList().Select(c => c.Target is Object target && map.TryGetValue(target, out object copied)
+                    ? Delegate.CreateDelegate(c.GetType(), copied, c.Method) : c).ToArray());
             if (value is Array array)
             {
                 var copy = Array.CreateInstance(type.GetElementType(), array.Length);

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -19,50 +18,34 @@ public class OptionsTests : IDisposable
     public OptionsTests()
     {
         Directory.SetCurrentDirectory(workDirectory);
-        EngineLoop.Reset();
     }
 
     public void Dispose()
     {
-        EngineLoop.Reset();
+        Boot.Stop();
         AudioSettings.MASTER_VOLUME = previousMasterVolume;
         Directory.SetCurrentDirectory(previousDirectory);
         Directory.Delete(workDirectory, true);
     }
 
-    /// <summary>Sets an inspector field, as the scene file would before Awake.</summary>
-    private static void SetField(object target, string fieldName, object value) =>
-        target.GetType().GetField(fieldName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
-
-    /// <summary>The audio panel as the options scene holds it: the slider's event calls the panel's handler.</summary>
-    private static (Slider slider, TMP_Text label) OpenAudioOptions()
+    /// <summary>Starts the game; the main menu's Options → Sound holds the master volume.</summary>
+    private static (Slider slider, TMP_Text label) StartGameAndFindMasterVolume()
     {
-        var panel = new GameObject("Options_Audio");
-        panel.SetActive(false);
-        var slider = new GameObject("Slider_MasterVolume").AddComponent<Slider>();
-        var label = new GameObject("Text_MasterVolume").AddComponent<TextMeshProUGUI>();
-        var volumeControl = panel.AddComponent<Options_Audio_VolumeControl>();
-        SetField(volumeControl, "slider_masterVolume", slider);
-        SetField(volumeControl, "tmp_MasterVolumeValue", label);
-        slider.onValueChanged.AddListener(volumeControl.OnValueChanged_MasterVolume);
-        panel.SetActive(true);
-        EngineLoop.RunFrames(1);
-        return (slider, label);
+        Boot.StartAndRun(3);
+        var volumeControl = Boot.Find<Options_Audio_VolumeControl>();
+        return (Boot.Get<Slider>(volumeControl, "slider_masterVolume"), Boot.Get<TMP_Text>(volumeControl, "tmp_MasterVolumeValue"));
     }
 
     [Fact]
     public void MasterVolumeSliderIsSavedAndShownAgainAfterRestart()
     {
-        var (slider, label) = OpenAudioOptions();
+        var (slider, label) = StartGameAndFindMasterVolume();
         slider.value = 0.8f;
-
         Assert.Equal(0.8f, PlayerPrefs.GetFloat(FinalSettings.PlayerPrefKey_Audio_MasterVolume));
         Assert.Equal("80", label.text);
 
-        EngineLoop.Reset();
         AudioSettings.MASTER_VOLUME = previousMasterVolume;
-        (slider, label) = OpenAudioOptions();
-
+        (slider, label) = StartGameAndFindMasterVolume();
         Assert.Equal(0.8f, slider.value);
         Assert.Equal(0.8f, AudioSettings.MASTER_VOLUME);
         Assert.Equal("80", label.text);
