@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using I2.Loc;
 using TMPro;
 using UnityEngine;
@@ -18,72 +17,37 @@ public class LanguageSelectionTests : IDisposable
     private readonly string workDirectory = Directory.CreateTempSubdirectory("language-").FullName;
     private readonly string previousLanguage = LocalizationManager.CurrentLanguage;
 
-    public LanguageSelectionTests()
-    {
-        Directory.SetCurrentDirectory(workDirectory);
-        EngineLoop.Reset();
-    }
+    public LanguageSelectionTests() => Directory.SetCurrentDirectory(workDirectory);
 
     public void Dispose()
     {
-        EngineLoop.Reset();
-        LocalizationManager.CurrentLanguage = previousLanguage;
+        Boot.Stop();
         Directory.SetCurrentDirectory(previousDirectory);
+        LocalizationManager.CurrentLanguage = previousLanguage;
         Directory.Delete(workDirectory, true);
     }
 
-    private static void SetField(object target, string fieldName, object value) =>
-        target.GetType().GetField(fieldName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
-
-    /// <summary>The picker as the main menu holds it: its open/close panel, the row list and the row prefab.</summary>
-    private static (LanguageSelection picker, CanvasGroup panel, Transform rows) OpenMainMenu()
-    {
-        var pickerObject = new GameObject("LanguageSelection");
-        pickerObject.SetActive(false);
-        LanguageSelection picker = pickerObject.AddComponent<LanguageSelection>();
-
-        OpenClose_TransformAndFadeUI openClose = pickerObject.AddComponent<OpenClose_TransformAndFadeUI>();
-        CanvasGroup panel = new GameObject("Panel").AddComponent<CanvasGroup>();
-        panel.transform.SetParent(pickerObject.transform);
-        // The scene keeps the picker closed.
-        panel.alpha = 0f;
-        panel.interactable = false;
-        panel.blocksRaycasts = false;
-        SetField(openClose, "canvasGroup_to_fadeInOut", panel);
-        SetField(openClose, "transform_MAIN_to_scaleInOut", panel.transform);
-        SetField(openClose, "t_scaleFromPosition", pickerObject.transform);
-
-        Transform rows = new GameObject("Rows").transform;
-        rows.SetParent(panel.transform);
-        GameObject rowPrefab = EngineLoop.CreatePrefab("LanguageRow", typeof(EventTrigger));
-        new GameObject("Name", typeof(TextMeshProUGUI)).transform.SetParent(rowPrefab.transform);
-
-        SetField(picker, "languageSelection_OpenClose_TransformAndFadeUI", openClose);
-        SetField(picker, "t_languageRows_parent", rows);
-        SetField(picker, "prefab_languageRow", rowPrefab);
-        pickerObject.SetActive(true);
-        EngineLoop.RunFrames(1);
-        return (picker, panel, rows);
-    }
+    private static bool IsPickerOpen() =>
+        Boot.Get<bool>(Boot.Get<OpenClose_TransformAndFadeUI>(Boot.Find<LanguageSelection>(), "languageSelection_OpenClose_TransformAndFadeUI"), "isOpen");
 
     [Fact]
     public void FirstStartOpensPicker_ChoosingGermanChangesAndSavesLanguage_NextStartStaysShut()
     {
-        LocalizationMaster.setLanguage(LocalizationMaster.LANGUAGE_NAME_ENGLISH);
-        var (picker, panel, rows) = OpenMainMenu();
+        Boot.StartAndRun();
+        Assert.True(IsPickerOpen());
+        Transform rows = Boot.Get<Transform>(Boot.Find<LanguageSelection>(), "t_languageRows_parent");
+        Assert.Equal(26, rows.childCount);
 
-        Assert.True(panel.interactable);
         Transform germanRow = rows.Cast<Transform>().Single(row => row.GetComponentInChildren<TMP_Text>().text == LocalizationMaster.LANGUAGE_NAME_GERMAN);
-        germanRow.GetComponent<EventTrigger>().OnPointerClick(new PointerEventData(EventSystem.current));
+        germanRow.GetComponent<EventTrigger>().OnPointerClick(new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left });
 
         Assert.Equal("German", LocalizationManager.CurrentLanguage);
         Assert.Equal("German", PlayerPrefs.GetString(FinalSettings.PlayerPrefKey_localization_selectedLanguageName));
-        Assert.False(panel.interactable);
+        Assert.False(IsPickerOpen());
 
-        EngineLoop.Reset();
-        (picker, panel, rows) = OpenMainMenu();
+        Boot.StartAndRun(seed: 1);
 
-        Assert.False(panel.interactable);
+        Assert.False(IsPickerOpen());
         Assert.Equal("German", LocalizationManager.CurrentLanguage);
     }
 }

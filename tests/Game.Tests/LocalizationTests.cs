@@ -2,41 +2,38 @@ using System;
 using System.IO;
 using I2.Loc;
 using TMPro;
-using UnityEngine;
 using Xunit;
 
-/// <summary>The localization job: LocalizationMaster switches the language and a Localize shows its term in it.</summary>
+/// <summary>Issue 4's localization job: LocalizationMaster switches the language and a Localize shows its term in it.</summary>
 public class LocalizationTests : IDisposable
 {
     private readonly string previousDirectory = Directory.GetCurrentDirectory();
     private readonly string workDirectory = Directory.CreateTempSubdirectory("localization-").FullName;
     private readonly string previousLanguage = LocalizationManager.CurrentLanguage;
 
-    public LocalizationTests()
-    {
-        Directory.SetCurrentDirectory(workDirectory);
-        EngineLoop.Reset();
-    }
+    public LocalizationTests() => Directory.SetCurrentDirectory(workDirectory);
 
     public void Dispose()
     {
-        EngineLoop.Reset();
-        LocalizationManager.CurrentLanguage = previousLanguage;
+        Boot.Stop();
         Directory.SetCurrentDirectory(previousDirectory);
+        LocalizationManager.CurrentLanguage = previousLanguage;
         Directory.Delete(workDirectory, true);
     }
 
     [Fact]
-    public void SetLanguageShowsTheLocalizedTermInTheNewLanguage()
+    public void SetLanguageShowsTheLoadingScreensTermInTheNewLanguage()
     {
-        LocalizationMaster.setLanguage(LocalizationMaster.LANGUAGE_NAME_ENGLISH);
-        var victoryText = new GameObject("Text_Victory").AddComponent<TextMeshProUGUI>();
-        victoryText.gameObject.AddComponent<Localize>().SetTerm("GAME_ENDED_VICTORY");
-        Assert.Equal("Victory", victoryText.text);
+        // The main menu's hangar button gives the loading screen's info line its term (the code then blanks the line).
+        Boot.StartAndRun();
+        GameMaster.GM.getMainMenuManager().OnClick_Hangar();
+        TMP_Text loadingInfo = Boot.Get<TMP_Text>(GameMaster.GM.getLoadingScreenUI(), "tmp_Loading_info");
 
         LocalizationMaster.setLanguage(LocalizationMaster.LANGUAGE_NAME_GERMAN);
-
         Assert.Equal("German", LocalizationManager.CurrentLanguage);
-        Assert.Equal("Sieg", victoryText.text);
+        Assert.Equal("Lade Hangar...", loadingInfo.text);
+
+        LocalizationMaster.setLanguage(LocalizationMaster.LANGUAGE_NAME_ENGLISH);
+        Assert.Equal("Loading hangar...", loadingInfo.text);
     }
 }
