@@ -199,6 +199,10 @@ public static class Scenes
             scene.Carry(map.prefab_ItemPickupCaptureArea, typeof(MapObjectData));
             CircleCollider2D captureCircle = Boot.Get<CircleCollider2D>(map.prefab_ItemPickupCaptureArea.GetComponent<ItemPickupCaptureArea>(), "circleCollider_capture_area_trigger");
             (captureCircle.radius, captureCircle.gameObject.tag, captureCircle.isTrigger) = (10f, StaticVariables.tag_ItemPickupCaptureAreaTrigger, true);
+            // A map object the compass points at holds the circle that tells whether it is on screen.
+            foreach (GameObject pointedAt in new[] { map.prefab_ItemPickupCaptureArea, map.prefab_Terrain_CAPTURETHEPOINT_POINT_ONLY, map.prefab_SPAWN_AREA_TYPE_RJB_5_SPAWN_POINTS })
+                if (pointedAt.GetComponentInChildren<CompassObject_InsideCameraBoundsChecker>(true) == null)
+                    scene.AddChild(pointedAt.transform, "InsideCameraBoundsChecker", typeof(CircleCollider2D), typeof(CompassObject_InsideCameraBoundsChecker));
         });
         // Each minimap marker, of the map's objects and of the ships, draws one image, which it sizes and fades.
         void MinimapMarkers(Component markers)
