@@ -246,6 +246,10 @@ public static class Scenes
         });
         // The in-game UI makes its ship selector from its prefab when it is set up; it holds none before.
         scene.Wire<InGameUIManager>(ui => UnityEngine.Object.DestroyImmediate(ui.getShipSelector().gameObject));
+        // A scoreboard card is a UI piece the scoreboard lines up by its width.
+        scene.Wire<Scoreboard>(board => board.prefab_Scoreboard_PlayerCard = SceneLoader.Prefab("prefab_Scoreboard_PlayerCard", typeof(RectTransform), typeof(Scoreboard_PlayerCard)));
+        // A power-up area's capture progress canvas holds its progress image first.
+        scene.Wire<ItemPickupCaptureArea_Visuals>(visuals => scene.AddChild(visuals.prefab_Canvas_ItemPickupCaptureArea_CaptureProgress.transform, "CaptureProgress", typeof(RectTransform), typeof(UnityEngine.UI.Image)).transform.SetAsFirstSibling());
         // The ship selector draws the previewed ship on the preview image, where the weapon slot buttons go, holds the choice of
         // what to do when respawning; a button of its weapon inventory holds the weapon's data and takes clicks.
         scene.Wire<ShipSelector>(selector =>
