@@ -32,6 +32,9 @@ namespace DG.Tweening
         public static Tweener DOColor(this Graphic target, Color endValue, float duration) =>
             DOTween.Add(new ValueTweener<Color>(() => target.color, c => target.color = c, endValue, duration, Lerp), target);
 
+        public static Tweener DOColor(this SpriteRenderer target, Color endValue, float duration) =>
+            DOTween.Add(new ValueTweener<Color>(() => target.color, c => target.color = c, endValue, duration, Lerp), target);
+
         /// <summary>Fast takes the shortest way to each angle; FastBeyond360 turns the whole way written.</summary>
         private static Func<Vector3, Vector3, float, Vector3> RotationLerp(RotateMode mode) => (start, end, t) =>
         {

@@ -170,24 +170,11 @@ namespace Mirror
             SceneManager.LoadScene(newSceneName);
         }
 
-        /// <summary>An exception in the callbacks is logged, as the engine logs one from a scene-loaded handler.</summary>
         void OnSceneLoaded(Scene scene, LoadSceneMode loadSceneMode)
         {
             if (loadingSceneName == null || !Utils.IsSceneActive(loadingSceneName)) return;
             SceneManager.sceneLoaded -= OnSceneLoaded;
             loadingSceneName = null;
-            try
-            {
-                FinishSceneChange();
-            }
-            catch (System.Exception exception)
-            {
-                Debug.LogException(exception);
-            }
-        }
-
-        void FinishSceneChange()
-        {
             if (NetworkServer.active)
             {
                 NetworkServer.SpawnObjects();

@@ -1,40 +1,23 @@
 // Stand-in for UnityEngine.RectTransformUtility: screen points into a RectTransform's rectangle, computed for real.
 namespace UnityEngine
 {
-    /// <summary>Screen/world/rectangle conversions; a null camera means a screen-space overlay canvas.</summary>
+    /// <summary>Screen/rectangle conversions; a null camera means a screen-space overlay canvas.</summary>
     public static class RectTransformUtility
     {
-        private static bool ScreenPointToWorldPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector3 worldPoint)
-        {
-            float planeZ = rect.position.z;
-            if (cam == null)
-            {
-                worldPoint = new Vector3(screenPoint.x, screenPoint.y, planeZ);
-            }
-            else
-            {
-                Vector3 onCamera = cam.ScreenToWorldPoint(new Vector3(screenPoint.x, screenPoint.y, planeZ - cam.transform.position.z));
-                worldPoint = new Vector3(onCamera.x, onCamera.y, planeZ);
-            }
-            return true;
-        }
-
         public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
         {
-            localPoint = Vector2.zero;
-            if (!ScreenPointToWorldPointInRectangle(rect, screenPoint, cam, out Vector3 worldPoint)) return false;
-            Vector3 local = rect.InverseTransformPoint(worldPoint);
+            float planeZ = rect.position.z;
+            Vector3 worldPoint = cam == null ? new Vector3(screenPoint.x, screenPoint.y, planeZ)
+                : cam.ScreenToWorldPoint(new Vector3(screenPoint.x, screenPoint.y, planeZ - cam.transform.position.z));
+            Vector3 local = rect.InverseTransformPoint(new Vector3(worldPoint.x, worldPoint.y, planeZ));
             localPoint = new Vector2(local.x, local.y);
             return true;
         }
 
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint) => RectangleContainsScreenPoint(rect, screenPoint, null);
-
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
+        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint)
         {
-            if (!ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out Vector2 localPoint)) return false;
-            Rect r = rect.rect;
-            return localPoint.x >= r.x && localPoint.x <= r.x + r.width && localPoint.y >= r.y && localPoint.y <= r.y + r.height;
+            ScreenPointToLocalPointInRectangle(rect, screenPoint, null, out Vector2 localPoint);
+            return rect.rect.Contains(localPoint);
         }
     }
 }

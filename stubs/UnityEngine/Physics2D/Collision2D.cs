@@ -21,7 +21,6 @@ namespace UnityEngine
     {
         public Collider2D collider { get; internal set; }
         public Vector2 point { get; internal set; }
-        public float distance { get; internal set; }
         public float fraction { get; internal set; }
         public Transform transform => collider == null ? null : collider.transform;
     }

@@ -157,9 +157,6 @@ namespace UnityEngine
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask) => default;
         public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance, int layerMask) => new RaycastHit2D[0];
-        public static RaycastHit2D Linecast(Vector2 start, Vector2 end, int layerMask) => default;
-        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius) => new Collider2D[0];
-        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask) => new Collider2D[0];
         public static RaycastHit2D[] CircleCastAll(Vector2 origin, float radius, Vector2 direction, float distance, int layerMask) => new RaycastHit2D[0];
     }
 }

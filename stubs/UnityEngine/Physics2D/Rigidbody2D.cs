@@ -18,7 +18,6 @@ namespace UnityEngine
         public float angularDrag { get; set; } = 0.05f;
         public bool useAutoMass { get; set; }
         public RigidbodyType2D bodyType { get; set; }
-        public bool isKinematic { get => bodyType == RigidbodyType2D.Kinematic; set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
         public RigidbodySleepMode2D sleepMode { get; set; } = RigidbodySleepMode2D.StartAwake;
         public PhysicsMaterial2D sharedMaterial { get; set; }
 
@@ -31,7 +30,6 @@ namespace UnityEngine
 
         /// <summary>In the body's local space: the attached shapes' centroid, weighted by density, unless set.</summary>
         public Vector2 centerOfMass { get => m_CenterOfMass ?? MassProperties().centre; set => m_CenterOfMass = value; }
-        public Vector2 worldCenterOfMass => transform.TransformPoint(centerOfMass);
 
         /// <summary>The moment of inertia about the centre of mass, from the attached shapes (1 when there are none).</summary>
         float inertia
@@ -62,7 +60,7 @@ namespace UnityEngine
         public void AddForceAtPosition(Vector2 force, Vector2 position, ForceMode2D mode = ForceMode2D.Force)
         {
             AddForce(force, mode);
-            Vector2 arm = position - worldCenterOfMass;
+            Vector2 arm = position - (Vector2)transform.TransformPoint(centerOfMass);
             AddTorque(arm.x * force.y - arm.y * force.x, mode);
         }
 

@@ -101,7 +101,9 @@ namespace UnityEngine.SceneManagement
                 catch (Exception e) { Debug.LogException(e); }
                 finally { s_Loading = default; }
                 if (mode == LoadSceneMode.Single) activeSceneChanged?.Invoke(old, scene);
-                sceneLoaded?.Invoke(scene, mode);
+                // As in Unity, an exception in a scene-loaded handler is logged and the frame goes on.
+                try { sceneLoaded?.Invoke(scene, mode); }
+                catch (Exception e) { Debug.LogException(e); }
                 op.Complete();
             }
         }
