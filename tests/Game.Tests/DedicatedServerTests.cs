@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Mirror;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -9,24 +7,10 @@ using Xunit;
 /// The dedicated server job: started with the batch-mode flag, the game starts a server without Steam
 /// lobbies, goes to the lobby, and starts the match three seconds after everyone is ready.
 /// </summary>
-public class DedicatedServerTests : IDisposable
+public class DedicatedServerTests : InOwnDirectory
 {
     const ulong PlayerID = 76561190000000321;
 
-    private readonly string previousDirectory = Directory.GetCurrentDirectory();
-    private readonly string workDirectory = Directory.CreateTempSubdirectory("dedicated-").FullName;
-
-    public DedicatedServerTests()
-    {
-        Directory.SetCurrentDirectory(workDirectory);
-    }
-
-    public void Dispose()
-    {
-        Boot.Stop();
-        Directory.SetCurrentDirectory(previousDirectory);
-        Directory.Delete(workDirectory, true);
-    }
 
     [Fact]
     public void BatchModeStartsServerWithoutSteamLobby_AndMatchThreeSecondsAfterEveryoneIsReady()

@@ -16,8 +16,7 @@ public class EscMenuChangeTeamTests : InMatch
         GameManager game = HostMatch(withBot: false);
         game.inGameUIManager.getShipSelector().OnClick_SelectNewShipToSpawnWith(null);
         Player host = game.getLocalNetworkInGamePlayer().getPlayer();
-        for (int step = 0; step < 100 && host.getActiveShip() == null; step++) EngineLoop.RunFrames(10);
-        Ship ship = host.getActiveShip();
+        Ship ship = ActiveShip(host);
         Assert.NotNull(ship);
         Assert.Equal(FinalSettings.team1Number, host.getTeamNumber());
 

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Mirror;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -9,21 +7,12 @@ using Xunit;
 /// The escape menu job in a hosted match: Escape opens it, Options opens the options, "change team"
 /// waits for a team, the host returns everyone to the lobby, and disconnecting leads to the main menu.
 /// </summary>
-public class EscMenuTests : IDisposable
+public class EscMenuTests : InOwnDirectory
 {
-    private readonly string previousDirectory = Directory.GetCurrentDirectory();
-    private readonly string workDirectory = Directory.CreateTempSubdirectory("escmenu-").FullName;
-
-    public EscMenuTests()
-    {
-        Directory.SetCurrentDirectory(workDirectory);
-    }
-
-    public void Dispose()
+    public override void Dispose()
     {
         HostedLobby.Stop();
-        Directory.SetCurrentDirectory(previousDirectory);
-        Directory.Delete(workDirectory, true);
+        base.Dispose();
     }
 
     /// <summary>The host starts the match (what the lobby's start countdown ends with) and presses Escape there.</summary>

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -11,23 +10,8 @@ using Xunit;
 /// reactor and thrusters in every direction are joined, and the two-second autosave writes the block array that loading
 /// the file gives back.
 /// </summary>
-public class HangarTests : IDisposable
+public class HangarTests : InOwnDirectory
 {
-    private readonly string previousDirectory = Directory.GetCurrentDirectory();
-    private readonly string workDirectory = Directory.CreateTempSubdirectory("hangar-").FullName;
-
-    public HangarTests()
-    {
-        Directory.SetCurrentDirectory(workDirectory);
-    }
-
-    public void Dispose()
-    {
-        Boot.Stop();
-        Directory.SetCurrentDirectory(previousDirectory);
-        Directory.Delete(workDirectory, true);
-    }
-
     /// <summary>Starts the game, opens the hangar and makes a new ship there, as the player would.</summary>
     internal static ShipBuilder_BuildingGridManager OpenHangarWithNewShip()
     {
@@ -78,11 +62,12 @@ public class HangarTests : IDisposable
         short[,] ship() => grid.getShipInt2DArray_to_edit();
         short square = (short)(BlockSettings.regular_square * 10);
 
-        Boot.Get<GameObject>(hangar, "obj_toggle_mirrorVertically").GetComponent<Toggle>().isOn = false;
+        Toggle mirrorVertically = Boot.Get<GameObject>(hangar, "obj_toggle_mirrorVertically").GetComponent<Toggle>();
+        mirrorVertically.isOn = false;
         Place(grid, InventoryGroupType.NormalBlock, 0, 5, 5);
         Assert.Equal(square, ship()[5, 5]);
         Assert.Equal(1, ship().Cast<short>().Count(b => b != BlockSettings.empty));
-        Boot.Get<GameObject>(hangar, "obj_toggle_mirrorVertically").GetComponent<Toggle>().isOn = true;
+        mirrorVertically.isOn = true;
         Place(grid, InventoryGroupType.NormalBlock, 0, 6, 5);
         Assert.Equal(3, ship().Cast<short>().Count(b => b != BlockSettings.empty));
         grid.removeBlocksAtHoveredGridCells();

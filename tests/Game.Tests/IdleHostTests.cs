@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Mirror;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -10,21 +8,12 @@ using Xunit;
 /// moving, OnClick_ImHere starts the count again, and at 600 s the server shuts down and the host goes
 /// back to the server list.
 /// </summary>
-public class IdleHostTests : IDisposable
+public class IdleHostTests : InOwnDirectory
 {
-    private readonly string previousDirectory = Directory.GetCurrentDirectory();
-    private readonly string workDirectory = Directory.CreateTempSubdirectory("idle-host-").FullName;
-
-    public IdleHostTests()
-    {
-        Directory.SetCurrentDirectory(workDirectory);
-    }
-
-    public void Dispose()
+    public override void Dispose()
     {
         HostedLobby.Stop();
-        Directory.SetCurrentDirectory(previousDirectory);
-        Directory.Delete(workDirectory, true);
+        base.Dispose();
     }
 
     [Fact]

@@ -5,26 +5,16 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// What the in-match tests share: their own working directory with a saved ship and map (as the
+/// What the in-match tests share: their own working directory (InOwnDirectory) with a saved ship and map (as the
 /// hangar and the map editor save them), and hosting a match on that map from the server list
 /// against a lobby bot.
 /// </summary>
-public abstract class InMatch : IDisposable
+public abstract class InMatch : InOwnDirectory
 {
-    private readonly string previousDirectory = Directory.GetCurrentDirectory();
-    private readonly string workDirectory = Directory.CreateTempSubdirectory("match-").FullName;
-
-    protected InMatch()
+    public override void Dispose()
     {
-        Directory.SetCurrentDirectory(workDirectory);
-    }
-
-    public virtual void Dispose()
-    {
-        Boot.Stop();
+        base.Dispose();
         StaticServerSettings.setStaticServerSettings_To_DefaultSettings_ALL_SETTINGS();
-        Directory.SetCurrentDirectory(previousDirectory);
-        Directory.Delete(workDirectory, true);
     }
 
     /// <summary>
@@ -114,5 +104,12 @@ public abstract class InMatch : IDisposable
         EngineLoop.RunFrames(200);
         Assert.Equal(FinalSettings.sceneName_multiplayerInGame, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         return GameMaster.GM.getGameManager();
+    }
+
+    /// <summary>Runs frames until the player's ship has spawned (at most 1000 frames) and gives it.</summary>
+    public static Ship ActiveShip(Player player)
+    {
+        for (int step = 0; step < 100 && player.getActiveShip() == null; step++) EngineLoop.RunFrames(10);
+        return player.getActiveShip();
     }
 }

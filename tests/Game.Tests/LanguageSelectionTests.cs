@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using I2.Loc;
 using TMPro;
@@ -11,20 +9,14 @@ using Xunit;
 /// Issue 10's language job: the main menu's language picker opens by itself on the first start,
 /// choosing a row changes the language and saves the choice, and on the next start it stays shut and the language is kept.
 /// </summary>
-public class LanguageSelectionTests : IDisposable
+public class LanguageSelectionTests : InOwnDirectory
 {
-    private readonly string previousDirectory = Directory.GetCurrentDirectory();
-    private readonly string workDirectory = Directory.CreateTempSubdirectory("language-").FullName;
     private readonly string previousLanguage = LocalizationManager.CurrentLanguage;
 
-    public LanguageSelectionTests() => Directory.SetCurrentDirectory(workDirectory);
-
-    public void Dispose()
+    public override void Dispose()
     {
-        Boot.Stop();
-        Directory.SetCurrentDirectory(previousDirectory);
+        base.Dispose();
         LocalizationManager.CurrentLanguage = previousLanguage;
-        Directory.Delete(workDirectory, true);
     }
 
     private static bool IsPickerOpen() =>

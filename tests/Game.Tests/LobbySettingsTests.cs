@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Mirror;
 using UnityEngine;
 using Xunit;
@@ -9,22 +7,13 @@ using Xunit;
 /// limits, reaches Static_Local_ServerSettings through the SyncVar's hook and cancels the ready
 /// state; resetting the advanced settings brings the defaults back.
 /// </summary>
-public class LobbySettingsTests : IDisposable
+public class LobbySettingsTests : InOwnDirectory
 {
-    private readonly string previousDirectory = Directory.GetCurrentDirectory();
-    private readonly string workDirectory = Directory.CreateTempSubdirectory("lobby-settings-").FullName;
-
-    public LobbySettingsTests()
-    {
-        Directory.SetCurrentDirectory(workDirectory);
-    }
-
-    public void Dispose()
+    public override void Dispose()
     {
         HostedLobby.Stop();
+        base.Dispose();
         StaticServerSettings.setStaticServerSettings_To_DefaultSettings_ALL_SETTINGS();
-        Directory.SetCurrentDirectory(previousDirectory);
-        Directory.Delete(workDirectory, true);
     }
 
     [Fact]

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -8,26 +6,17 @@ using Xunit;
 /// Issue 8's lobby job on a host: the player joins the spectators, then team 1; the host can start
 /// only once a map has room for the team and everyone is ready, and the start loads the game scene.
 /// </summary>
-public class LobbyTests : IDisposable
+public class LobbyTests : InOwnDirectory
 {
-    private readonly string previousDirectory = Directory.GetCurrentDirectory();
-    private readonly string workDirectory = Directory.CreateTempSubdirectory("lobby-").FullName;
-
-    public LobbyTests()
-    {
-        Directory.SetCurrentDirectory(workDirectory);
-    }
-
-    public void Dispose()
+    public override void Dispose()
     {
         HostedLobby.Stop();
+        base.Dispose();
         StaticServerSettings.setStaticServerSettings_To_DefaultSettings_ALL_SETTINGS();
         MultiplayerLobbyManager.STATIC_dictionary_PlayerID_TeamNumber_serverOnly = null;
         MultiplayerLobbyManager.STATIC_list_Struct_MultiplayerLobbyPlayer_BOT_PLAYERS_at_game_start = null;
         MultiplayerLobbyManager.STATIC_count_number_of_slots_reserved_for_team1 = 0;
         MultiplayerLobbyManager.STATIC_count_number_of_slots_reserved_for_team2 = 0;
-        Directory.SetCurrentDirectory(previousDirectory);
-        Directory.Delete(workDirectory, true);
     }
 
     [Fact]

@@ -1,24 +1,16 @@
-using System;
-using System.IO;
 using I2.Loc;
 using TMPro;
 using Xunit;
 
 /// <summary>Issue 4's localization job: LocalizationMaster switches the language and a Localize shows its term in it.</summary>
-public class LocalizationTests : IDisposable
+public class LocalizationTests : InOwnDirectory
 {
-    private readonly string previousDirectory = Directory.GetCurrentDirectory();
-    private readonly string workDirectory = Directory.CreateTempSubdirectory("localization-").FullName;
     private readonly string previousLanguage = LocalizationManager.CurrentLanguage;
 
-    public LocalizationTests() => Directory.SetCurrentDirectory(workDirectory);
-
-    public void Dispose()
+    public override void Dispose()
     {
-        Boot.Stop();
-        Directory.SetCurrentDirectory(previousDirectory);
+        base.Dispose();
         LocalizationManager.CurrentLanguage = previousLanguage;
-        Directory.Delete(workDirectory, true);
     }
 
     [Fact]

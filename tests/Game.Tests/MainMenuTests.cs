@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Reflection;
 using pelverio;
 using TMPro;
@@ -12,23 +11,12 @@ using Xunit;
 /// The main menu job: patch notes once per version, the Discord pop-up's "don't show again", the link
 /// buttons and credits, the countdown to the next scheduled match, and where the main buttons lead.
 /// </summary>
-public class MainMenuTests : IDisposable
+public class MainMenuTests : InOwnDirectory
 {
-    private readonly string previousDirectory = Directory.GetCurrentDirectory();
-    private readonly string workDirectory = Directory.CreateTempSubdirectory("mainmenu-").FullName;
-
-    public MainMenuTests()
+    public override void Dispose()
     {
-        Directory.SetCurrentDirectory(workDirectory);
+        base.Dispose();
         DiscordPopup.hasShownDiscordPopupThisSession = false;
-    }
-
-    public void Dispose()
-    {
-        Boot.Stop();
-        DiscordPopup.hasShownDiscordPopupThisSession = false;
-        Directory.SetCurrentDirectory(previousDirectory);
-        Directory.Delete(workDirectory, true);
     }
 
     /// <summary>A start of the game, as a player would launch it again (statics of the last run are gone).</summary>

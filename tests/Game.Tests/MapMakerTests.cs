@@ -11,22 +11,12 @@ using Xunit;
 /// moved, rotated, duplicated and deleted, the map size is set, the requirements name what is missing, the map is saved
 /// to ./Maps/Custom maps, editing it loads the same objects back, and deleting it removes the file.
 /// </summary>
-public class MapMakerTests : IDisposable
+public class MapMakerTests : InOwnDirectory
 {
-    private readonly string previousDirectory = Directory.GetCurrentDirectory();
-    private readonly string workDirectory = Directory.CreateTempSubdirectory("mapmaker-").FullName;
-
-    public MapMakerTests()
-    {
-        Directory.SetCurrentDirectory(workDirectory);
-    }
-
-    public void Dispose()
+    public override void Dispose()
     {
         Input.mousePosition = Vector3.zero;
-        Boot.Stop();
-        Directory.SetCurrentDirectory(previousDirectory);
-        Directory.Delete(workDirectory, true);
+        base.Dispose();
     }
 
     /// <summary>Drags a spawn point (or the first object of another sub-category) from the editor's inventory into the world at the pointer and lets go.</summary>

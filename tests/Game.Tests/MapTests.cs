@@ -11,22 +11,13 @@ using Xunit;
 /// with a number added since a map of that name is there already. (Editing a saved map back into
 /// the map maker is MapMakerTests' job.)
 /// </summary>
-public class MapTests : IDisposable
+public class MapTests : InOwnDirectory
 {
-    private readonly string previousDirectory = Directory.GetCurrentDirectory();
-    private readonly string workDirectory = Directory.CreateTempSubdirectory("maps-").FullName;
-
-    public MapTests()
+    public override void Dispose()
     {
-        Directory.SetCurrentDirectory(workDirectory);
-    }
-
-    public void Dispose()
-    {
-        Boot.Stop();
+        HostedLobby.Stop();
+        base.Dispose();
         StaticServerSettings.setStaticServerSettings_To_DefaultSettings_ALL_SETTINGS();
-        Directory.SetCurrentDirectory(previousDirectory);
-        Directory.Delete(workDirectory, true);
     }
 
     private static SavedMap_v4 ReadMapFile(string path)

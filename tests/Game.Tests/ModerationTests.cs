@@ -14,23 +14,14 @@ using Xunit;
 /// room manager keeping a banned player out, the ban list's limit and expiry, Options → Gameplay's unban
 /// and unmute all, and the list kept in ./MutedBannedPlayersStorage.dat across a restart.
 /// </summary>
-public class ModerationTests : IDisposable
+public class ModerationTests : InOwnDirectory
 {
     const ulong OtherPlayerID = 76561190000000123;
 
-    private readonly string previousDirectory = Directory.GetCurrentDirectory();
-    private readonly string workDirectory = Directory.CreateTempSubdirectory("moderation-").FullName;
-
-    public ModerationTests()
-    {
-        Directory.SetCurrentDirectory(workDirectory);
-    }
-
-    public void Dispose()
+    public override void Dispose()
     {
         HostedLobby.Stop();
-        Directory.SetCurrentDirectory(previousDirectory);
-        Directory.Delete(workDirectory, true);
+        base.Dispose();
     }
 
     /// <summary>Another player's client connects to the host under its Steam id (the transport's address for it).</summary>
@@ -44,7 +35,7 @@ public class ModerationTests : IDisposable
     [Fact]
     public void MuteHidesChat_BanKicksAndKeepsOut_ListSurvivesRestart_OptionsUnbanAndUnmuteAll()
     {
-        HostedLobby.Start("Moderation");
+        HostedLobby.Start();
         NetworkConnectionToClient other = Connect(1, OtherPlayerID);
         ClickPlayerActions actions = GameMaster.GM.getNetworkMaster().getClickPlayerActions();
         MutedBannedPlayersManager list = GameMaster.GM.getMutedBannedPlayersManager();
@@ -102,7 +93,7 @@ public class ModerationTests : IDisposable
             list.banPlayer(OtherPlayerID + i, "Player" + i, DateTime.Now.AddDays(7));
         list.banPlayer(OtherPlayerID + 5, "Expired", DateTime.Now.AddDays(-1));
 
-        HostedLobby.Start("Moderation");
+        HostedLobby.Start();
         list = GameMaster.GM.getMutedBannedPlayersManager();
         Assert.Equal((4, 0), list.getNumberOfMutedAndBannedPlayers());
         Assert.False(list.isPlayerBanned(OtherPlayerID + 5));

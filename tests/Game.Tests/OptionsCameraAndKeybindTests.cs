@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using TMPro;
 using UnityEngine;
 using UnityEngine.InputSystem;
@@ -10,30 +8,21 @@ using Xunit;
 /// The options job, camera and controls: the camera settings and a key rebinding are saved to
 /// PlayerPrefs and shown again after a restart.
 /// </summary>
-public class OptionsCameraAndKeybindTests : IDisposable
+public class OptionsCameraAndKeybindTests : InOwnDirectory
 {
-    private readonly string previousDirectory = Directory.GetCurrentDirectory();
-    private readonly string workDirectory = Directory.CreateTempSubdirectory("options-camera-").FullName;
     private readonly bool previousRotateCameraWithShip = ClientSettings.IS_ROTATE_CAMERA_WITH_SHIP;
     private readonly bool previousReverseCameraGrip = ClientSettings.IS_REVERSE_CAMERA_GRIP;
     private readonly bool previousEnableEdgePan = ClientSettings.IS_ENABLE_EDGE_PAN;
     private readonly float previousEdgePanCameraSpeed = ClientSettings.EDGE_PAN_CAMERA_SPEED;
 
-    public OptionsCameraAndKeybindTests()
+    public override void Dispose()
     {
-        Directory.SetCurrentDirectory(workDirectory);
-    }
-
-    public void Dispose()
-    {
-        Boot.Stop();
+        base.Dispose();
         Options_Controls_KeyBindsChangedManager.current_Options_Controls_KeyBindsChangedManager = null;
         ClientSettings.IS_ROTATE_CAMERA_WITH_SHIP = previousRotateCameraWithShip;
         ClientSettings.IS_REVERSE_CAMERA_GRIP = previousReverseCameraGrip;
         ClientSettings.IS_ENABLE_EDGE_PAN = previousEnableEdgePan;
         ClientSettings.EDGE_PAN_CAMERA_SPEED = previousEdgePanCameraSpeed;
-        Directory.SetCurrentDirectory(previousDirectory);
-        Directory.Delete(workDirectory, true);
     }
 
     /// <summary>Starts the game; the main menu's Options → Gameplay holds the camera settings.</summary>

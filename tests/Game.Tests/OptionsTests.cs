@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -9,23 +7,14 @@ using Xunit;
 /// The options job: changing an option's control runs the project's handler and saves its PlayerPrefs key,
 /// and after a restart the option shows the saved value.
 /// </summary>
-public class OptionsTests : IDisposable
+public class OptionsTests : InOwnDirectory
 {
-    private readonly string previousDirectory = Directory.GetCurrentDirectory();
-    private readonly string workDirectory = Directory.CreateTempSubdirectory("options-").FullName;
     private readonly float previousMasterVolume = AudioSettings.MASTER_VOLUME;
 
-    public OptionsTests()
+    public override void Dispose()
     {
-        Directory.SetCurrentDirectory(workDirectory);
-    }
-
-    public void Dispose()
-    {
-        Boot.Stop();
+        base.Dispose();
         AudioSettings.MASTER_VOLUME = previousMasterVolume;
-        Directory.SetCurrentDirectory(previousDirectory);
-        Directory.Delete(workDirectory, true);
     }
 
     /// <summary>Starts the game; the main menu's Options → Sound holds the master volume.</summary>

@@ -34,12 +34,6 @@ public class PlayerShipActionRecorderTests : InMatch
         Static_Local_ServerSettings.struct_Networked_ServerSettings_Bots = bots;
     });
 
-    static Ship ActiveShip(Player player)
-    {
-        for (int step = 0; step < 100 && player.getActiveShip() == null; step++) EngineLoop.RunFrames(10);
-        return player.getActiveShip();
-    }
-
     [Fact]
     public void RecordedInputsAreSavedAsPsar_ADummyLoadsThemThroughTheBinderAndReplaysThem()
     {

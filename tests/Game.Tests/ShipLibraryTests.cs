@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using TMPro;
@@ -9,23 +8,8 @@ using Xunit;
 /// The ship library job in the hangar: new ships are made as CustomShipN files, a ship is renamed (an empty name is
 /// refused) and deleted, and at most twenty ships stay selected for combat, also after a restart.
 /// </summary>
-public class ShipLibraryTests : IDisposable
+public class ShipLibraryTests : InOwnDirectory
 {
-    private readonly string previousDirectory = Directory.GetCurrentDirectory();
-    private readonly string workDirectory = Directory.CreateTempSubdirectory("shiplibrary-").FullName;
-
-    public ShipLibraryTests()
-    {
-        Directory.SetCurrentDirectory(workDirectory);
-    }
-
-    public void Dispose()
-    {
-        Boot.Stop();
-        Directory.SetCurrentDirectory(previousDirectory);
-        Directory.Delete(workDirectory, true);
-    }
-
     [Fact]
     public void ShipsAreMadeRenamedDeletedAndAtMostTwentySelectedForCombatAcrossARestart()
     {

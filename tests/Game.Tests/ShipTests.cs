@@ -30,10 +30,9 @@ public class ShipTests : InMatch
         SaveShipAndMap(SavedShipBlocks());
         GameManager game = HostMatch();
         game.inGameUIManager.getShipSelector().OnClick_SelectNewShipToSpawnWith(null);
-        Player host = game.getLocalNetworkInGamePlayer().getPlayer();
-        for (int step = 0; step < 100 && host.getActiveShip() == null; step++) EngineLoop.RunFrames(10);
-        Assert.NotNull(host.getActiveShip());
-        return (game, host.getActiveShip());
+        Ship ship = ActiveShip(game.getLocalNetworkInGamePlayer().getPlayer());
+        Assert.NotNull(ship);
+        return (game, ship);
     }
 
     [Fact]

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -7,23 +6,8 @@ using Xunit;
 /// The start-up job: the game started in an empty folder makes its data folders and the combat-selection file, and at
 /// the next start a ship file whose id another file already has gets a new id and is saved again.
 /// </summary>
-public class StartupTests : IDisposable
+public class StartupTests : InOwnDirectory
 {
-    private readonly string previousDirectory = Directory.GetCurrentDirectory();
-    private readonly string workDirectory = Directory.CreateTempSubdirectory("startup-").FullName;
-
-    public StartupTests()
-    {
-        Directory.SetCurrentDirectory(workDirectory);
-    }
-
-    public void Dispose()
-    {
-        Boot.Stop();
-        Directory.SetCurrentDirectory(previousDirectory);
-        Directory.Delete(workDirectory, true);
-    }
-
     [Fact]
     public void EmptyFolderGetsTheDataFoldersAndACopiedShipGetsANewIdAtTheNextStart()
     {

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using AeLa.EasyFeedback;
 using HeathenEngineering.SteamworksIntegration;
@@ -13,33 +12,15 @@ using Xunit;
 /// Issue 5's jobs through the offline Steam stand-ins, from the program's start: hosting a lobby, the server list, the
 /// three achievements, the feedback form and its daily limit, and the demo edition's limits.
 /// </summary>
-public class SteamJobsTests : IDisposable
+public class SteamJobsTests : InOwnDirectory
 {
     const ulong OtherHostID = 76561190000000777;
 
-    private readonly string previousDirectory = Directory.GetCurrentDirectory();
-    private readonly string workDirectory = Directory.CreateTempSubdirectory("steam-jobs-").FullName;
-
-    public SteamJobsTests()
-    {
-        Directory.SetCurrentDirectory(workDirectory);
-    }
-
-    public void Dispose()
+    public override void Dispose()
     {
         HostedLobby.Stop();
+        base.Dispose();
         StaticServerSettings.setStaticServerSettings_To_DefaultSettings_ALL_SETTINGS();
-        Directory.SetCurrentDirectory(previousDirectory);
-        Directory.Delete(workDirectory, true);
-    }
-
-    /// <summary>Main menu → Play: the server list, with the ship and the map hosting checks for.</summary>
-    static ServerListManager OpenServerList()
-    {
-        HostedLobby.SelectOneShipAndOneMap();
-        GameMaster.GM.getMainMenuManager().OnClick_Play();
-        EngineLoop.RunFrames(3);
-        return Boot.Find<ServerListManager>();
     }
 
     static void TypeServerName(ServerListManager serverList, string name) => Boot.Get<TMP_InputField>(serverList, "tmp_InputField_serverName").text = name;
@@ -50,7 +31,7 @@ public class SteamJobsTests : IDisposable
     public void HostGame_CreatesLobbyWithHostMetadataAndStartsHost_AndRefusesTwoCharacterName()
     {
         Boot.StartAndRun();
-        ServerListManager serverList = OpenServerList();
+        ServerListManager serverList = HostedLobby.OpenServerList();
 
         TypeServerName(serverList, "ab");
         serverList.OnClick_HostGame();
@@ -90,7 +71,7 @@ public class SteamJobsTests : IDisposable
         Boot.StartAndRun();
         LobbyData otherLobby = MakePublicLobby(OtherHostID, GameMaster.gameVersionNumber + 1);
         LobbyData ownLobby = MakePublicLobby(SteamUser.GetSteamID().m_SteamID, GameMaster.gameVersionNumber);
-        ServerListManager serverList = OpenServerList();
+        ServerListManager serverList = HostedLobby.OpenServerList();
 
         serverList.OnClick_Refresh();
 
@@ -157,7 +138,7 @@ public class SteamJobsTests : IDisposable
         Boot.Start();
         if (isDemo) SteamStandIn.SetAppId(new AppId_t(Static_SteamMethods.APP_ID_DEMO));
         EngineLoop.RunFrames(2);
-        ServerListManager serverList = OpenServerList();
+        ServerListManager serverList = HostedLobby.OpenServerList();
         TypeServerName(serverList, "abc");
         serverList.OnClick_HostGame();
         EngineLoop.RunFrames(10);

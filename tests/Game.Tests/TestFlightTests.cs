@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using Mirror;
 using UnityEngine;
@@ -9,28 +8,13 @@ using Xunit;
 /// The test flight from the hangar (hosted with the two test options from PlayerPrefs, and left through the Escape
 /// menu back to the hangar), and copying another player's ship there into ./Ships/Downloads.
 /// </summary>
-public class TestFlightTests : IDisposable
+public class TestFlightTests : InOwnDirectory
 {
-    private readonly string previousDirectory = Directory.GetCurrentDirectory();
-    private readonly string workDirectory = Directory.CreateTempSubdirectory("testflight-").FullName;
-
-    public TestFlightTests()
-    {
-        Directory.SetCurrentDirectory(workDirectory);
-    }
-
-    public void Dispose()
-    {
-        Boot.Stop();
-        Directory.SetCurrentDirectory(previousDirectory);
-        Directory.Delete(workDirectory, true);
-    }
-
-    /// <summary>Builds a flyable ship in the hangar with the two test options saved as given, and starts its test flight.</summary>
-    private static void FlyNewShip(bool noWeaponCooldowns, bool spawnEnemyShips)
+    /// <summary>Builds a flyable ship in the hangar with the two test options saved (no enemy ships), and starts its test flight.</summary>
+    private static void FlyNewShip(bool noWeaponCooldowns)
     {
         PlayerPrefs.SetInt(FinalSettings.PlayerPrefKey_ShipBuilder_isNoWeaponCooldowns_in_TestShipScene, noWeaponCooldowns ? 1 : 0);
-        PlayerPrefs.SetInt(FinalSettings.PlayerPrefKey_ShipBuilder_isSpawnEnemyShips_in_TestShipScene, spawnEnemyShips ? 1 : 0);
+        PlayerPrefs.SetInt(FinalSettings.PlayerPrefKey_ShipBuilder_isSpawnEnemyShips_in_TestShipScene, 0);
         PlayerPrefs.Save();
         HangarTests.BuildFlyableShip(HangarTests.OpenHangarWithNewShip());
         Boot.Find<ShipBuilderManager>().OnClick_TestShip();
@@ -40,7 +24,7 @@ public class TestFlightTests : IDisposable
     [Fact]
     public void TestFlightTakesTheOptionsFromPlayerPrefsAndEscapeReturnsToTheHangar()
     {
-        FlyNewShip(noWeaponCooldowns: false, spawnEnemyShips: false);
+        FlyNewShip(noWeaponCooldowns: false);
 
         Assert.Equal(FinalSettings.sceneName_testShipScene, SceneManager.GetActiveScene().name);
         Assert.True(NetworkServer.active && NetworkClient.active);
@@ -62,7 +46,7 @@ public class TestFlightTests : IDisposable
     [Fact]
     public void AnotherPlayersShipIsCopiedToTheDownloadsFolder()
     {
-        FlyNewShip(noWeaponCooldowns: true, spawnEnemyShips: false);
+        FlyNewShip(noWeaponCooldowns: true);
         Struct_Settings_Weapon laser = GameSettingsManager.getCurrentGameSettings().weapon_BurstLaser.baseSettings;
         Assert.Equal(laser.time_between_shots.value, laser.recharge_ammo_time.value);
 

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using Mirror;
 using TMPro;
@@ -12,24 +10,15 @@ using Xunit;
 /// message only its team, /roll answers with a system message, rich text can't open, muted players
 /// are not shown and an empty message sends nothing.
 /// </summary>
-public class TextChatTests : IDisposable
+public class TextChatTests : InOwnDirectory
 {
     const ulong OtherPlayerID = 76561190000000002;
 
-    private readonly string previousDirectory = Directory.GetCurrentDirectory();
-    private readonly string workDirectory = Directory.CreateTempSubdirectory("text-chat-").FullName;
-
-    public TextChatTests()
-    {
-        Directory.SetCurrentDirectory(workDirectory);
-    }
-
-    public void Dispose()
+    public override void Dispose()
     {
         HostedLobby.Stop();
+        base.Dispose();
         ClientSettings.IS_MUTE_ALL_PLAYERS = false;
-        Directory.SetCurrentDirectory(previousDirectory);
-        Directory.Delete(workDirectory, true);
     }
 
     /// <summary>The host's lobby with its chat window and the networked chat the lobby manager spawned.</summary>

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using pelverio;
 using TMPro;
@@ -11,23 +9,8 @@ using Xunit;
 /// The tutorial job: Tutorial_UI_Manager steps through the subjects and steps of the tutorial's subject
 /// container (next, previous, choose a subject) and TutorialManager returns to the main menu.
 /// </summary>
-public class TutorialTests : IDisposable
+public class TutorialTests : InOwnDirectory
 {
-    private readonly string previousDirectory = Directory.GetCurrentDirectory();
-    private readonly string workDirectory = Directory.CreateTempSubdirectory("tutorial-").FullName;
-
-    public TutorialTests()
-    {
-        Directory.SetCurrentDirectory(workDirectory);
-    }
-
-    public void Dispose()
-    {
-        Boot.Stop();
-        Directory.SetCurrentDirectory(previousDirectory);
-        Directory.Delete(workDirectory, true);
-    }
-
     [Fact]
     public void StepsThroughSubjectsAndSteps_AndReturnsToMainMenu()
     {
