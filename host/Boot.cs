@@ -79,8 +79,7 @@ public static class Boot
     public static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>(true);
 
     /// <summary>What an inspector field of a scene object holds (the text field, button or panel the player sees).</summary>
-    public static T Get<T>(object owner, string field) =>
-        (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner);
+    public static T Get<T>(object owner, string field) => (T)Scenes.GetField(owner, field);
 
     /// <summary>An action of the input asset, e.g. Action("Hangar", "Hangar_EscapeButton").</summary>
     public static InputAction Action(string map, string action) =>

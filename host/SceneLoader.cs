@@ -183,7 +183,8 @@ public sealed class SceneLoader
         }
         const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         MethodBase[] methods = type.GetMethods(all).Cast<MethodBase>().Concat(type.GetConstructors(all)).ToArray();
-        // A field the code fills from a child (rt = transform.GetChild(1).GetComponent<RectTransform>()) stands for that child.
+        // A field the code fills from a child (rt = transform.GetChild(1).GetComponent<RectTransform>()) stands for that child, one filled
+        // from a prefab's copy (canvas = Instantiate(prefab).GetComponent<Canvas>()) for that prefab.
         var aliases = new Dictionary<FieldInfo, (FieldInfo, string)>();
         foreach (MethodBase m in methods.Concat(methods))
         {
@@ -243,7 +244,7 @@ public sealed class SceneLoader
                     }
                     if (called is MethodInfo v && v.ReturnType == typeof(void)) (firstField, argsStarted) = (null, false);
                 }
-                else if (op == OpCodes.Stfld && source?.path.Length > 0 && TryResolveField(m, BitConverter.ToInt32(il, at)) is FieldInfo target && target.DeclaringType == type)
+                else if (op == OpCodes.Stfld && source != null && (source.Value.path.Length > 0 || source.Value.root.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0) && TryResolveField(m, BitConverter.ToInt32(il, at)) is FieldInfo target && target.DeclaringType == type)
                     aliases[target] = source.Value;
                 if (op == OpCodes.Stfld || op == OpCodes.Pop || op.FlowControl == FlowControl.Branch || op.FlowControl == FlowControl.Cond_Branch || op.FlowControl == FlowControl.Return)
                     (firstField, argsStarted) = (null, false);
@@ -305,8 +306,8 @@ public sealed class SceneLoader
             {
                 object current = f.GetValue(target);
                 if (current != null && !(current is Object o && !o)) continue;
-                // An optional slot (pf_MuzzleFlash_OPTIONAL) is left empty.
-                if (f.Name.EndsWith("_OPTIONAL")) continue;
+                // An optional slot (pf_MuzzleFlash_OPTIONAL) is left empty, and so is a slot the code fills in game (what a minimap marker shows).
+                if (f.Name.EndsWith("_OPTIONAL") || f.GetCustomAttributes<HeaderAttribute>().Any(h => h.header == "ADDED IN GAME")) continue;
                 // A public field of a project component is the code's own reference, set while it runs; the inspector sets the others
                 // and the prefabs.
                 if (!f.IsDefined(typeof(SerializeField)) && f.FieldType.Assembly == Boot.GameAssembly && typeof(Component).IsAssignableFrom(f.FieldType)

@@ -211,10 +211,6 @@ public static class Scenes
             {
                 Component marker = ((GameObject)field.GetValue(markers)).GetComponents<MonoBehaviour>().Single(c => c.GetType().Name.StartsWith("Minimap_UI_"));
                 ((List<UnityEngine.UI.Image>)GetField(marker, "list_minimap_images")).Add(scene.AddChild(marker, "Image", typeof(RectTransform), typeof(UnityEngine.UI.Image)).GetComponent<UnityEngine.UI.Image>());
-                // What it shows is added in game: the prefab holds none.
-                FieldInfo shown = marker.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Single(f => f.GetCustomAttribute<HeaderAttribute>()?.header == "ADDED IN GAME");
-                if (shown.GetValue(marker) is Component placeholder && placeholder) UnityEngine.Object.DestroyImmediate(placeholder.gameObject);
-                shown.SetValue(marker, null);
             }
         }
         scene.Wire<Minimap_TerrainManager>(MinimapMarkers);
@@ -248,8 +244,6 @@ public static class Scenes
         scene.Wire<InGameUIManager>(ui => UnityEngine.Object.DestroyImmediate(ui.getShipSelector().gameObject));
         // A scoreboard card is a UI piece the scoreboard lines up by its width.
         scene.Wire<Scoreboard>(board => board.prefab_Scoreboard_PlayerCard = SceneLoader.Prefab("prefab_Scoreboard_PlayerCard", typeof(RectTransform), typeof(Scoreboard_PlayerCard)));
-        // A power-up area's capture progress canvas holds its progress image first.
-        scene.Wire<ItemPickupCaptureArea_Visuals>(visuals => scene.AddChild(visuals.prefab_Canvas_ItemPickupCaptureArea_CaptureProgress.transform, "CaptureProgress", typeof(RectTransform), typeof(UnityEngine.UI.Image)).transform.SetAsFirstSibling());
         // The ship selector draws the previewed ship on the preview image, where the weapon slot buttons go, holds the choice of
         // what to do when respawning; a button of its weapon inventory holds the weapon's data and takes clicks.
         scene.Wire<ShipSelector>(selector =>
@@ -431,12 +425,6 @@ public static class Scenes
         if (!settings.Contains("canSetLinearVelocity")) UnityEngine.Object.DestroyImmediate(go.GetComponent<MapMaker_WorldMapObject_Velocity_Indicator>());
     }
 
-    /// <summary>A scene of one root object per given class, in that order.</summary>
-    static void Add(string sceneName, params Type[] managers) => Add(sceneName, scene =>
-    {
-        foreach (Type t in managers) scene.Add(t.Name, t);
-    });
-
     static void Add(string sceneName, Action<SceneLoader> build) => SceneManager.SceneBuilders[sceneName] = () =>
     {
         var scene = new SceneLoader();
@@ -518,7 +506,8 @@ public static class Scenes
         return prefab;
     }
 
-    static object GetField(object target, string field) => Field(target, field).GetValue(target);
+    /// <summary>Reads an inspector field.</summary>
+    public static object GetField(object target, string field) => Field(target, field).GetValue(target);
 
     /// <summary>Sets an inspector field the placeholders can't guess.</summary>
     public static void SetField(object target, string field, object value) => Field(target, field).SetValue(target, value);
