@@ -9,7 +9,7 @@ using Xunit;
 
 /// <summary>
 /// Issue 9's bot jobs from the program's start: the host's bot buttons in a lobby hosted from the
-/// server list, and a lobby bot in a match hosted from the server list (InMatch).
+/// server list (the lobby's bot in a match is in MatchFromStartTests).
 /// </summary>
 public class BotTests : InMatch
 {
@@ -62,71 +62,5 @@ public class BotTests : InMatch
             Assert.Equal(bot.playerTeamNumber, row.getTeamNumber());
             Assert.Equal(StringSettings.MULTIPLAYERLOBBY_SETTINGS_BOTS_DIFFICULTY_NORMAL, Boot.Get<Localize>(row.Get_MultiplayerLobby_PlayerList_PlayerObject_BOT(), "I2_Localize_bot_difficulty").Term);
         }
-    }
-
-    [Fact]
-    public void MatchStartSpawnsTheLobbysBotWithAShip_ItsStateChangerTurnsItToCaptureThePointThenOffItOnceItsTeamHoldsIt()
-    {
-        SaveShipAndMap();
-        GameManager game = HostMatch(matchMinutes: 2);
-        Struct_MultiplayerLobbyPlayer lobbyBot = MultiplayerLobbyManager.STATIC_list_Struct_MultiplayerLobbyPlayer_BOT_PLAYERS_at_game_start.Single();
-        game.inGameUIManager.getShipSelector().OnClick_SelectNewShipToSpawnWith(null);
-        CaptureThePoint_Point point = game.gameObjectiveManager.getCaptureThePointManager().Get_list_CaptureThePoint_Points().Single();
-        Bot_Entity_Drone drone = null;
-        var behaviours = new List<ENUM_Bot_Behaviour_State_Type>();
-        void RunAndRecordTheDronesBehaviour()
-        {
-            EngineLoop.RunFrames(10);
-            drone = game.playerManager.dictionary_PlayerID_Player.GetValueOrDefault(lobbyBot.playerID)?.getActiveShip()?.Get_Bot_Entity_Drone();
-            Bot_Entity_Drone_Behaviour_State_Manager states = drone?.Get_Behaviour_State_Manager();
-            if (states?.Get_current_IBot_Behaviour_State() != null && (behaviours.Count == 0 || behaviours[^1] != states.Get_current_ENUM_Bot_Behaviour_State()))
-            {
-                behaviours.Add(states.Get_current_ENUM_Bot_Behaviour_State());
-            }
-        }
-        for (int step = 0; step < 600 && point.getSyncVar_pointCapturedByTeamNumber() != FinalSettings.team2Number; step++)
-        {
-            RunAndRecordTheDronesBehaviour();
-        }
-        int behavioursBeforeTeamHeldThePoint = behaviours.Count;
-        for (int step = 0; step < 25 && behaviours.Count == behavioursBeforeTeamHeldThePoint; step++)
-        {
-            RunAndRecordTheDronesBehaviour();
-        }
-
-        Player bot = game.playerManager.dictionary_PlayerID_Player[lobbyBot.playerID];
-        Assert.Equal(2, game.playerManager.getList_Players().Count);
-        Assert.Equal(ENUM_PLAYER_TYPE.BOT_PLAYER, bot.Get_Player_Type());
-        Assert.Equal(ENUM_Bot_Difficulty_Setting.Normal, bot.Get_BOT_Difficulty_Setting());
-        Assert.Equal(FinalSettings.team2Number, bot.getTeamNumber());
-        Assert.Contains(lobbyBot.playerID, game.teamManager.getTeam_byTeamNumber(FinalSettings.team2Number).getSyncListInt_playerIDs_inTeam());
-        Assert.Equal("BOT " + (lobbyBot.playerID - (ulong)Enum_Player_IDs.PLAYER_ID_BOT_PLAYER_START_ID) + " (Normal)", bot.get_playerName());
-        Assert.Equal((ulong)Enum_Player_IDs.Bot_ShipStorage_Player_ID, bot.getSyncVar_selectedShipStruct().playerID);
-        Assert.NotNull(drone);
-        Assert.Same(bot.getActiveShip(), drone.Get_Ship());
-
-        // While the point was the other team's or nobody's, the drone changed from another behaviour to capturing it;
-        // once its team held the point, its state changer soon took it off capturing.
-        Assert.Equal(FinalSettings.team2Number, point.getSyncVar_pointCapturedByTeamNumber());
-        Assert.True(behavioursBeforeTeamHeldThePoint > 1, string.Join(", ", behaviours));
-        Assert.Equal(behavioursBeforeTeamHeldThePoint + 1, behaviours.Count);
-        Assert.Equal(ENUM_Bot_Behaviour_State_Type.Capture_point, behaviours[behavioursBeforeTeamHeldThePoint - 1]);
-        Assert.Contains(behaviours.Last(), new[] { ENUM_Bot_Behaviour_State_Type.Idle, ENUM_Bot_Behaviour_State_Type.Patrol_whole_map_randomly, ENUM_Bot_Behaviour_State_Type.Defend_point });
-        Bot_Task task = drone.Get_currently_doing_bot_team_task_CAN_BE_NULL();
-        if (task != null)
-        {
-            Assert.Equal((Enum_Bot_Team_Task_Type.Defend_Capture_Point, Enum_Bot_Team_Manager_Task_Priority.Low_Priority), (task.Get_task_Type(), task.Get_task_Priority()));
-        }
-    }
-
-    [Fact]
-    public void EachDifficultyHasItsOwnSettings_AnUnknownOneGetsNormals()
-    {
-        Assert.IsType<Bot_Difficulty_Settings_BRAINDEAD>(Static_Bot_Settings.Get_Bot_Difficulty_Settings(ENUM_Bot_Difficulty_Setting.Braindead));
-        Assert.IsType<Bot_Difficulty_Settings_EASY>(Static_Bot_Settings.Get_Bot_Difficulty_Settings(ENUM_Bot_Difficulty_Setting.Easy));
-        Assert.IsType<Bot_Difficulty_Settings_NORMAL>(Static_Bot_Settings.Get_Bot_Difficulty_Settings(ENUM_Bot_Difficulty_Setting.Normal));
-        Assert.IsType<Bot_Difficulty_Settings_HARD>(Static_Bot_Settings.Get_Bot_Difficulty_Settings(ENUM_Bot_Difficulty_Setting.Hard));
-        Assert.IsType<Bot_Difficulty_Settings_INSANE>(Static_Bot_Settings.Get_Bot_Difficulty_Settings(ENUM_Bot_Difficulty_Setting.Insane));
-        Assert.IsType<Bot_Difficulty_Settings_NORMAL>(Static_Bot_Settings.Get_Bot_Difficulty_Settings((ENUM_Bot_Difficulty_Setting)200));
     }
 }

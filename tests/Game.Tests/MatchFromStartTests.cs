@@ -8,35 +8,63 @@ using Xunit;
 /// <summary>
 /// A whole match on the host from the program's start: the player hosts from the server list,
 /// takes team 1 in the lobby against a bot on team 2, starts, picks a ship and waits; the bot's
-/// drone flies to the capture point, takes it, scores, and its team wins when the time is up.
+/// drone flies to the capture point, takes it, turns to another task once its team holds it, and
+/// its team scores and wins when the time is up.
 /// </summary>
 public class MatchFromStartTests : InMatch
 {
     [Fact]
-    public void HostedMatchAgainstALobbyBot_TheBotCapturesThePointAndItsTeamWins()
+    public void HostedMatchAgainstALobbyBot_TheBotCapturesThePointThenTurnsOffIt_AndItsTeamWins()
     {
         SaveShipAndMap();
         GameManager game = HostMatch();
+        Struct_MultiplayerLobbyPlayer lobbyBot = MultiplayerLobbyManager.STATIC_list_Struct_MultiplayerLobbyPlayer_BOT_PLAYERS_at_game_start.Single();
         var states = new List<Enum_GameState> { (Enum_GameState)game.getGameSyncVars().get_GAME_STATE_NUMBER() };
         game.inGameUIManager.getShipSelector().OnClick_SelectNewShipToSpawnWith(null);
         CaptureThePointManager captureThePointManager = game.gameObjectiveManager.getCaptureThePointManager();
         CaptureThePoint_Point point = captureThePointManager.Get_list_CaptureThePoint_Points().Single();
         float progress_toward_team2 = 0f;
+        // Each behaviour the drone takes: the step it began, whether its team held the point then, and its team task.
+        var behaviours = new List<(ENUM_Bot_Behaviour_State_Type state, int step, bool teamHeldPoint, Bot_Task task)>();
+        int stepTeamFirstHeldPoint = -1;
         for (int step = 0; step < 500 && !game.getGameSyncVars().getSyncVar_isGameEnded(); step++)
         {
             EngineLoop.RunFrames(10);
             states.Add((Enum_GameState)game.getGameSyncVars().get_GAME_STATE_NUMBER());
             progress_toward_team2 = Math.Min(progress_toward_team2, point.getPointCaptureProgress());
+            bool teamHeldPoint = point.getSyncVar_pointCapturedByTeamNumber() == FinalSettings.team2Number;
+            if (teamHeldPoint && stepTeamFirstHeldPoint < 0) stepTeamFirstHeldPoint = step;
+            Bot_Entity_Drone drone = game.playerManager.dictionary_PlayerID_Player.GetValueOrDefault(lobbyBot.playerID)?.getActiveShip()?.Get_Bot_Entity_Drone();
+            Bot_Entity_Drone_Behaviour_State_Manager droneStates = drone?.Get_Behaviour_State_Manager();
+            if (droneStates?.Get_current_IBot_Behaviour_State() != null && (behaviours.Count == 0 || behaviours[^1].state != droneStates.Get_current_ENUM_Bot_Behaviour_State()))
+                behaviours.Add((droneStates.Get_current_ENUM_Bot_Behaviour_State(), step, teamHeldPoint, drone.Get_currently_doing_bot_team_task_CAN_BE_NULL()));
         }
 
         Assert.Equal(new[] { Enum_GameState.IS_WAITING_FOR_ENOUGH_PLAYERS_TO_SELECT_SHIP_TO_START_COUNTDOWN, Enum_GameState.IS_COUNTING_DOWN,
             Enum_GameState.IS_COUNTING_DOWN_AND_HAS_STARTED_SPAWNING_SHIPS_BEFORE_GAME_STARTS, Enum_GameState.GAME_IN_PROGRESS, Enum_GameState.GAME_ENDED },
             states.Distinct().Where(state => state != Enum_GameState.GAME_IN_OVERTIME));
-        Player bot = game.playerManager.getList_Players().Single(player => player.Get_Player_Type() == ENUM_PLAYER_TYPE.BOT_PLAYER);
+        Player bot = game.playerManager.dictionary_PlayerID_Player[lobbyBot.playerID];
+        Assert.Equal(2, game.playerManager.getList_Players().Count);
+        Assert.Equal(ENUM_PLAYER_TYPE.BOT_PLAYER, bot.Get_Player_Type());
+        Assert.Equal(ENUM_Bot_Difficulty_Setting.Normal, bot.Get_BOT_Difficulty_Setting());
         Assert.Equal(FinalSettings.team2Number, bot.getTeamNumber());
-        Bot_Entity_Drone drone = bot.getActiveShip().Get_Bot_Entity_Drone();
-        Assert.True(drone.Get_has_set_up_ship_on_both_Server_and_Client());
-        Assert.Same(bot.getActiveShip(), drone.Get_Ship());
+        Assert.Contains(lobbyBot.playerID, game.teamManager.getTeam_byTeamNumber(FinalSettings.team2Number).getSyncListInt_playerIDs_inTeam());
+        Assert.Equal("BOT " + (lobbyBot.playerID - (ulong)Enum_Player_IDs.PLAYER_ID_BOT_PLAYER_START_ID) + " (Normal)", bot.get_playerName());
+        Assert.Equal((ulong)Enum_Player_IDs.Bot_ShipStorage_Player_ID, bot.getSyncVar_selectedShipStruct().playerID);
+        Bot_Entity_Drone botDrone = bot.getActiveShip().Get_Bot_Entity_Drone();
+        Assert.True(botDrone.Get_has_set_up_ship_on_both_Server_and_Client());
+        Assert.Same(bot.getActiveShip(), botDrone.Get_Ship());
+
+        // While the point was the other team's or nobody's, the drone changed from another behaviour to capturing it;
+        // once its team held the point, its state changer soon took it off capturing, to a behaviour of its own choice
+        // (the team's task manager gave it none).
+        int firstWhileHeld = behaviours.FindIndex(behaviour => behaviour.teamHeldPoint);
+        Assert.True(firstWhileHeld > 1, string.Join(", ", behaviours));
+        Assert.Equal(ENUM_Bot_Behaviour_State_Type.Capture_point, behaviours[firstWhileHeld - 1].state);
+        Assert.Contains(behaviours[firstWhileHeld].state, new[] { ENUM_Bot_Behaviour_State_Type.Idle, ENUM_Bot_Behaviour_State_Type.Patrol_whole_map_randomly, ENUM_Bot_Behaviour_State_Type.Defend_point });
+        Assert.InRange(behaviours[firstWhileHeld].step - stepTeamFirstHeldPoint, 0, 25);
+        Assert.Null(behaviours[firstWhileHeld].task);
+
         Assert.True(progress_toward_team2 < 0f, "the capture progress moved toward team 2");
         Assert.Equal(FinalSettings.team2Number, point.getSyncVar_pointCapturedByTeamNumber());
         Assert.True(captureThePointManager.getSyncVar_score_team2() > 0);

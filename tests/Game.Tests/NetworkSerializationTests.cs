@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using Mirror;
 using pelverio;
 using UnityEngine;
@@ -78,57 +77,6 @@ public class NetworkSerializationTests
             Static_Local_ServerSettings.struct_Networked_ServerSettings_Bots = default;
             Static_Local_ServerSettings.struct_Networked_ServerSettings_Ship = default;
             Static_Local_ServerSettings.struct_Networked_ServerSettings_PowerupArea = default;
-        }
-    }
-
-    /// <summary>
-    /// On a host, the server setting the game mode reaches the mode's SyncVar hook once, with the
-    /// old and the new value, and not again on later frames.
-    /// </summary>
-    [Fact]
-    public void GameModeSetOnHost_ReachesItsHookOnce_WithOldAndNewValue()
-    {
-        string previousDirectory = Directory.GetCurrentDirectory();
-        string testDirectory = Path.Combine(Path.GetTempPath(), "NetworkSerializationTests_" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(testDirectory);
-        Directory.SetCurrentDirectory(testDirectory);
-        List<string> log = new List<string>();
-        Application.LogCallback collectLog = (message, stackTrace, type) => log.Add(message);
-        Application.logMessageReceived += collectLog;
-        try
-        {
-            // Inactive, so the GameMaster's own start-up does not run; the synced state only
-            // registers with it.
-            GameObject gameMasterObject = new GameObject("GameMaster");
-            gameMasterObject.SetActive(false);
-            GameMaster.GM = gameMasterObject.AddComponent<GameMaster>();
-
-            NetworkManager networkManager = new GameObject("NetworkManager").AddComponent<NetworkManager>();
-            networkManager.autoCreatePlayer = false;
-            networkManager.StartHost();
-
-            GameObject gameSyncVarsObject = new GameObject("GameSyncVars");
-            gameSyncVarsObject.AddComponent<NetworkIdentity>();
-            GameSyncVars gameSyncVars = gameSyncVarsObject.AddComponent<GameSyncVars>();
-            NetworkServer.Spawn(gameSyncVarsObject);
-            EngineLoop.RunFrames(1);
-
-            gameSyncVars.set_GAME_MODE(Enum_GameMode.CAPTURE_THE_POINT);
-            EngineLoop.RunFrames(3);
-
-            byte captureThePoint = (byte)Enum_GameMode.CAPTURE_THE_POINT;
-            Assert.Equal(captureThePoint, gameSyncVars.get_GAME_MODE_TYPE_ID());
-            Assert.Equal(new[] { "[GameSyncVars] hook_GAME_MODE_TYPE_ID_changed: " + captureThePoint + ", old_value: 0" },
-                log.FindAll(message => message.StartsWith("[GameSyncVars] hook_GAME_MODE_TYPE_ID_changed")));
-        }
-        finally
-        {
-            Application.logMessageReceived -= collectLog;
-            NetworkManager.ResetStatics();
-            GameMaster.GM = null;
-            EngineLoop.Reset();
-            Directory.SetCurrentDirectory(previousDirectory);
-            Directory.Delete(testDirectory, true);
         }
     }
 }

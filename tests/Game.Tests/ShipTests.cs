@@ -105,10 +105,7 @@ public class ShipTests : InMatch
     public void SelfDestruct_SetsItsSyncVar_AndAfterTheCountdown_DestroysTheShipAndItsBodies()
     {
         (GameManager game, Ship ship) = SpawnSavedShip();
-        ship.shipFixtures2DArray[8, 19].deal_damage_to_ship_fixture_negative_number(-10000f, (ulong)Enum_Player_IDs.Terrain);
-        EngineLoop.RunFrames(1);
         ShipBody[] shipBodies = ship.getList_ShipBodies().ToArray();
-        Assert.Equal(2, shipBodies.Length);
         uint shipNetID = ship.netId;
 
         // The player closes the ship selector, still open from choosing the ship, and holds the

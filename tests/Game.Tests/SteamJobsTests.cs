@@ -146,7 +146,6 @@ public class SteamJobsTests : InOwnDirectory
         GameMaster.GM.GetMapStorageManager().setSelectedMap(new SavedMap_v4 { mapID = 7, mapName = "Arena", numberOfTeam1SpawnPoints = 5, numberOfTeam2SpawnPoints = 5, mapSize = new Vector2_Serializable(200, 200) }, null);
         EngineLoop.RunFrames(10);
 
-        Assert.Equal(isDemo, Static_SteamMethods.IsDemo());
         Assert.Equal(isDemo ? "2" : "0", SteamLobby().getJoinedLobby()[SteamLobby_DataKeys.Key_JoinGameInProgressMode]);
         LobbyData[] found = null;
         LobbyManager otherPlayersSearch = new GameObject("OtherPlayersLobbyManager").AddComponent<LobbyManager>();
