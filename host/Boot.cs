@@ -88,6 +88,7 @@ public static class Boot
     static void BuildBootScene()
     {
         SceneLoader.SharedAssets.Add(CreateInputActions());
+        SceneLoader.SharedAssets.Add(RegisterTexturePack());
         var scene = new SceneLoader();
         scene.Add<GameMaster>();
         NetworkMaster networkMaster = scene.Add<NetworkMaster>(typeof(NetworkObjectSyncManager));
@@ -124,6 +125,30 @@ public static class Boot
                     map.AddAction(m.Name.Substring(2), binding: DefaultKeys.FirstOrDefault(k => m.Name.EndsWith(k.Key)).Value, interactions: "press");
         }
         return asset;
+    }
+
+    /// <summary>The default spacecraft texture pack "OG", art kept under Resources, blank: its layout asset with one row for each
+    /// placeable block type in the sheet that holds it, as BlockSettings tells them apart (a flipped block reuses its counterpart's
+    /// row; a 2x2 fixture is one tile, drawn from its main cell; the preview sheet holds the 2x2 fixtures the resolver previews), and
+    /// each sheet a blank texture the resolver cuts into one column of tiles, a row for each of the layout's rows (tilePixelSize_*).</summary>
+    static SpacecraftTexturePackLayout_SO RegisterTexturePack()
+    {
+        var authored = ScriptableObject.CreateInstance<SpacecraftTexturePackLayout_SO>();
+        short[] previewed = { BlockSettings.bigEngine_topLeft_main, BlockSettings.shieldGenerator_topLeft_main,
+            BlockSettings.weaponSlot_topMounted_topLeft_main, BlockSettings.weaponSlot_sideMounted_left_topLeft_main };
+        foreach (short id in BlockSettings.getList_AllBlockIDs().Where(id => !BlockSettings.isBlockFlipped((ENUM_ShipBlockID)id)))
+        {
+            var row = new SheetRowBaseDefinition { shipBlockID = (ENUM_ShipBlockID)id };
+            (BlockSettings.isShipFixture2x2(id) ? authored.special2x2RowsBase : BlockSettings.isBlockSpecial(id) ? authored.special1x1RowsBase
+                : BlockSettings.isBlockArmored(id) ? authored.armoredWallsRowsBase : authored.wallsRowsBase).Add(row);
+            if (previewed.Contains(id)) authored.special2x2PreviewRowsBase.Add(row);
+        }
+        // The asset as a scene loads it: its authored rows are read before its OnEnable adds the damaged rows.
+        SpacecraftTexturePackLayout_SO layout = UnityEngine.Object.Instantiate(authored);
+        foreach (var (sheet, tile, rows) in new[] { ("Walls", 64, layout.WallsRowsExpanded), ("ArmoredWalls", 64, layout.ArmoredWallsRowsExpanded),
+            ("Special_1x1", 64, layout.Special1x1RowsExpanded), ("Special_2x2", 128, layout.Special2x2RowsExpanded), ("Special_2x2_Preview", 128, layout.Special2x2PreviewRowsExpanded) })
+            Resources.Assets["SpacecraftTexturePacks/OG/" + sheet] = new Texture2D(tile, tile * rows.Count);
+        return layout;
     }
 
     /// <summary>The default keys of the actions the options rebind and of Escape. The code shows a key without its interaction's

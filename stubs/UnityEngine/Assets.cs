@@ -1,5 +1,7 @@
-// Stand-in for UnityEngine's ScriptableObject, TextAsset and Resources (no asset files exist here: loads find nothing).
+// Stand-in for UnityEngine's ScriptableObject, TextAsset and Resources (no asset files exist here: Resources finds the assets the host registers).
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Reflection;
 
@@ -36,9 +38,14 @@ namespace UnityEngine
 
     public static class Resources
     {
-        public static Object Load(string path) => null;
-        public static T Load<T>(string path) where T : Object => null;
-        public static Object[] LoadAll(string path) => new Object[0];
-        public static T[] LoadAll<T>(string path) where T : Object => new T[0];
+        /// <summary>The assets by their path under a Resources folder, without extension (stand-in only: the host registers them).</summary>
+        public static Dictionary<string, Object> Assets { get; } = new Dictionary<string, Object>();
+
+        public static Object Load(string path) => Load<Object>(path);
+        public static T Load<T>(string path) where T : Object => Assets.GetValueOrDefault(path) as T;
+        public static Object[] LoadAll(string path) => LoadAll<Object>(path);
+        /// <summary>The assets at the path and in the folder it names.</summary>
+        public static T[] LoadAll<T>(string path) where T : Object =>
+            Assets.Where(a => a.Key == path || a.Key.StartsWith(path.TrimEnd('/') + "/")).Select(a => a.Value).OfType<T>().ToArray();
     }
 }

@@ -3,8 +3,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The start-up job: the game started in an empty folder makes its data folders and the combat-selection file, and at
-/// the next start a ship file whose id another file already has gets a new id and is saved again.
+/// The start-up job: the game started in an empty folder makes its data folders and the combat-selection file and builds
+/// the spacecraft textures from the default pack, and at the next start a ship file whose id another file already has
+/// gets a new id and is saved again.
 /// </summary>
 public class StartupTests : InOwnDirectory
 {
@@ -16,6 +17,7 @@ public class StartupTests : InOwnDirectory
         foreach (string folder in new[] { "Ships", "Ships/Downloads", "Ships/Custom ships", "Maps", "Maps/Downloads", "Maps/Custom maps" })
             Assert.True(Directory.Exists(folder), folder);
         Assert.True(File.Exists("Ships/ShipsSelectedForCombat.selectedShips1"));
+        Assert.True(GameMaster.GM.Get_SpacecraftTexture_Manager().Get_SpacecraftTextureResolver().GetIsBuilt());
 
         // A ship made in the hangar, then a copy of its file (the same ship id) under another name.
         GameMaster.GM.getMainMenuManager().OnClick_Hangar();
