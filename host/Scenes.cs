@@ -39,8 +39,21 @@ public static class Scenes
             LobbyMenus(scene);
         });
         Add(FinalSettings.sceneName_multiplayerInGame, Match);
-        // The test flight is a match scene of its own.
-        Add(FinalSettings.sceneName_testShipScene, Match);
+        // The test flight is a match scene of its own, with its placed objects: the start of the area where ships are built, the
+        // player's spawn point (team 1) and, for the enemy ships option, team 2's spawn points for a bot and for a dummy.
+        Add(FinalSettings.sceneName_testShipScene, scene =>
+        {
+            Match(scene);
+            scene.Add<CreateShipAreaStartPosition>().transform.position = new Vector3(0f, -1000f, 0f);
+            foreach (var (team, flag, position) in new[] { (FinalSettings.team1Number, null, new Vector3(-100f, 0f, 0f)),
+                (FinalSettings.team2Number, "isBOTShipSpawnPoint", new Vector3(100f, -50f, 0f)), (FinalSettings.team2Number, "isDummyShipSpawnPoint", new Vector3(100f, 50f, 0f)) })
+            {
+                ShipSpawnPoint point = scene.Add<ShipSpawnPoint>();
+                point.transform.position = position;
+                SetField(point, "spawnPoint_TeamNumber", (short)team);
+                if (flag != null) SetField(point, flag, true);
+            }
+        });
         Add(FinalSettings.sceneName_tutorial, Tutorial);
     }
 
@@ -174,10 +187,16 @@ public static class Scenes
                 SetField(drone.GetComponent<Bot_Entity_Drone>(), "iBotEntity_Team_" + team + "_RuntimeSet_SO", teamSet);
             }
             game.prefab_SpawnManager.GetComponent<ShipAndSpawnManager>().prefab_Ship.GetComponent<Ship>().prefab_Bot_Entity_Drone = drone;
+            // The game-started event (the scene's asset the sync vars raise) has a listener whose response lets the lobby's bots join.
+            GameEventListener_Syderex started = scene.AddChild(game, "GameEventListener_GameStarted", typeof(GameEventListener_Syderex)).GetComponent<GameEventListener_Syderex>();
+            started.response = new UnityEngine.Events.UnityEvent();
+            started.response.AddListener(bots.Get_Bot_Spawn_Manager().Do_When_Game_Starts);
             // Ships are built at the map's creation area; its capture point is a terrain object carrying the point, whose circle
             // an engine enters to capture it.
             MapManager map = game.prefab_MapManager.GetComponent<MapManager>();
             scene.Carry(map.prefab_CreateShipAreaStartPosition, typeof(CreateShipAreaStartPosition));
+            // The objects a map made in the map editor holds are the prefabs the editor places.
+            foreach (var (_, prefab, category, id) in MapEditorInventory) MapObjectPrefab(scene, map, prefab, category, id);
             GameObject point = map.prefab_Terrain_CAPTURETHEPOINT_POINT_ONLY;
             scene.Carry(point, typeof(CaptureThePoint_Point));
             CircleCollider2D circle = point.GetComponent<CaptureThePoint_Point>().get_CaptureThePoint_Point_CircleCollider();
@@ -188,15 +207,11 @@ public static class Scenes
         scene.Wire<GameManager>(game =>
         {
             MapManager map = game.prefab_MapManager.GetComponent<MapManager>();
-            scene.Carry(map.prefab_Terrain_OuterMapBorder, typeof(MapObjectData));
-            scene.Carry(map.prefab_Terrain_PortalEnclosure, typeof(MapObjectData), typeof(Terrain_PortalEnclosure));
-            (map.prefab_Terrain_PortalEnclosure.GetComponent<MapObjectData>().mapObject_category_ID, map.prefab_Terrain_PortalEnclosure.GetComponent<MapObjectData>().mapObject_prefab_ID) =
-                (MapSettings.MAP_OBJECT_CATEGORY_OUTER_MAP_BORDER, MapSettings.MAP_OBJECT_ID_OUTER_MAP_BORDER_TYPE_PORTAL_ENCLOSURE);
-            (map.prefab_Terrain_OuterMapBorder.GetComponent<MapObjectData>().mapObject_category_ID, map.prefab_Terrain_OuterMapBorder.GetComponent<MapObjectData>().mapObject_prefab_ID) =
-                (MapSettings.MAP_OBJECT_CATEGORY_OUTER_MAP_BORDER, MapSettings.MAP_OBJECT_ID_OUTER_MAP_BORDER_TYPE_NORMAL);
+            MapObjectIds(scene, map.prefab_Terrain_OuterMapBorder, MapSettings.MAP_OBJECT_CATEGORY_OUTER_MAP_BORDER, MapSettings.MAP_OBJECT_ID_OUTER_MAP_BORDER_TYPE_NORMAL);
+            MapObjectIds(scene, map.prefab_Terrain_PortalEnclosure, MapSettings.MAP_OBJECT_CATEGORY_OUTER_MAP_BORDER, MapSettings.MAP_OBJECT_ID_OUTER_MAP_BORDER_TYPE_PORTAL_ENCLOSURE);
+            scene.Carry(map.prefab_Terrain_PortalEnclosure, typeof(Terrain_PortalEnclosure));
             new GameObject("Sprite", typeof(SpriteRenderer)).transform.SetParent(map.prefab_SPAWN_AREA_TYPE_RJB_5_SPAWN_POINTS.GetComponent<SpawnArea>().GetVisuals_SpritePosition(), false);
             // A power-up area is a map object with a capture circle (10 units at scale 1) that an engine enters.
-            scene.Carry(map.prefab_ItemPickupCaptureArea, typeof(MapObjectData));
             CircleCollider2D captureCircle = Boot.Get<CircleCollider2D>(map.prefab_ItemPickupCaptureArea.GetComponent<ItemPickupCaptureArea>(), "circleCollider_capture_area_trigger");
             (captureCircle.radius, captureCircle.gameObject.tag, captureCircle.isTrigger) = (10f, StaticVariables.tag_ItemPickupCaptureAreaTrigger, true);
             // A map object the compass points at holds the circle that tells whether it is on screen.
@@ -339,16 +354,11 @@ public static class Scenes
             MapMakerUIManager ui = UnityEngine.Object.FindObjectOfType<MapMakerUIManager>(true);
             foreach (var (subCategory, prefab, category, id) in MapEditorInventory)
             {
-                GameObject mapObject = (GameObject)GetField(map, "prefab_" + prefab);
+                GameObject mapObject = MapObjectPrefab(scene, map, prefab, category, id);
                 var (script, settings) = MapObjectKinds[category];
-                scene.Carry(mapObject, script);
                 MapObject(scene, mapObject, category, (ushort)id, settings.Append("canBeSelected").ToArray());
                 if (script == typeof(DynamicTerrainObject))
                 {
-                    // A terrain object carries its terrain type (asteroid, or the point on its own) and its id, as saved maps have them.
-                    SetField(mapObject.GetComponent<DynamicTerrainObject>(), "TERRAIN_TYPE", id == TerrainObjectType.ENUM_TERRAIN_OBJECT_TYPE_CAPTURETHEPOINT_POINT_ONLY
-                        ? TerrainObjectType.ENUM_TYPE_CAPTURE_THE_POINT__POINT : TerrainObjectType.ENUM_TYPE_ASTEROID);
-                    SetField(mapObject.GetComponent<DynamicTerrainObject>(), "TERRAIN_OBJECT_ID", (short)id);
                     // Its map editor colliders stand for the object itself.
                     Component colliders = (Component)GetField(mapObject.GetComponent<DynamicTerrainObject>(), "mapMaker_Colliders");
                     UnityEngine.Object.DestroyImmediate(((Component)GetField(colliders, "main_WorldMapObject")).gameObject);
@@ -413,12 +423,39 @@ public static class Scenes
         { MapSettings.MAP_OBJECT_CATEGORY_TEAM_SHIELD, (typeof(Terrain_TeamShield), new[] { "mustSetTeamNumber", "isCanSetSize_width" }) },
     };
 
+    /// <summary>The map manager's prefab of an object the map editor offers, as the map editor and the match both hold it: its script,
+    /// the ids saved maps name it by, a terrain object's type and id, and a spawn area's type.</summary>
+    static GameObject MapObjectPrefab(SceneLoader scene, MapManager map, string prefab, ushort category, int id)
+    {
+        GameObject mapObject = (GameObject)GetField(map, "prefab_" + prefab);
+        scene.Carry(mapObject, MapObjectKinds[category].script);
+        MapObjectIds(scene, mapObject, category, (ushort)id);
+        if (category == Terrain)
+        {
+            // A terrain object carries its terrain type (asteroid, or the point on its own) and its id, as saved maps have them.
+            SetField(mapObject.GetComponent<DynamicTerrainObject>(), "TERRAIN_TYPE", id == TerrainObjectType.ENUM_TERRAIN_OBJECT_TYPE_CAPTURETHEPOINT_POINT_ONLY
+                ? TerrainObjectType.ENUM_TYPE_CAPTURE_THE_POINT__POINT : TerrainObjectType.ENUM_TYPE_ASTEROID);
+            SetField(mapObject.GetComponent<DynamicTerrainObject>(), "TERRAIN_OBJECT_ID", (short)id);
+        }
+        // The spawn area of five spawn points is spawn-area type 1, which the map requirements count as five spawn points.
+        if (id == MapSettings.MAP_OBJECT_ID_SPAWN_AREA_TYPE_RJB_5_SPAWN_POINTS && category == MapSettings.MAP_OBJECT_CATEGORY_SPAWN_AREA)
+            mapObject.GetComponent<SpawnArea>().spawnAreaTypeID = 1;
+        return mapObject;
+    }
+
+    /// <summary>A map object's data, with the ids saved maps name it by.</summary>
+    static void MapObjectIds(SceneLoader scene, GameObject go, ushort category, ushort id)
+    {
+        scene.Carry(go, typeof(MapObjectData));
+        (go.GetComponent<MapObjectData>().mapObject_category_ID, go.GetComponent<MapObjectData>().mapObject_prefab_ID) = (category, id);
+    }
+
     /// <summary>A map object (placed or a prefab) as the editor sets it up: the ids saved maps name it by, and its editor handle with
     /// the settings it offers.</summary>
     static void MapObject(SceneLoader scene, GameObject go, ushort category, ushort id, params string[] settings)
     {
-        scene.Carry(go, typeof(MapObjectData), typeof(MapMaker_WorldMapObject), typeof(SpriteRenderer));
-        (go.GetComponent<MapObjectData>().mapObject_category_ID, go.GetComponent<MapObjectData>().mapObject_prefab_ID) = (category, id);
+        MapObjectIds(scene, go, category, id);
+        scene.Carry(go, typeof(MapMaker_WorldMapObject), typeof(SpriteRenderer));
         MapMaker_WorldMapObject handle = go.GetComponent<MapMaker_WorldMapObject>();
         foreach (string setting in settings) SetField(handle, setting, true);
         // Only an object that moves shows its velocities.

@@ -700,9 +700,6 @@ public class GameManager : MonoBehaviour {
 		// same clock.
 		gameSyncVars.setSyncVar_gameTime_gameStarted(NetworkTime.time);// Based on Mirror's NetworkTime, not Unity's default Time class
 		
-		// The lobby's bots join now: Team hands bots out only once the game has started.
-		bot_Manager.Get_Bot_Spawn_Manager().Do_When_Game_Starts();
-		
 		
 		// DEVELOPER TESTING
 		if(SceneManager.GetActiveScene().name == FinalSettings.sceneName_testShipScene) {

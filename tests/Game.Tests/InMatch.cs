@@ -41,8 +41,8 @@ public abstract class InMatch : InOwnDirectory
     /// <summary>
     /// A ship saved in the ship folder, and a map with a spawn point for each team (team 1 to the
     /// left, team 2 to the right, each spawnDistance from the middle), the ships' creation area, a
-    /// capture point at the given place and the given other objects, saved in the map folder, as
-    /// the hangar and the map editor would.
+    /// capture point at the given place, a small asteroid below the middle and the given other
+    /// objects, saved in the map folder, as the hangar and the map editor would.
     /// </summary>
     public static void SaveShipAndMap(short[,] blocks = null, Vector2 capturePoint = default, float spawnDistance = 100f, params MapData_v4[] more)
     {
@@ -59,6 +59,8 @@ public abstract class InMatch : InOwnDirectory
         map.addMapData(new MapData_v4_CreateShipArea(MapObject(MapSettings.MAP_OBJECT_CATEGORY_CREATING_SHIP_AREA, MapSettings.MAP_OBJECT_ID_CREATING_SHIP_AREA_TYPE_NORMAL, 3), new Vector2_Serializable(0f, -1000f)));
         map.addMapData(new MapData_v4_DynamicTerrainObject(MapObject(MapSettings.MAP_OBJECT_CATEGORY_DYNAMIC_TERRAIN_OBJECT, TerrainObjectType.ENUM_TERRAIN_OBJECT_TYPE_CAPTURETHEPOINT_POINT_ONLY, 4),
             TerrainObjectType.ENUM_TYPE_CAPTURE_THE_POINT__POINT, true, new Vector2_Serializable(capturePoint.x, capturePoint.y), 0f, new Vector2_Serializable(1f, 1f), 0f, new Vector2_Serializable(0f, 0f), 0, 0, 0, 0, 0f, 0f));
+        map.addMapData(new MapData_v4_DynamicTerrainObject(MapObject(MapSettings.MAP_OBJECT_CATEGORY_DYNAMIC_TERRAIN_OBJECT, MapSettings.MAP_OBJECT_ID_ASTEROID_SMALL_1, 5),
+            TerrainObjectType.ENUM_TYPE_ASTEROID, false, new Vector2_Serializable(0f, -80f), 0f, new Vector2_Serializable(1f, 1f), 0f, new Vector2_Serializable(0f, 0f), 0, 0, 0, 0, 0f, 0f));
         foreach (MapData_v4 mapObject in more) map.addMapData(mapObject);
         map.gameModeType = MapSaver_Map_v4.setGameMode_to_Map(map);
         Directory.CreateDirectory("Maps/Custom maps");

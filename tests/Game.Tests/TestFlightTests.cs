@@ -32,6 +32,7 @@ public class TestFlightTests : InOwnDirectory
         Assert.False(ClientSettings.IS_SPAWN_ENEMY_DUMMY_AND_BOT_SHIPS_IN_TEST_SHIP_SCENE);
         Struct_Settings_Weapon laser = GameSettingsManager.getCurrentGameSettings().weapon_BurstLaser.baseSettings;
         Assert.NotEqual(laser.time_between_shots.value, laser.recharge_ammo_time.value);
+        Assert.NotNull(InMatch.ActiveShip(GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer()));
 
         Boot.Action("In_Game_Controls", "InGame_EscapeButton").Trigger(true);
         EscMenu_UI escMenu = Boot.Find<EscMenu_UI>();
