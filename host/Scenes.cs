@@ -437,9 +437,19 @@ public static class Scenes
                 ? TerrainObjectType.ENUM_TYPE_CAPTURE_THE_POINT__POINT : TerrainObjectType.ENUM_TYPE_ASTEROID);
             SetField(mapObject.GetComponent<DynamicTerrainObject>(), "TERRAIN_OBJECT_ID", (short)id);
         }
-        // The spawn area of five spawn points is spawn-area type 1, which the map requirements count as five spawn points.
+        // The spawn area of five spawn points is spawn-area type 1, which the map requirements count as five spawn points; it makes
+        // a spawn point (the map's spawn point) in each of its five sockets, on the half circle of its 200-wide art.
         if (id == MapSettings.MAP_OBJECT_ID_SPAWN_AREA_TYPE_RJB_5_SPAWN_POINTS && category == MapSettings.MAP_OBJECT_CATEGORY_SPAWN_AREA)
-            mapObject.GetComponent<SpawnArea>().spawnAreaTypeID = 1;
+        {
+            SpawnArea area = mapObject.GetComponent<SpawnArea>();
+            (area.spawnAreaTypeID, area.prefab_ShipSpawnPoint) = (1, map.prefab_SpawnPoint);
+            for (int k = 1; k <= 5; k++)
+            {
+                Transform socket = new GameObject("Socket " + k).transform;
+                socket.SetParent(area.getTransform_spawnPointPositions_parent(), false);
+                socket.localPosition = new Vector3(-100f * Mathf.Cos(k * 30f * Mathf.Deg2Rad), -100f * Mathf.Sin(k * 30f * Mathf.Deg2Rad), 0f);
+            }
+        }
         return mapObject;
     }
 

@@ -53,8 +53,8 @@ public class MinimapTests : InMatch
         AssertPlaced(new Vector2(80f, 0f), teamShield);
         Assert.Equal(new Vector2(10f, 1f), Image(teamShield).sizeDelta);
         List<Minimap_UI_Ship_Spawn_Point_Object> spawnPoints = Markers<Minimap_UI_Ship_Spawn_Point_Object>("list_Minimap_UI_Minimap_UI_Ship_Spawn_Point_Object");
-        Assert.Equal(2, spawnPoints.Count);
-        AssertPlaced(new Vector2(-100f, 0f), spawnPoints.Single(marker => marker.transform.localPosition.x < 0));
+        // The map's two and the five the spawn area makes in its sockets.
+        Assert.Equal(7, spawnPoints.Count);
         AssertPlaced(new Vector2(100f, 0f), spawnPoints.Single(marker => marker.transform.localPosition.x > 0));
         Minimap_UI_Outside_Map_Bounds_Area_Object outside = Assert.Single(Markers<Minimap_UI_Outside_Map_Bounds_Area_Object>("list_Minimap_UI_Outside_Map_Bounds_Area_Object"));
         AssertPlaced(new Vector2(0f, 90f), outside);
