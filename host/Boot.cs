@@ -7,6 +7,7 @@ using AeLa.EasyFeedback;
 using HeathenEngineering.SteamworksIntegration;
 using Mirror;
 using pelverio;
+using TMPro;
 using UnityEngine;
 using UnityEngine.InputSystem;
 using UnityEngine.SceneManagement;
@@ -98,6 +99,12 @@ public static class Boot
         EasyFeedback_Customized feedback = scene.Add<EasyFeedback_Customized>();
         FeedbackForm form = scene.AddChild(feedback, "FeedbackForm", typeof(FeedbackForm)).GetComponent<FeedbackForm>();
         form.Form = (RectTransform)scene.AddChild(form, "Form", typeof(RectTransform)).transform;
+        // The form's window holds the fields a player fills; its type is the game's own dropdown.
+        form.TypeField = scene.AddChild(form.Form, "Type", typeof(RectTransform), typeof(TMP_Dropdown)).GetComponent<TMP_Dropdown>();
+        form.TypeField.AddOptions(new List<string> { "Bug", "Feedback" });
+        Scenes.SetField(feedback, "dropdown_Feedback_Type", form.TypeField);
+        form.TitleField = scene.AddChild(form.Form, "Title", typeof(RectTransform), typeof(TMP_InputField)).GetComponent<TMP_InputField>();
+        form.TextField = scene.AddChild(form.Form, "Text", typeof(RectTransform), typeof(TMP_InputField)).GetComponent<TMP_InputField>();
         Scenes.SetField(feedback, "feedbackForm", form);
         form.OnFormOpened.AddListener(feedback.On_Feedback_Window_Open);
         form.OnFormClosed.AddListener(feedback.On_Feedback_Window_Closed);

@@ -10,7 +10,10 @@ public enum Enum_Player_IDs : ulong
     Terrain = 101,
     EnemyShield = 201,
     SpawnPoint = 202,
-    ENVIROMENT_STATIC = Terrain, ENVIROMENT_SEMI_STATIC = SpawnPoint, ENVIROMENT_SEMI_STATIC__DAMAGE = EnemyShield,
+    // collision damage from the environment, under the ids above
+    ENVIROMENT_STATIC = Terrain,
+    ENVIROMENT_SEMI_STATIC = SpawnPoint,
+    ENVIROMENT_SEMI_STATIC__DAMAGE = EnemyShield,
 
     // losing hp externaly from self-induced fixture damaged, but still from enemy attack or collision
     Damage_from_exploding_special_fixtures_Engine = 301,

@@ -90,7 +90,7 @@ public class LocalizationMaster : MonoBehaviour
     /// Value as written here; setLanguage only succeeds if the I2 source has a language with this
     /// exact name.
     /// </summary>
-    public static string LANGUAGE_NAME_BULGARIAN = "Bulgariaa";
+    public static string LANGUAGE_NAME_BULGARIAN = "Bulgarian";
 
     #endregion
 }

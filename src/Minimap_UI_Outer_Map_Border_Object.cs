@@ -33,10 +33,6 @@ public class Minimap_UI_Outer_Map_Border_Object : MonoBehaviour
     }
 
     /*----------------------GETTERS START----------------------------*/
-    public Terrain_OuterMapBorder getTerrain_OuterMapBorder()
-    {
-        return terrain_OuterMapBorder;
-    }
     public void setMinimap_TerrainManager(Minimap_TerrainManager minimap_TerrainManager)
     {
         this.minimap_TerrainManager = minimap_TerrainManager;

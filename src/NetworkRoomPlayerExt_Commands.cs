@@ -28,8 +28,6 @@ public class NetworkRoomPlayerExt_Commands : NetworkBehaviour
     [Command]
     public void Cmd_MultiplayerLobby_client_clicked_to_join_teamNumber(byte teamNumber, NetworkConnectionToClient sender = null)
     {
-        // Called directly on the host, the command comes from the host's own client.
-        sender ??= NetworkServer.localConnection;
         Debug.Log("[MultiplayerLobby_Networked] Cmd_clicked_to_join_teamNumber teamNumber: " + teamNumber);
 
         ConnectedClientInfo connectedClientInfo;
@@ -56,8 +54,6 @@ public class NetworkRoomPlayerExt_Commands : NetworkBehaviour
     [Command]
     public void Cmd_client_send_ping_to_server(int ping, NetworkConnectionToClient sender = null)
     {
-        // Called directly on the host, the command comes from the host's own client.
-        sender ??= NetworkServer.localConnection;
         ConnectedClientInfo connectedClientInfo;
         if (GameMaster.GM.getNetworkMaster().getNetworkRoomManagerExt().getDictionary_NetworkConnection_ConnectedClientInfo_ServerOnly().TryGetValue(sender.connectionId, out connectedClientInfo))
         {

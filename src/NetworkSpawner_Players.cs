@@ -81,9 +81,8 @@ public class NetworkSpawner_Players : NetworkBehaviour {
             Team team = GameMaster.GM.getGameManager().teamManager.getTeam_byTeamNumber(team_number);
 
             // If the team is full or rejects the player, the unspawned object is destroyed and
-            // null is returned; callers must check for null. A dummy made with no team selected
-            // (there is no such team) joins none.
-            if (team == null || team.addPlayerToTeam(player) == true)
+            // null is returned; callers must check for null.
+            if (team.addPlayerToTeam(player) == true)
             {
 
             }

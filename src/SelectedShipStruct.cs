@@ -1,5 +1,5 @@
 /// <summary>
-/// Pairs a player ID with a ship ID; both are fixed after construction.
+/// Pairs a player ID with a ship ID; both are set by the constructor.
 /// </summary>
 public struct SelectedShipStruct {
 

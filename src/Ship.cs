@@ -792,8 +792,8 @@ public class Ship : NetworkBehaviour
 
     /// <summary>
     /// Destroys every body of the ship once; the server removes the ship object from the network
-    /// after ten seconds, as ShipBody_Networked does with its bodies, so clients get the body RPCs
-    /// first.
+    /// at once, and with it a bot's drone (OnDestroy). The bodies stay for their clients' RPCs
+    /// (ShipBody_Networked), which allow for a ship that is gone.
     /// </summary>
     public void destroy_Ship_and_AllBelongingShipBodies()
     {
@@ -810,16 +810,15 @@ public class Ship : NetworkBehaviour
             }
         }
 
-        if (NetworkServer.active && gameObject.activeInHierarchy)
+        if (NetworkServer.active)
         {
-            StartCoroutine(Coroutine_NetworkDestroy_AfterSeconds(10f));
+            // A bot's drone flies this ship alone: it stops at once and goes with it (OnDestroy).
+            if (bot_Entity_Drone != null)
+            {
+                bot_Entity_Drone.gameObject.SetActive(false);
+            }
+            NetworkServer.Destroy(gameObject);
         }
-    }
-
-    private IEnumerator Coroutine_NetworkDestroy_AfterSeconds(float seconds)
-    {
-        yield return new WaitForSeconds(seconds);
-        NetworkServer.Destroy(gameObject);
     }
 
     public void Release_All_GrapplingHooks_On_Main_ShipBody()

@@ -3,7 +3,7 @@ using Mirror;
 
 
 /// <summary>
-/// Immutable snapshot of the six movement flags, one per direction, so a whole movement state can
+/// Snapshot of the six movement flags, one per direction, so a whole movement state can
 /// be passed or compared as one value.
 /// </summary>
 public struct Struct_ShipMovementStruct

@@ -324,7 +324,7 @@ public class StaticColorVariables {
 
     // Get Color
     public static Color getTextMessageColor(Enum_TextChat_MessageType messageType) {
-        // None shares the system colour so that an unset type still shows readable yellow text.
+        // System_TextOnly shares the system colour, so both show readable yellow text.
         if (messageType == Enum_TextChat_MessageType.System || messageType == Enum_TextChat_MessageType.System_TextOnly) {
             return color_textMessage_system;
         }

@@ -48,8 +48,6 @@ public class TextChat_Networked : NetworkBehaviour
     [Command(requiresAuthority = false)]
     public void Cmd_SendTextMessage(Enum_TextChat_MessageType messageType, string message, NetworkConnectionToClient sender = null)
     {
-        // Called directly on the host, the command comes from the host's own client.
-        sender ??= NetworkServer.localConnection;
         // Runs on the server for any client, because authority is not required; Mirror fills
         // sender with the calling connection.
         if(GameMaster.GM.getNetworkMaster() != null && GameMaster.GM.getNetworkMaster().getTextChatManager() != null)

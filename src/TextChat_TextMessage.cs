@@ -153,11 +153,11 @@ public class TextChat_TextMessage : MonoBehaviour
         PointerEventData pointerEventData = (PointerEventData)data;
         if (pointerEventData.button == PointerEventData.InputButton.Right)
         {
-            // Only the pairing of Undefined type with player ID 0 is blocked; either on its own
+            // Only the pairing of System type with player ID 0 is blocked; either on its own
             // still opens the actions.
             if(messageType == Enum_TextChat_MessageType.System && playerID == 0)
             {
-                //can't do anything to an undefined player
+                //can't do anything to a system message
                 return;
             }
 

@@ -1,6 +1,7 @@
-// Stand-in for EasyFeedback's FeedbackForm: a submitted report is written as a file into ./Feedback/ (the form's fields are not stood in, so it is empty).
+// Stand-in for EasyFeedback's FeedbackForm: a submitted report, the type, title and text a player filled in the form's window, is written as a file into ./Feedback/.
 using System;
 using System.IO;
+using TMPro;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -12,6 +13,11 @@ namespace AeLa.EasyFeedback
 
         /// <summary>The form's window, shown by Show and hidden by Hide.</summary>
         public RectTransform Form;
+
+        /// <summary>The fields of the form's window a player fills: the report's type, its title and its text.</summary>
+        public TMP_Dropdown TypeField;
+        public TMP_InputField TitleField;
+        public TMP_InputField TextField;
 
         public UnityEvent OnFormOpened = new UnityEvent();
         public UnityEvent OnFormClosed = new UnityEvent();
@@ -33,7 +39,7 @@ namespace AeLa.EasyFeedback
             OnFormClosed.Invoke();
         }
 
-        /// <summary>Writes the report to a new file in ./Feedback/, then closes the form.</summary>
+        /// <summary>Writes the report, as the fields hold it, to a new file in ./Feedback/, then closes the form.</summary>
         public void Submit()
         {
             try
@@ -42,7 +48,7 @@ namespace AeLa.EasyFeedback
                 string stamp = DateTime.UtcNow.ToString("yyyyMMdd_HHmmss_fff");
                 string path = Path.Combine(FeedbackFolder, "feedback_" + stamp + ".txt");
                 for (int n = 2; File.Exists(path); n++) path = Path.Combine(FeedbackFolder, "feedback_" + stamp + "_" + n + ".txt");
-                File.WriteAllText(path, string.Empty);
+                File.WriteAllText(path, "Type: " + TypeField.options[TypeField.value].text + "\nTitle: " + TitleField.text + "\n\n" + TextField.text + "\n");
                 Debug.Log("[FeedbackForm] report written: " + path);
             }
             catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)

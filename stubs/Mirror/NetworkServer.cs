@@ -1,6 +1,8 @@
-// Stand-in for Mirror's NetworkServer in host mode: spawns objects with netIds and start callbacks, keeps the connections (the host's own one is connection 0, "localhost"), player objects and their removal.
+// Stand-in for Mirror's NetworkServer in host mode: spawns objects with netIds and start callbacks, keeps the connections (the host's own one is connection 0, "localhost"), player objects and their removal; a command's sender is the connection that called it.
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using HarmonyLib;
 using UnityEngine;
 
 namespace Mirror
@@ -14,10 +16,33 @@ namespace Mirror
         public static readonly Dictionary<uint, NetworkIdentity> spawned = new Dictionary<uint, NetworkIdentity>();
         public static NetworkConnectionToClient localConnection { get; private set; }
 
+        static Harmony commandWeaver;
+
         internal static void Listen()
         {
             active = true;
             NetworkLoop.Start();
+            if (commandWeaver == null) WeaveCommandSenders(NetworkManager.singleton.GetType().Assembly);
+        }
+
+        /// <summary>
+        /// Mirror's weaver hands a command's NetworkConnectionToClient sender parameter the connection that called it. Here
+        /// commands are called directly by the host's own client, so each such command of the game gets the host's local
+        /// connection when it is called without one.
+        /// </summary>
+        static void WeaveCommandSenders(Assembly game)
+        {
+            commandWeaver = new Harmony("Mirror.CommandSender");
+            foreach (MethodInfo command in game.GetTypes().SelectMany(type => type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)))
+            {
+                if (command.GetCustomAttribute<CommandAttribute>() != null && command.GetParameters().Any(parameter => parameter.Name == "sender" && parameter.ParameterType == typeof(NetworkConnectionToClient)))
+                    commandWeaver.Patch(command, prefix: new HarmonyMethod(typeof(NetworkServer), nameof(FillCommandSender)));
+            }
+        }
+
+        static void FillCommandSender(ref NetworkConnectionToClient sender)
+        {
+            sender ??= localConnection;
         }
 
         /// <summary>The host's own client joins as connection 0 with the address "localhost".</summary>

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using AeLa.EasyFeedback;
 using HeathenEngineering.SteamworksIntegration;
 using Mirror;
@@ -114,12 +115,17 @@ public class SteamJobsTests : InOwnDirectory
     {
         Boot.StartAndRun();
         EasyFeedback_Customized feedback = EasyFeedback_Customized.easyFeedback_Customized;
+        FeedbackForm form = Boot.Find<FeedbackForm>();
         for (int i = 0; i < 3; i++)
         {
             feedback.Open_Feedback_Window(false);
+            Boot.Get<TMP_Dropdown>(feedback, "dropdown_Feedback_Type").value = i % 2;
+            form.TitleField.text = "Title " + i;
+            form.TextField.text = "Text " + i;
             feedback.OnClick_Submit();
         }
-        Assert.Equal(3, Directory.GetFiles(FeedbackForm.FeedbackFolder).Length);
+        Assert.Equal(new[] { "Type: Bug\nTitle: Title 0\n\nText 0\n", "Type: Bug\nTitle: Title 2\n\nText 2\n", "Type: Feedback\nTitle: Title 1\n\nText 1\n" },
+            Directory.GetFiles(FeedbackForm.FeedbackFolder).Select(File.ReadAllText).OrderBy(report => report));
 
         feedback.Open_Feedback_Window(false);
         feedback.OnClick_Submit();
