@@ -32,6 +32,15 @@ public static class Scenes
             scene.Add<MultiplayerLobbyManager>();
             scene.Add<MapStorageManager>();
             scene.Add<TextChatManager>();
+            // The chat box's event trigger tells the chat when the pointer enters and leaves it.
+            scene.Wire<TextChatManager>(chat =>
+            {
+                var chatBox = Boot.Get<CanvasGroup>(chat, "canvasGroup_chatBox").gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+                chatBox.triggers.Add(new UnityEngine.EventSystems.EventTrigger.Entry { eventID = UnityEngine.EventSystems.EventTriggerType.PointerEnter });
+                chatBox.triggers.Add(new UnityEngine.EventSystems.EventTrigger.Entry { eventID = UnityEngine.EventSystems.EventTriggerType.PointerExit });
+                chatBox.triggers[0].callback.AddListener(chat.OnPointerEnter_ChatBox);
+                chatBox.triggers[1].callback.AddListener(chat.OnPointerExit_ChatBox);
+            });
             // The server settings object carries the weapons' settings too.
             scene.Wire<MultiplayerLobbyManager>(lobby => ((GameObject)GetField(lobby, "prefab_ServerSettings_Networked")).AddComponent<ServerSettings_Networked_Weapons>());
             // The start button's label reads "start" or "cancel".
@@ -326,6 +335,12 @@ public static class Scenes
     {
         foreach (Type t in new[] { typeof(MapMakerManager), typeof(MapMakerUIManager), typeof(MapStorageManager), typeof(GameManager), typeof(CameraManager_InGame) })
             scene.Add(t.Name, t);
+        // The pointer's body hears what its selection box (a trigger) touches.
+        scene.Wire<Follow_Pointer_Object_MapMaker>(pointer =>
+        {
+            pointer.gameObject.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+            Boot.Get<Transform>(pointer, "transform_selectionBoxCollider").gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+        });
         scene.Wire<MapMakerManager>(editor =>
         {
             MapManager map = UnityEngine.Object.FindObjectOfType<GameManager>(true).prefab_MapManager.GetComponent<MapManager>();
@@ -414,10 +429,10 @@ public static class Scenes
     };
 
     /// <summary>A map object (placed or a prefab) as the editor sets it up: the ids saved maps name it by, and its editor handle with
-    /// the settings it offers.</summary>
+    /// the settings it offers and a collider that the pointer's selection box touches.</summary>
     static void MapObject(SceneLoader scene, GameObject go, ushort category, ushort id, params string[] settings)
     {
-        scene.Carry(go, typeof(MapObjectData), typeof(MapMaker_WorldMapObject), typeof(SpriteRenderer));
+        scene.Carry(go, typeof(MapObjectData), typeof(MapMaker_WorldMapObject), typeof(SpriteRenderer), typeof(CircleCollider2D));
         (go.GetComponent<MapObjectData>().mapObject_category_ID, go.GetComponent<MapObjectData>().mapObject_prefab_ID) = (category, id);
         MapMaker_WorldMapObject handle = go.GetComponent<MapMaker_WorldMapObject>();
         foreach (string setting in settings) SetField(handle, setting, true);
@@ -438,6 +453,14 @@ public static class Scenes
                 ((List<string>)GetField(options, list)).Add("Blank");
         });
         Options(scene);
+        // The brain is on the camera it drives, and the virtual camera follows the camera target.
+        scene.Wire<CameraManager_InGame>(cameras =>
+        {
+            UnityEngine.Object.DestroyImmediate(Boot.Get<Component>(cameras, "cinemachineBrain").gameObject);
+            SetField(cameras, "cinemachineBrain", cameras.getCamera().gameObject.AddComponent<Cinemachine.CinemachineBrain>());
+            CameraController controller = cameras.getCameraController_InGame();
+            Boot.Get<Cinemachine.CinemachineVirtualCamera>(controller, "cinemachineVirtualCamera").m_Follow = Boot.Get<Component>(controller, "cameraTargetPosition").transform;
+        });
         scene.Activate();
     };
 

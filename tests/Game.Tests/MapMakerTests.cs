@@ -8,7 +8,7 @@ using Xunit;
 
 /// <summary>
 /// The maps job: from the main menu a new map opens the map editor, where spawn points are placed from the inventory,
-/// moved, rotated, duplicated and deleted, the map size is set, the requirements name what is missing, the map is saved
+/// selected again by a click, moved, rotated, duplicated and deleted, the map size is set, the requirements name what is missing, the map is saved
 /// to ./Maps/Custom maps, editing it loads the same objects back, and deleting it removes the file.
 /// </summary>
 public class MapMakerTests : InOwnDirectory
@@ -48,15 +48,18 @@ public class MapMakerTests : InOwnDirectory
         MapMakerManager editor = GameMaster.GM.getMapMakerManager();
         MapMakerUIManager editorUI = editor.getMapMakerUIManager();
 
-        PlaceFromInventory(editorUI, new Vector3(100, 100, 0));
-        PlaceFromInventory(editorUI, new Vector3(300, 200, 0));
+        PlaceFromInventory(editorUI, new Vector3(860, 500, 0));
+        PlaceFromInventory(editorUI, new Vector3(1000, 540, 0));
         Assert.Equal(2, SpawnPoints().Length);
         ShipSpawnPoint moved = SpawnPoints()[1];
         Vector3 placedAt = moved.transform.position;
 
-        editor.setSelectMapObject(moved.GetComponent<MapMaker_WorldMapObject>());
+        // A click on the placed spawn point (still under the pointer) selects it again.
+        Assert.False(moved.GetComponent<MapMaker_WorldMapObject>().getIsSelected());
+        editorUI.OnPointerUp_WorldArea(null);
+        Assert.True(moved.GetComponent<MapMaker_WorldMapObject>().getIsSelected());
         editor.setIsDraggingSelectedMapObjects(true);
-        Input.mousePosition = new Vector3(400, 260, 0);
+        Input.mousePosition = new Vector3(1060, 580, 0);
         EngineLoop.RunFrames(2);
         editor.setIsDraggingSelectedMapObjects(false);
         Assert.NotEqual(placedAt, moved.transform.position);
@@ -79,7 +82,7 @@ public class MapMakerTests : InOwnDirectory
         // A team for each spawn point and a capture point from the game objectives make the map playable.
         SpawnPoints()[0].GetComponent<MapMaker_WorldMapObject>().setSelectedTeamNumber(FinalSettings.team1Number);
         SpawnPoints()[1].GetComponent<MapMaker_WorldMapObject>().setSelectedTeamNumber(FinalSettings.team2Number);
-        PlaceFromInventory(editorUI, new Vector3(200, 150, 0), editorUI.OnClick_objectCategory_GameObjectives, editorUI.OnClick_subCategory_GameObjectives_CaptureThePoint);
+        PlaceFromInventory(editorUI, new Vector3(960, 520, 0), editorUI.OnClick_objectCategory_GameObjectives, editorUI.OnClick_subCategory_GameObjectives_CaptureThePoint);
         editor.create_and_check_mapRequirements();
         Assert.True(editor.getMap_v4_MapRequirementsObject().getIsAllMapRequirementsMet());
 

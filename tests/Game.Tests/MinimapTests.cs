@@ -54,8 +54,8 @@ public class MinimapTests : InMatch
         Assert.Equal(new Vector2(10f, 1f), Image(teamShield).sizeDelta);
         List<Minimap_UI_Ship_Spawn_Point_Object> spawnPoints = Markers<Minimap_UI_Ship_Spawn_Point_Object>("list_Minimap_UI_Minimap_UI_Ship_Spawn_Point_Object");
         Assert.Equal(2, spawnPoints.Count);
-        AssertPlaced(new Vector2(-100f, 0f), spawnPoints.Single(marker => marker.transform.localPosition.x < 0));
-        AssertPlaced(new Vector2(100f, 0f), spawnPoints.Single(marker => marker.transform.localPosition.x > 0));
+        AssertPlaced(new Vector2(-100f, 0f), spawnPoints.MinBy(marker => marker.transform.localPosition.x));
+        AssertPlaced(new Vector2(100f, 0f), spawnPoints.MaxBy(marker => marker.transform.localPosition.x));
         Minimap_UI_Outside_Map_Bounds_Area_Object outside = Assert.Single(Markers<Minimap_UI_Outside_Map_Bounds_Area_Object>("list_Minimap_UI_Outside_Map_Bounds_Area_Object"));
         AssertPlaced(new Vector2(0f, 90f), outside);
         Assert.Equal(new Vector2(30f, 10f) * outside.Get_SizeMultiplier(), Image(outside).sizeDelta);

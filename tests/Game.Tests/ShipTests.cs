@@ -4,7 +4,7 @@ using Xunit;
 
 /// <summary>
 /// Issue 7's jobs in a match hosted from the start against a lobby bot, with the ship the player
-/// saved and selects: the ship is built from the saved block array, its weapon fires, damage
+/// saved and selects: the ship is built from the saved block array and the camera follows it, its weapon fires, damage
 /// destroys a fixture (the destroyed-fixture packet, and a body that breaks in two), and the
 /// self-destruct ends the ship.
 /// </summary>
@@ -36,7 +36,7 @@ public class ShipTests : InMatch
     }
 
     [Fact]
-    public void ShipFromSavedBlockArray_HasOneFixturePerBuiltCell()
+    public void ShipFromSavedBlockArray_HasOneFixturePerBuiltCell_AndTheCameraFollowsIt()
     {
         Ship ship = SpawnSavedShip().ship;
 
@@ -51,6 +51,12 @@ public class ShipTests : InMatch
         Assert.Equal(new[] { ship.shipFixtures2DArray[7, 10].shipFixture_Weapon, ship.shipFixtures2DArray[7, 16].shipFixture_Weapon }, ship.weaponManager.getList_ShipFixture_Weapons());
         Assert.All(ship.weaponManager.getList_ShipFixture_Weapons(), weapon => Assert.True(weapon.shipFixture.get_isWeapon()));
         Assert.Equal(15, ship.shipFixtures2DArray.Cast<ShipFixture>().Count(fixture => fixture != null));
+
+        // The camera follows the ship, at the match's zoom.
+        EngineLoop.RunFrames(2);
+        Camera camera = CameraManager_InGame.cameraManager_InGame.getCamera();
+        Assert.True(Vector2.Distance(ship.engineFixture.transform.position, camera.transform.position) < 0.01f);
+        Assert.Equal(70f, camera.orthographicSize);
     }
 
     [Fact]

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Issue 10's text chat job on a host: messages reach the chat with the sender's name, a team
+/// Issue 10's text chat job on a host: the chat box hears the pointer enter and leave, messages reach the chat with the sender's name, a team
 /// message only its team, /roll answers with a system message, rich text can't open, muted players
 /// are not shown and an empty message sends nothing.
 /// </summary>
@@ -64,6 +64,13 @@ public class TextChatTests : InOwnDirectory
         NetworkRoomManagerExt roomManager = GameMaster.GM.getNetworkMaster().getNetworkRoomManagerExt();
         string hostName = SteamLobbyManager_Heathen.Get_Player_Name_by_steamID(Steamworks.SteamUser.GetSteamID().m_SteamID);
         Assert.True(chat.getIsReadyToUse());
+
+        // The chat box's event trigger tells the chat where the pointer is (a match shows the cursor over the chat box).
+        var chatBox = Boot.Get<CanvasGroup>(chat, "canvasGroup_chatBox").GetComponent<UnityEngine.EventSystems.EventTrigger>();
+        chatBox.OnPointerEnter(null);
+        Assert.True(chat.getIsCursorInsideChatBox());
+        chatBox.OnPointerExit(null);
+        Assert.False(chat.getIsCursorInsideChatBox());
 
         // Another player connects (the server's connect callback registers it): every chat gets the "joined" system message.
         var otherConnection = new NetworkConnectionToClient(1, OtherPlayerID.ToString());
