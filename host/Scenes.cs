@@ -429,13 +429,15 @@ public static class Scenes
     };
 
     /// <summary>A map object (placed or a prefab) as the editor sets it up: the ids saved maps name it by, and its editor handle with
-    /// the settings it offers and a collider that the pointer's selection box touches.</summary>
+    /// the settings it offers.</summary>
     static void MapObject(SceneLoader scene, GameObject go, ushort category, ushort id, params string[] settings)
     {
-        scene.Carry(go, typeof(MapObjectData), typeof(MapMaker_WorldMapObject), typeof(SpriteRenderer), typeof(CircleCollider2D));
+        scene.Carry(go, typeof(MapObjectData), typeof(MapMaker_WorldMapObject), typeof(SpriteRenderer));
         (go.GetComponent<MapObjectData>().mapObject_category_ID, go.GetComponent<MapObjectData>().mapObject_prefab_ID) = (category, id);
         MapMaker_WorldMapObject handle = go.GetComponent<MapMaker_WorldMapObject>();
         foreach (string setting in settings) SetField(handle, setting, true);
+        // The handle's collider is what the pointer's selection box touches.
+        scene.Carry(go, typeof(CircleCollider2D));
         // Only an object that moves shows its velocities.
         if (!settings.Contains("canSetLinearVelocity")) UnityEngine.Object.DestroyImmediate(go.GetComponent<MapMaker_WorldMapObject_Velocity_Indicator>());
     }
