@@ -483,8 +483,13 @@ public static class Scenes
         scene.Carry(go, typeof(MapMaker_WorldMapObject), typeof(SpriteRenderer));
         MapMaker_WorldMapObject handle = go.GetComponent<MapMaker_WorldMapObject>();
         foreach (string setting in settings) SetField(handle, setting, true);
-        // The handle's collider is what the pointer's selection box touches.
+        // The handle's collider is what the pointer's selection box touches; a spawn point's is its own circle.
         scene.Carry(go, typeof(CircleCollider2D));
+        if (go.GetComponent<ShipSpawnPoint>() is ShipSpawnPoint point)
+        {
+            UnityEngine.Object.DestroyImmediate(point.get_collider_shipSpawnPoint().gameObject);
+            SetField(point, "collider_shipSpawnPoint", go.GetComponent<CircleCollider2D>());
+        }
         // Only an object that moves shows its velocities.
         if (!settings.Contains("canSetLinearVelocity")) UnityEngine.Object.DestroyImmediate(go.GetComponent<MapMaker_WorldMapObject_Velocity_Indicator>());
     }
