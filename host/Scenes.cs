@@ -451,6 +451,12 @@ public static class Scenes
             SetField(mapObject.GetComponent<DynamicTerrainObject>(), "TERRAIN_TYPE", id == TerrainObjectType.ENUM_TERRAIN_OBJECT_TYPE_CAPTURETHEPOINT_POINT_ONLY
                 ? TerrainObjectType.ENUM_TYPE_CAPTURE_THE_POINT__POINT : TerrainObjectType.ENUM_TYPE_ASTEROID);
             SetField(mapObject.GetComponent<DynamicTerrainObject>(), "TERRAIN_OBJECT_ID", (short)id);
+            // An asteroid's minimap marker copies its own sprite; the capture point on its own has only its point's marker.
+            if (id != TerrainObjectType.ENUM_TERRAIN_OBJECT_TYPE_CAPTURETHEPOINT_POINT_ONLY)
+            {
+                scene.Carry(mapObject, typeof(SpriteRenderer), typeof(DynamicTerrain_MinimapData));
+                SetField(mapObject.GetComponent<DynamicTerrain_MinimapData>(), "list_sprites_to_display_in_minimap", new List<SpriteRenderer> { mapObject.GetComponent<SpriteRenderer>() });
+            }
         }
         // The spawn area of five spawn points is spawn-area type 1, which the map requirements count as five spawn points; it makes
         // a spawn point (the map's spawn point) in each of its five sockets, on the half circle of its 200-wide art.

@@ -5,9 +5,9 @@ using Xunit;
 
 /// <summary>
 /// The minimap of a loaded map: in a hosted match on a map with a spawn area, a team shield, an
-/// outside-bounds area and the outer border (300 by 200) besides the two ship spawn points, the
-/// minimap has one marker per object, placed where the map puts the object and sized from the
-/// map's data, faded to the terrain alpha of the options.
+/// outside-bounds area, the outer border (300 by 200) and an asteroid besides the two ship spawn
+/// points, the minimap has one marker per object, placed where the map puts the object and sized
+/// from the map's data, faded to the terrain alpha of the options.
 /// </summary>
 public class MinimapTests : InMatch
 {
@@ -64,6 +64,9 @@ public class MinimapTests : InMatch
         AssertPlaced(Vector2.zero, border);
         Assert.Equal(300f * scale, Image(border).sizeDelta.x, 3);
         Assert.Equal(200f * scale, Image(border).sizeDelta.y, 3);
-        Assert.All(new Component[] { spawnArea, teamShield, outside, border }, marker => Assert.Equal(Options_Video_Map_and_minimap.STATIC_MINIMAP_TERRAIN_ALPHA / 100f, marker.GetComponentInChildren<UnityEngine.UI.Image>().color.a, 3));
+        // The map's asteroid; the capture point on its own has no terrain marker.
+        Minimap_UI_DynamicTerrain_Object asteroid = Assert.Single(Markers<Minimap_UI_DynamicTerrain_Object>("list_Minimap_UI_DynamicTerrain_Object"));
+        AssertPlaced(new Vector2(0f, -80f), asteroid);
+        Assert.All(new Component[] { spawnArea, teamShield, outside, border, asteroid }, marker => Assert.Equal(Options_Video_Map_and_minimap.STATIC_MINIMAP_TERRAIN_ALPHA / 100f, marker.GetComponentInChildren<UnityEngine.UI.Image>().color.a, 3));
     }
 }
