@@ -482,7 +482,7 @@ public class CaptureThePointManager : NetworkBehaviour {
         GameMaster.GM.getGameManager().gameObjectiveManager.getList_CaptureThePoint_Points_temporary_until_captureThePointManager_has_set_up().Clear();
     }
     /// <summary>
-    /// Adding a point also links the point back to this manager and, if the UI exists, gives it a
+    /// Adding a point also links the point back to this manager and, if the UI is set up, gives it a
     /// point UI entry and a compass arrow. Adding the same point twice duplicates all of these.
     /// </summary>
     public void addCaptureThePoint_Point_to_list(CaptureThePoint_Point captureThePoint_Point) {
@@ -490,7 +490,7 @@ public class CaptureThePointManager : NetworkBehaviour {
         captureThePoint_Point.captureThePointManager = this;
 
         // add CapturePointUI
-        if (GameMaster.GM.getGameManager().inGameUIManager != null) {
+        if (hasSetUp_UI_stuff && GameMaster.GM.getGameManager().inGameUIManager != null) {
             // This assumes the capture-the-point UI and compass exist whenever the in-game UI
             // manager does.
             GameMaster.GM.getGameManager().inGameUIManager.getCaptureThePoint_UI().addPoint(captureThePoint_Point);
