@@ -147,6 +147,7 @@ public class CaptureThePoint_PointUI : MonoBehaviour
     public void setUnlockPoint()
     {
         setNewPointColor(StaticColorVariables.color_objective_neutral);
+        setShowText_TimeUntilPointUnlocks(false);
     }
 
     public void setLockPoint()
