@@ -135,7 +135,8 @@ public class EscMenu_UI : MonoBehaviour
             // Change team is blocked while the player object is missing, while a team leave is
             // already pending, before a team is chosen, and always in the test ship scene. Keep
             // the null check first, because the later checks call into the player.
-            if (GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer() == null
+            if (GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer() == null
+            || GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer() == null
             || GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer().getSyncVar_isPlayerLeavingTeam()
             || GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer().getTeamNumber() == FinalSettings.teamNumber_noTeamSelected
             || SceneManager.GetActiveScene().name == FinalSettings.sceneName_testShipScene)
@@ -523,9 +524,11 @@ public class EscMenu_UI : MonoBehaviour
 
     private IEnumerator Coroutine_Disconnect_and_ReturnToShipBuilder()
     {
-        // This call has no null check, unlike the one in the main-menu path; with no subscribers
-        // it throws and the rest of the method does not run.
-        OnEvent_DisconnectFromGame();
+        // As in the main-menu path, the event is only raised when it has subscribers.
+        if (OnEvent_DisconnectFromGame != null)
+        {
+            OnEvent_DisconnectFromGame();
+        }
         setOpen_EscMenu(false);
         GameMaster.GM.getLoadingScreenUI().setLoadingInfo(LoadingScreen_LoadingInfo.LoadingInfo_LoadingShipBuilderScene, LoadingScreen_LoadingInfo.LoadingInfo_NoText);
 
