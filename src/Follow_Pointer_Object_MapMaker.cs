@@ -192,7 +192,7 @@ public class Follow_Pointer_Object_MapMaker : MonoBehaviour
     { 
             list_hoveredMapOjects.Remove(mapMaker_WorldMapObject);
 
-            if (isDraggingSelectionBox)
+            if (isDraggingSelectionBox && !list_hoveredMapOjects.Contains(mapMaker_WorldMapObject))
             {
                 GameMaster.GM.getMapMakerManager().setDeselectMapObject(mapMaker_WorldMapObject);
             }
