@@ -169,6 +169,7 @@ public class GameStatusInfoBar : MonoBehaviour
 				{
 					tmp_text.color = color_text_warning;
 					tmp_text.GetComponent<Localize>().SetTerm(StringSettings.INGAME_GAME_STATUS_INFO_BAR_SELECTED_SHIP_UNAVAILABLE_SELECT_NEW_SHIP);
+					isShowStatusBar = true;
 				}
 				else if (GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer().getIsRespawnTimerUIActive() == true)
 				{
