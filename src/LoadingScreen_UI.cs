@@ -180,7 +180,7 @@ public class LoadingScreen_UI : MonoBehaviour
 
                 // The flag becomes false at once, but the canvas is hidden only after the next
                 // fixed update.
-                StartCoroutine(Coroutine_HideLoadingScreenNextFixedUpdate());
+                StartCoroutine("Coroutine_HideLoadingScreenNextFixedUpdate");
             }
         }
     }
