@@ -3,13 +3,13 @@ using System.Collections.Generic;
 [System.Serializable]
 public class MapData20_CaptureThePoint_PointData {
     /// <summary>
-    /// These fields are private and not marked for serialisation, so serialisers that only read
-    /// public fields write none of them.
+    /// These fields are public, so serialisers that only read
+    /// public fields write all of them.
     /// </summary>
-    MapData7_TerrainObjectData terrainObjectData;
-    byte pointID;
-    float pointRadius;
-    Vector2_Serializable pointPositionOffset;
+    public MapData7_TerrainObjectData terrainObjectData;
+    public byte pointID;
+    public float pointRadius;
+    public Vector2_Serializable pointPositionOffset;
 
 
     public MapData20_CaptureThePoint_PointData(MapData7_TerrainObjectData terrainObjectData, byte pointID, float pointRadius, Vector2_Serializable pointPositionOffset){
