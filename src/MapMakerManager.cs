@@ -188,7 +188,7 @@ public class MapMakerManager : MonoBehaviour
                 catch (System.Exception e)
                 {
                     Debug.Log("[MapMakerManager] Error casting map " + LOAD_MAP_FROM_FILE_PATH + ". Error: " + e);
-                    throw;
+                    isLoadedSelectedMap = false;
                 }
                 finally
                 {
