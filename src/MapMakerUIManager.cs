@@ -288,6 +288,8 @@ public class MapMakerUIManager : MonoBehaviour
         if (this.selected_MapMaker_Inventory_Object != null)
         {
             this.selected_MapMaker_Inventory_Object.setSelected(false);
+
+            Destroy(obj_selected_inventory_item_sprite);
         }
 
         this.selected_MapMaker_Inventory_Object = selected_MapMaker_Inventory_Object;
