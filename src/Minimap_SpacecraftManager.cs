@@ -95,6 +95,7 @@ public class Minimap_SpacecraftManager : MonoBehaviour
                 if (ENEMY_minimap_UI_Spacecraft_Object == null) return false;
                 if (ENEMY_minimap_UI_Spacecraft_Object.getShipFixture_Engine() == null) return false;
                 if (ENEMY_minimap_UI_Spacecraft_Object.getShipFixture_Engine().transform == null) return false;
+                if (list_Minimap_UI_Spacecraft_objects[i].getShipFixture_Engine() == null) continue;
 
                 if (Vector2.Distance(ENEMY_minimap_UI_Spacecraft_Object.getShipFixture_Engine().transform.position, list_Minimap_UI_Spacecraft_objects[i].getShipFixture_Engine().transform.position) <=
                     GameSettingsManager.getCurrentGameSettings().settings_Ship.ship_radar_range_radius_in_units * (GameSettingsManager.getCurrentGameSettings().settings_Ship.radar_range_percentage.value / 100f))
