@@ -161,12 +161,12 @@ public class MultiplayerLobbyUI_PlayerList_and_Teams : MonoBehaviour
     }
 
     /// <summary>
-    /// Although this is a coroutine, the early yield only waits one frame and then carries on. The
-    /// settings are still read afterwards, even if they were missing.
+    /// This is a coroutine so it can wait, one frame at a time, until the network master and its
+    /// networked server settings exist before reading them.
     /// </summary>
     public IEnumerator Coroutine_setTeamPlayerCounts(int numberOfPlayersIn_Team1, int numberOfPlayersIn_Team2, int numberOfPlayersIn_TeamSpectator)
     {
-        if (GameMaster.GM.getNetworkMaster() == null || GameMaster.GM.getNetworkMaster().getServerSettings_Networked() == null)
+        while (GameMaster.GM.getNetworkMaster() == null || GameMaster.GM.getNetworkMaster().getServerSettings_Networked() == null)
             yield return null;
 
         byte max_players_set_by_map_in_Team1 = GameMaster.GM.getNetworkMaster().getServerSettings_Networked().Get_syncVar_Struct_Networked_ServerSettings_GameMode().max_players_set_by_map_in_Team1;
