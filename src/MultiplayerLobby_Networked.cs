@@ -127,6 +127,12 @@ public partial class MultiplayerLobby_Networked : NetworkBehaviour
         }
 
         this.setMultiplayerLobbyManager_Variables();
+
+        // a remote client that started before the lobby manager existed refreshes its team counts now
+        if (isClient && !NetworkServer.active)
+        {
+            updateNumberOfPlayersInTeams();
+        }
     }
 
 
@@ -411,15 +417,20 @@ public partial class MultiplayerLobby_Networked : NetworkBehaviour
 
 
         // set the UI so the players can see how many players there currently are in the teams
-        coroutine_setTeamPlayerCounts = GameMaster.GM.getMultiplayerLobbyManager().getMultiplayerLobbyUI().getMultiplayerLobbyUI_PlayerList_and_Teams().Coroutine_setTeamPlayerCounts(
-            this.numberOfPlayersInTeam1,
-            this.numberOfPlayersInTeam2,
-            this.numberOfPlayersInTeam_Spectator
-        );
+        if (GameMaster.GM.getMultiplayerLobbyManager() != null
+            && GameMaster.GM.getMultiplayerLobbyManager().getMultiplayerLobbyUI() != null
+        )
+        {
+            coroutine_setTeamPlayerCounts = GameMaster.GM.getMultiplayerLobbyManager().getMultiplayerLobbyUI().getMultiplayerLobbyUI_PlayerList_and_Teams().Coroutine_setTeamPlayerCounts(
+                this.numberOfPlayersInTeam1,
+                this.numberOfPlayersInTeam2,
+                this.numberOfPlayersInTeam_Spectator
+            );
 
-        // The coroutine runs on this behaviour. If this object is disabled or destroyed, the UI
-        // counts stop updating.
-        StartCoroutine(coroutine_setTeamPlayerCounts);
+            // The coroutine runs on this behaviour. If this object is disabled or destroyed, the UI
+            // counts stop updating.
+            StartCoroutine(coroutine_setTeamPlayerCounts);
+        }
 
         // if the server called this function...
         if (NetworkServer.active)
@@ -479,10 +490,11 @@ public partial class MultiplayerLobby_Networked : NetworkBehaviour
             if (syncList_Struct_MultiplayerLobbyPlayer[i].playerID == playerID)
             {
                 // A fresh struct is built here, so any field not copied below resets to its
-                // default. hasReceivedMap becomes false for humans. For a non-bot entry, is_BOT
+                // default. hasReceivedMap is carried over. For a non-bot entry, is_BOT
                 // and bot_difficulty_setting become false and 0.
                 Struct_MultiplayerLobbyPlayer multiplayerLobby_player = new Struct_MultiplayerLobbyPlayer();
                 multiplayerLobby_player.playerID = playerID;
+                multiplayerLobby_player.hasReceivedMap = syncList_Struct_MultiplayerLobbyPlayer[i].hasReceivedMap;
 
                 // change player name, otherwise stay the same
                 if (newPlayerName != null)
