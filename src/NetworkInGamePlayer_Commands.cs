@@ -654,9 +654,9 @@ public class NetworkInGamePlayer_Commands : NetworkBehaviour
 
 
                 //update all ship fixtures that the server says have been destroyed
-                for (short ox = 0; ox < destroyedShipFixturesBool2DArray.bool2DArray.GetLength(1); ox++)
+                for (short ox = 0; ox < destroyedShipFixturesBool2DArray.bool2DArray.GetLength(0); ox++)
                 {
-                    for (short oy = 0; oy < destroyedShipFixturesBool2DArray.bool2DArray.GetLength(0); oy++)
+                    for (short oy = 0; oy < destroyedShipFixturesBool2DArray.bool2DArray.GetLength(1); oy++)
                     {
 
                         if (destroyedShipFixturesBool2DArray.bool2DArray[ox, oy] && ship.shipFixtures2DArray[ox, oy] != null && ship.shipFixtures2DArray[ox, oy].isDestroyed == false)
