@@ -67,7 +67,7 @@ public class NetworkMaster : MonoBehaviour
 
         // Old manager must be shut down and destroyed before a new one is made, since creation
         // refuses while one still exists.
-        disconnectServerAndClient_and_destroyNetworkRoomManagerExt();
+        disconnectServerAndClient_and_destroyNetworkRoomManagerExt(leavingLobbyReason);
 
         // Destroy takes effect at end of frame; waiting lets the old manager be gone before the
         // null check in creation.
@@ -143,6 +143,11 @@ public class NetworkMaster : MonoBehaviour
 
     public void disconnectServerAndClient_and_destroyNetworkRoomManagerExt()
     {
+        disconnectServerAndClient_and_destroyNetworkRoomManagerExt(Enum_LeavingLobbyReason.LeavingLobbyReason_NetworkRoomManagerExt_Destroyed);
+    }
+
+    private void disconnectServerAndClient_and_destroyNetworkRoomManagerExt(Enum_LeavingLobbyReason leavingLobbyReason)
+    {
         Debug.Log("[NetworkMaster] disconnectServerAndClient_and_destroyNetworkRoomManagerExt()");
         // Only shut the server down when hosting; the client is always stopped so a pure client
         // also leaves.
@@ -155,7 +160,7 @@ public class NetworkMaster : MonoBehaviour
 
         NetworkClient.Disconnect();
         NetworkClient.Shutdown();
-        GameMaster.GM.getNetworkMaster().destroyNetworkRoomManagerExt(Enum_LeavingLobbyReason.LeavingLobbyReason_NetworkRoomManagerExt_Destroyed);
+        GameMaster.GM.getNetworkMaster().destroyNetworkRoomManagerExt(leavingLobbyReason);
     }
 
     public void setInGameNetworkSpawnManager(InGameNetworkSpawnManager inGameNetworkSpawnManager)
