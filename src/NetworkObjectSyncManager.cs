@@ -59,7 +59,7 @@ public class NetworkObjectSyncManager : MonoBehaviour
             if (list_index >= (list_MapObjectSync2r.Count - 1))
                 list_index = -1;
 
-            if (count >= number_of_map_objects_to_sync_per_update)
+            if (count >= number_of_map_objects_to_sync_per_update || list_index + 1 == starting_index)
             {
                 // Keeps the position after the last synced object so the next frame continues from
                 // there.
