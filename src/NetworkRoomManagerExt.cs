@@ -587,10 +587,12 @@ public class NetworkRoomManagerExt : NetworkRoomManager
             if(player != null)
             {
                 Debug.Log("[NetworkRoomManagerExt] setAllPlayersNotReady() 2");
-                // The ready state is changed by calling the command method directly on the server.
-                player.GetComponent<NetworkRoomPlayer>().CmdChangeReadyState(false);
+                // The ready state is changed directly on the server; the room is updated once after the loop.
+                player.GetComponent<NetworkRoomPlayer>().readyToBegin = false;
             }
         }
+
+        ReadyStatusChanged();
     }
 
 
