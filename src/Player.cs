@@ -202,7 +202,10 @@ public partial class Player : NetworkBehaviour, ISetNetIDReferencesAfterSpawning
             GameMaster.GM.getGameManager().shipAndSpawnManager.removePlayerFromSpawnPoint(this);
             GameMaster.GM.getGameManager().playerManager.removePlayerFromPlayerList(this);
             GameMaster.GM.getGameManager().playerManager.dictionary_Players_netID.Remove(netId);
-            GameMaster.GM.getGameManager().playerManager.dictionary_PlayerID_Player.Remove(getSyncVar_playerID());
+            if (GameMaster.GM.getGameManager().playerManager.dictionary_PlayerID_Player.TryGetValue(getSyncVar_playerID(), out Player player_with_same_playerID) && player_with_same_playerID == this)
+            {
+                GameMaster.GM.getGameManager().playerManager.dictionary_PlayerID_Player.Remove(getSyncVar_playerID());
+            }
         }
 
         if (GameMaster.GM.getGameManager() != null && GameMaster.GM.getGameManager().multiplayer_shipStorageManager != null)
