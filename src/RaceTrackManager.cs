@@ -96,8 +96,10 @@ public class RaceTrackManager : MonoBehaviour
     public void startTimer()
     {
         Debug.Log("[RaceTrackManager] startTimer()");
-        // Checkpoint progress is cleared in stopTimer, not here, so progress made before the timer
-        // started carries into the run.
+        // Checkpoint progress is cleared here as well as in stopTimer, so progress made before the timer
+        // started does not carry into the run.
+        hasAllCheckpointsBeenActivated = false;
+        previousCheckPointNumberActivated = 0;
         resetRunVariables();
         isTimerActive = true;
 
