@@ -19,8 +19,8 @@ public class RaceTrackUI : MonoBehaviour
 
     public void setTimeText(float time)
     {
-        // "00" rounds rather than truncates, so 12.7 shows "13" while the decimals show 70.
-        tmp_time_seconds.text = time.ToString("00");
+        // Whole seconds are truncated, so 12.7 shows "12" while the decimals show 70.
+        tmp_time_seconds.text = ((int)time).ToString("00");
         // Decimal avoids float noise in the remainder; e.g. 12.345 gives 0.345 * 100 = 34.5,
         // truncated to 34. Negative times give a negative remainder.
         int decimals = (int)(((decimal)time % 1) * 100);
