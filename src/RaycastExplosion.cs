@@ -25,6 +25,7 @@ public class RaycastExplosion : MonoBehaviour
     private float explosionImpulsePower;
     private float explosionImpulseRadius;
     private bool isApplyImpulseBlast;
+    private bool isWaitingForDelayedInit;
 
     // temp fields
     private ShipFixture temp_ShipFixture;
@@ -32,10 +33,11 @@ public class RaycastExplosion : MonoBehaviour
 
     /// <summary>
     /// Runs the impulse pass in the physics step that follows the damage pass. The object is
-    /// destroyed in its first FixedUpdate either way.
+    /// destroyed in its first FixedUpdate after init either way.
     /// </summary>
     private void FixedUpdate()
     {
+        if (isWaitingForDelayedInit) return;
         if (isApplyImpulseBlast)
         {
             raycastNearbyObjectsAndApplyImpulse(explosionImpulsePower, explosionImpulseRadius);
@@ -47,6 +49,7 @@ public class RaycastExplosion : MonoBehaviour
     public void initExplosion_after_next_FixedUpdate(bool isVisualsOnly, Enum_ExplosionType explosion_type,
         float explosionDamage, float explosionDamageRadius, float explosionImpulsePower, float explosionImpulseRadius, ulong ownerPlayerID, short explosion_teamNumber)
     {
+        isWaitingForDelayedInit = true;
         StartCoroutine(Coroutine_InitExplosionNextFixedUpdate(isVisualsOnly, explosion_type,
         explosionDamage, explosionDamageRadius, explosionImpulsePower, explosionImpulseRadius, ownerPlayerID, explosion_teamNumber));
     }
@@ -56,6 +59,7 @@ public class RaycastExplosion : MonoBehaviour
     {
         yield return new WaitForFixedUpdate();
 
+        isWaitingForDelayedInit = false;
         initExplosion(isVisualsOnly, explosion_type,
         explosionDamage, explosionDamageRadius, explosionImpulsePower, explosionImpulseRadius, ownerPlayerID, explosion_teamNumber);
     }
