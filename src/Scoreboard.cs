@@ -277,14 +277,14 @@ public class Scoreboard : MonoBehaviour
                         break;
                     }
                 }
-                // The card is destroyed when its player is not found, but the destroyed card is
-                // still added to the list below, and at the next pass its player ID stays in the
-                // team so it is not removed.
+                // The card is destroyed when its player is not found and is not added to the list,
+                // so a later pass creates it again once the player is known.
                 if (!foundPlayerInList)
                 {
                     // error 
                     Debug.Log("[Scoreboard] ERROR Unable to set Scoreboard_PlayerCard to Player. Player not in player list.");
                     Destroy(playerCardInstance);
+                    continue;
                 }
 
                 // add player card to list
