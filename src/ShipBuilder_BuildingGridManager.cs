@@ -123,6 +123,7 @@ public class ShipBuilder_BuildingGridManager : MonoBehaviour
     public void setSelectedShip_2DIntArray(short[,] shipInt2DArray)
     {
         shipInt2DArray_to_edit = shipInt2DArray.Clone() as short[,];
+        getShipBuilderManager().setHas_Any_Unsaved_Changes_Been_Made_To_Ship(false);
         for (int row = 0; row < shipInt2DArray_to_edit.GetLength(0); row++)
         {
             for (int column = 0; column < shipInt2DArray_to_edit.GetLength(1); column++)
@@ -1386,8 +1387,8 @@ public class ShipBuilder_BuildingGridManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The unsaved-changes flag is set from this call's difference alone. A call that finds no
-    /// change sets it back to false.
+    /// The unsaved-changes flag is set when this call finds a difference. A call that finds no
+    /// change leaves it as it is.
     /// </summary>
     public void applyGridCellChanges_to_shipInt2DArray_to_edit()
     {
@@ -1410,7 +1411,10 @@ public class ShipBuilder_BuildingGridManager : MonoBehaviour
         Ship_v1_ShipRequirementsObject shipRequirementsObject = new Ship_v1_ShipRequirementsObject(shipInt2DArray_to_edit);
         getShipBuilderManager().getShipConditionsManager().checkIfConditionsAreMet(shipRequirementsObject);
         shipBuilderManager.setIsShipBreakingConditionRules(shipRequirementsObject.getIsBreakingConditionRules());
-        getShipBuilderManager().setHas_Any_Unsaved_Changes_Been_Made_To_Ship(has_Any_Unsaved_Changes_Been_Made_To_Ship);
+        if (has_Any_Unsaved_Changes_Been_Made_To_Ship)
+        {
+            getShipBuilderManager().setHas_Any_Unsaved_Changes_Been_Made_To_Ship(true);
+        }
 
         // The ship body is rebuilt before the marker and stats coroutine starts, which then reads
         // the result after the next physics step.
