@@ -47,7 +47,7 @@ public class SavedShip_v1
         copySavedShip_v1.ship_optional_intValue1 = ship_optional_intValue1;
         copySavedShip_v1.ship_optional_floatValue1 = ship_optional_floatValue1;
         copySavedShip_v1.isShipRequirementsMet = isShipRequirementsMet;
-        copySavedShip_v1.shipBlockIntArray = shipBlockIntArray;
+        copySavedShip_v1.shipBlockIntArray = shipBlockIntArray?.Clone() as short[,];
 
         return copySavedShip_v1;
     }
