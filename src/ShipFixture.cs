@@ -155,7 +155,7 @@ public class ShipFixture : MonoBehaviour
             shipFixture_Weapon.Set_Up_After_Being_Enabled_And_Variables_Has_Been_Set();
         else if (get_isShieldGenerator())
             shipFixture_ShieldGenerator.Set_Up_After_Being_Enabled_And_Variables_Has_Been_Set();
-        else
+        else if (shipBlockBreakingEffect != null)
             shipBlockBreakingEffect.Set_Up_After_Being_Enabled_And_Variables_Has_Been_Set();
 
         //*** TEST Visual effect ***
