@@ -133,9 +133,8 @@ public class ShipFixture_ShieldGenerator_UI_Visual : MonoBehaviour
                 color_current_content_alpha = Mathf.Lerp(color_current_content_alpha, 0f, fadeOutVisualsSpeed * Time.deltaTime);
 
 
-                // Alphas lie in 0..1, so this always holds after the first fade-out step. It
-                // clears the flag while the alpha is still above zero.
-                if (color_current_frame_alpha <= 1 && color_current_content_alpha <= 1)
+                // The flag clears once both alphas have reached zero.
+                if (color_current_frame_alpha <= 0f && color_current_content_alpha <= 0f)
                 {
                     isFadeVisualOut = false;
                 }
