@@ -636,7 +636,7 @@ public class ShipFixture_Weapon : MonoBehaviour {
 
 			shipFixture.shipBody.ship.Set_player_selected_new_weapon_this_update();
 		}
-		weaponVisuals.setWeaponID(new_weaponID);
+		if (weaponVisuals != null) weaponVisuals.setWeaponID(new_weaponID);
 		// The existing note says this must stay last. It has to come after every setting above,
 		// because the swap-in uses time_changeWeaponSetting_in.
 		setChangingWeaponIn(true); // this needs to be set last
