@@ -105,16 +105,15 @@ public class ShipFixture_WeaponBarrel : MonoBehaviour
 		// = 90.
 		cursorAngle = Mathf.Atan2(cursorDirection.y, cursorDirection.x) * 57.29578f + 90 - parentTransformAngle; // 57.29578F = (180 / Mathf.PI)
 
-		// One wrap brings results into [0, 360]. Atan2 gives -180..180, so +90 minus a parent
-		// angle in [0, 360) stays inside -450..270, which a single wrap can leave outside the
-		// range.
+		// The wrap brings results into [0, 360]. Atan2 gives -180..180, so +90 minus a parent
+		// angle in [0, 360) stays inside -450..270, so values below -360 are wrapped twice.
 		if (cursorAngle > 360)
 		{
 			cursorAngle -= 360;
 		}
 		else if (cursorAngle < 0)
 		{
-			cursorAngle += 360;
+			cursorAngle += cursorAngle < -360 ? 720 : 360;
 		}
 
 		// Both ends of the cone are inclusive. A cone that crosses 0/360 can't be expressed with a
