@@ -367,7 +367,7 @@ public class ShipProjectileManager
                 {
                     Debug.LogError("Check_max_number_of_MineDeployer_HE_Mines_deployed_and_destroy_oldest: " +
                         (Get_list_projectiesOwnedByShip_MineDeployer_HE()[0] == null).ToString() + ", " +
-                        Get_list_projectiesOwnedByShip_MineDeployer_HE()[0].isDestroyed.ToString());
+                        (Get_list_projectiesOwnedByShip_MineDeployer_HE()[0] == null ? "null" : Get_list_projectiesOwnedByShip_MineDeployer_HE()[0].isDestroyed.ToString()));
                     Get_list_projectiesOwnedByShip_MineDeployer_HE().RemoveAt(0);
                     continue;
                 }
@@ -385,7 +385,7 @@ public class ShipProjectileManager
                 {
                     Debug.LogError("Check_max_number_of_MineDeployer_ION_Mines_deployed_and_destroy_oldest: " +
                         (Get_list_projectiesOwnedByShip_MineDeployer_ION()[0] == null).ToString() + ", " +
-                        Get_list_projectiesOwnedByShip_MineDeployer_ION()[0].isDestroyed.ToString());
+                        (Get_list_projectiesOwnedByShip_MineDeployer_ION()[0] == null ? "null" : Get_list_projectiesOwnedByShip_MineDeployer_ION()[0].isDestroyed.ToString()));
                     Get_list_projectiesOwnedByShip_MineDeployer_ION().RemoveAt(0);
                     continue;
                 }
