@@ -101,6 +101,11 @@ public class ShipSelector : MonoBehaviour
     ulong lastRendered_shipID = 0;
     bool isRenderCoroutineRunning = false;
 
+    bool hasPendingRender = false;
+    ulong pendingRender_playerID = 0;
+    ulong pendingRender_shipID = 0;
+    short[,] pendingRender_shipBlockIntArray = null;
+
     private float flashingSpeed = 2f;
 
     private ShipInShipListButtonData selected_previewedShip_shipInShipListData;
@@ -164,8 +169,15 @@ public class ShipSelector : MonoBehaviour
         ulong shipID,
         short[,] shipBlockIntArray)
     {
-        // If a render is already queued/running, do nothing
-        if (isRenderCoroutineRunning) return;
+        // If a render is already queued/running, keep only the latest request for afterwards
+        if (isRenderCoroutineRunning)
+        {
+            hasPendingRender = true;
+            pendingRender_playerID = shipOwnerPlayerID;
+            pendingRender_shipID = shipID;
+            pendingRender_shipBlockIntArray = shipBlockIntArray;
+            return;
+        }
 
         isRenderCoroutineRunning = true;
         StartCoroutine(RenderShipPreview_EndOfFrame(shipOwnerPlayerID, shipID, shipBlockIntArray));
@@ -196,21 +208,31 @@ public class ShipSelector : MonoBehaviour
 
         // Clearing the flag here, after the render, is what allows the next request through.
         isRenderCoroutineRunning = false;
+
+        if (hasPendingRender)
+        {
+            hasPendingRender = false;
+            RequestShipPreviewRender_EndOfFrame(
+                pendingRender_playerID,
+                pendingRender_shipID,
+                pendingRender_shipBlockIntArray);
+        }
     }
 
     private void Awake()
     {
         Debug.Log("[ShipSelector] Awake()");
 
-        // The active ship's layouts must be set before init and the setup that follows, because
-        // later steps read them.
+        init();
+
+        // The active ship's layouts must be set after init and before the setup that follows,
+        // because later steps read them.
         if (GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer() != null &&
             GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer().getActiveShip() != null)
         {
             newActiveShipSet();
         }
         
-        init();
         multiplayerShipStoragesLoaded_PlayerReady_SetUpShipSelector();
         // The menu starts closed. Without force close, this only closes when there are no unsaved
         // edits.
