@@ -78,7 +78,8 @@ public class ShipStorageManager_ShipFileManager
                 finally
                 {
                     stream.Close();
-                    Save_SavedShip_v1_to_file(0, saved_ship, saved_ship.folderPath, SaveShipFile_Type.Duplicate_ShipID_Changed_On_Game_Start);
+                    if (saved_ship != null)
+                        Save_SavedShip_v1_to_file(0, saved_ship, saved_ship.folderPath, SaveShipFile_Type.Duplicate_ShipID_Changed_On_Game_Start);
                 }
             }
             else
@@ -367,16 +368,16 @@ public static void DO_ON_GAME_START()
                 catch (Exception e)
                 {
                     Debug.LogWarning(_class_debug_tag + "Error casting ship " + files[i].FullName + ". Error: " + e);
-                    throw;
                 }
                 finally
                 {
                     stream.Close();
-                    Add_Ship_to_Dictionary(saved_ship, files[i].FullName);
+                    if (saved_ship != null)
+                        Add_Ship_to_Dictionary(saved_ship, files[i].FullName);
 
                     if (STATIC_FIRST_SAVED_SHIPS_FOUND_used_when_selected_ship_list_is_empty.Count < FinalSettings.Max_Number_of_Ships_selected_for_combat)
                     {
-                        if (saved_ship.isShipRequirementsMet)
+                        if (saved_ship != null && saved_ship.isShipRequirementsMet)
                         {
                             STATIC_FIRST_SAVED_SHIPS_FOUND_used_when_selected_ship_list_is_empty.Add(saved_ship);
                         }
