@@ -245,7 +245,7 @@ public class Ship_v1_ShipRequirementsObject
 
         for (int row = 0; row < shipInt2DArray.GetLength(0); row++)
         {
-            for (int col = 0; col < shipInt2DArray.GetLength(0); col++)
+            for (int col = 0; col < shipInt2DArray.GetLength(1); col++)
             {
                 if (!(shipInt2DArray[row, col] == BlockSettings.empty))
                 {
@@ -448,7 +448,7 @@ public class Ship_v1_ShipRequirementsObject
 
         for (short i = 0; i < hasIndexBeenVisitedArray.GetLength(0); i++)
         {
-            for (short j = 0; j < hasIndexBeenVisitedArray.GetLength(0); j++)
+            for (short j = 0; j < hasIndexBeenVisitedArray.GetLength(1); j++)
             {
                 if (!hasIndexBeenVisitedArray[i, j] && !(shipInt2DArray[i, j] == BlockSettings.empty))
                 {
@@ -476,11 +476,11 @@ public class Ship_v1_ShipRequirementsObject
             return;
         }
 
-        if (!(row < shipBodyIntArray.GetLength(0)))
+        if (!(row < shipBodyIntArray.GetLength(1)))
         {
             return;
         }
-        if (!(col < shipBodyIntArray.GetLength(1)))
+        if (!(col < shipBodyIntArray.GetLength(0)))
         {
             return;
         }
@@ -513,7 +513,7 @@ public class Ship_v1_ShipRequirementsObject
             }
         }
 
-        if (row + 1 < shipBodyIntArray.GetLength(0))
+        if (row + 1 < shipBodyIntArray.GetLength(1))
         {
             if (!hasIndexBeenVisitedArray[col, row + 1])
             {

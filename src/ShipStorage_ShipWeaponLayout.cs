@@ -96,9 +96,8 @@ public class ShipStorage_ShipWeaponLayout
 
         for (short a = 0; a < shipBlockIntArray.GetLength(0); a++)
         {
-            // Both loops use the length of dimension 0, so only square arrays are fully scanned; a
-            // non-square array is either cut short or throws.
-            for (short b = 0; b < shipBlockIntArray.GetLength(0); b++)
+            // Each loop uses the length of its own dimension, so the whole array is scanned.
+            for (short b = 0; b < shipBlockIntArray.GetLength(1); b++)
             {
                 if ((shipBlockIntArray[a, b] / 10 == BlockSettings.weaponSlot_sideMounted_left_topLeft_main) || (shipBlockIntArray[a, b] / 10 == BlockSettings.weaponSlot_sideMounted_right_topLeft_main) || (shipBlockIntArray[a, b] / 10 == BlockSettings.weaponSlot_topMounted_topLeft_main))
                 {
