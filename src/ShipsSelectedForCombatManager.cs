@@ -161,8 +161,8 @@ public class ShipsSelectedForCombatManager
 
         bool shouldSave = false;
         // Walks backwards so RemoveAt(i) does not shift entries still to be checked. Missing ships
-        // are dropped first; since the walk goes from the end, the limit check uses each index as
-        // it stands, so with a limit of 3 and 5 valid IDs, indexes 4 and 3 go and 0 to 2 stay.
+        // are dropped in a first pass; the limit check then runs on the pruned list, so with a
+        // limit of 3 and 5 valid IDs, indexes 4 and 3 go and 0 to 2 stay.
         for (int i = STATIC_LIST_SHIP_IDS_SELECTED_FOR_COMBAT.Count - 1; i >= 0; i--)
         {
             //check if ship id exists in DICTIONARY_SHIP_IDs
@@ -174,6 +174,9 @@ public class ShipsSelectedForCombatManager
                 shouldSave = true;
                 continue;
             }
+        }
+        for (int i = STATIC_LIST_SHIP_IDS_SELECTED_FOR_COMBAT.Count - 1; i >= 0; i--)
+        {
             //check if there are too many ships in the STATIC_LIST
             if (i >= FinalSettings.Max_Number_of_Ships_selected_for_combat)
             {
