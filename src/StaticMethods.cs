@@ -228,7 +228,7 @@ public static class StaticMethods
     public static bool get_is_point_to_the_right_of_line(Vector2 point, Vector2 line_p1, Vector2 line_p2)
     {
         Vector3 line_p1_to_point_normalized = (point - line_p1).normalized;
-        Vector3 cross = Vector3.Cross(line_p1_to_point_normalized, line_p2);
+        Vector3 cross = Vector3.Cross(line_p1_to_point_normalized, (Vector3)(line_p2 - line_p1));
 
         if (cross == Vector3.zero)
         {
@@ -236,7 +236,7 @@ public static class StaticMethods
             return true;
         }
 
-        if (cross.y > 0)
+        if (cross.z > 0)
         {
             // The cross is more up than a straight line: p3 is rotated left of p2 with respect to p1. Inside the circle.
             return true;
@@ -1206,7 +1206,7 @@ public static class StaticMethods
         byte parsedValue = adjustableGameSetting_Byte.min_value;
         if (formatedString != "")
         {
-            parsedValue = byte.Parse(formatedString);
+            parsedValue = (byte)Math.Min(int.Parse(formatedString), (int)adjustableGameSetting_Byte.max_value);
         }
 
         if (parsedValue < adjustableGameSetting_Byte.min_value)
@@ -1226,7 +1226,7 @@ public static class StaticMethods
         short parsedValue = adjustableGameSetting_Short.min_value;
         if (formatedString != "")
         {
-            parsedValue = short.Parse(formatedString);
+            parsedValue = (short)Math.Min(int.Parse(formatedString), (int)adjustableGameSetting_Short.max_value);
         }
 
         if (parsedValue < adjustableGameSetting_Short.min_value)
