@@ -228,7 +228,7 @@ public class Terrain_MaskedSpriteManager : MonoBehaviour
     {
         while (STATIC_list_MaskedSpriteOnTerrain.Count > STATIC_max_number_of_sprites_allowed_before_starting_to_remove_oldest)
         {
-            if (STATIC_list_MaskedSpriteOnTerrain[0] == null)
+            if (STATIC_list_MaskedSpriteOnTerrain[0] == null || (STATIC_list_MaskedSpriteOnTerrain[0] is UnityEngine.Object unityObj && unityObj == null))
             {
                 // Das Objekt wurde bereits zerstört, entferne die Referenz aus der Liste
                 STATIC_list_MaskedSpriteOnTerrain.RemoveAt(0);
@@ -247,6 +247,11 @@ public class Terrain_MaskedSpriteManager : MonoBehaviour
         // is running.
         for (int i = STATIC_list_MaskedSpriteOnTerrain.Count - 1; i >= 0; i--)
         {
+            if (STATIC_list_MaskedSpriteOnTerrain[i] is UnityEngine.Object unityObj && unityObj == null)
+            {
+                STATIC_list_MaskedSpriteOnTerrain.RemoveAt(i);
+                continue;
+            }
             STATIC_list_MaskedSpriteOnTerrain[i].destroySelf();
         }
     }
