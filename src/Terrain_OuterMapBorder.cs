@@ -80,9 +80,12 @@ public partial class Terrain_OuterMapBorder : NetworkBehaviour
 
 
         // Index 3 is the top-right corner in the layout setSize builds, so doubling it gives full
-        // width and height; a border with fewer than four points throws here. Unlike the client
-        // path, this runs for portal enclosures too.
-        GameMaster.GM.getGameManager().mapManager.getTerrainManager().setMapSize(syncList_Vector2_EdgeColliderPoints[3] * 2);
+        // width and height; a border with fewer than four points throws here. As on the client
+        // path, only the outer map border sets the map size.
+        if (outerMapBorderType == 1)
+        {
+            GameMaster.GM.getGameManager().mapManager.getTerrainManager().setMapSize(syncList_Vector2_EdgeColliderPoints[3] * 2);
+        }
 
         edgeCollider_edgeRadius = edgeCollider2D.edgeRadius;
         edgeCollider_offset = edgeCollider2D.offset;
