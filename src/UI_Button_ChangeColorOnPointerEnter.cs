@@ -432,7 +432,7 @@ public class UI_Button_ChangeColorOnPointerEnter : MonoBehaviour
         // every enter has been matched by an exit.
         number_of_OnPointerEnters_active++;
 
-        setIsHovered( true );
+        if ( !isHovered ) setIsHovered( true );
 
         play_effect_bounce_button_edge();
         play_scaling_effect_on_cursor_enter ();
