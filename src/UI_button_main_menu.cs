@@ -117,6 +117,9 @@ public class UI_button_main_menu : MonoBehaviour
             text_main.color = new Color(1, 1, 1, .5f);
             text_info.color = new Color(1, 1, 1, multiplier_isHovered);
         } else {
+            current_lerp_t = isHovered ? multiplier_isHovered : 1 - multiplier_isHovered;
+            lerp_from_value = isHovered ? 0 : 1;
+            lerp_to_value = isHovered ? 1 : 0;
             updateHoveredLerpValues();
         }
     }
