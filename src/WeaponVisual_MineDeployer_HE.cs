@@ -135,7 +135,7 @@ public class WeaponVisual_MineDeployer_HE : MonoBehaviour, IWeaponVisuals
     public void setChangingWeapon_Out_over_time(float fadeTime)
     {
         getWeaponDissolveInOutEffect().startDissolve_fadeOut(fadeTime, new SpriteRenderer[] { sr_weaponBase, sr_weaponBarrel });
-        weaponDissolveInOutEffect_Projectile_Mine.startDissolve_fadeOut(fadeTime, new SpriteRenderer[] { sr_weaponBase, sr_weaponBarrel });
+        weaponDissolveInOutEffect_Projectile_Mine.startDissolve_fadeOut(fadeTime, new SpriteRenderer[] { sr_projectile_mine });
     }
 
     public void setChangingWeapon_In_Finished()
