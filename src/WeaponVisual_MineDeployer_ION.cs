@@ -181,8 +181,8 @@ public class WeaponVisual_MineDeployer_ION : MonoBehaviour , IWeaponVisuals
     public void setChangingWeapon_Out_over_time(float fadeTime) // start fading out over fadeTime
     {
         getWeaponDissolveInOutEffect().startDissolve_fadeOut(fadeTime, new SpriteRenderer[] { sr_weaponBase, sr_weaponBarrel });
-        // The mine effect is given the base and barrel renderers here, not sr_projectile_mine.
-        weaponDissolveInOutEffect_Projectile_Mine.startDissolve_fadeOut(fadeTime, new SpriteRenderer[] { sr_weaponBase, sr_weaponBarrel });
+        // The mine effect is given sr_projectile_mine here, not the base and barrel renderers.
+        weaponDissolveInOutEffect_Projectile_Mine.startDissolve_fadeOut(fadeTime, new SpriteRenderer[] { sr_projectile_mine });
     }
 
 
