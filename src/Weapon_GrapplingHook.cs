@@ -437,8 +437,12 @@ public class Weapon_GrapplingHook : MonoBehaviour, IWeapon
         // weapon, for example when no hook is out.
         set_GrapplingHook_released_resume_weapon_rotation_and_weapon_cooldown();
         active_Projectile_GrapplingHook = null;
-        // The references are dropped but the joint components stay on the ship body. The next
-        // attach creates new ones, and the old ones stay as they were last left.
+        // The joint components are removed from the ship body along with the references. The next
+        // attach creates new ones.
+        if (distanceJoint2D_SERVER_ONLY != null)
+            Destroy(distanceJoint2D_SERVER_ONLY);
+        if (springJoint2D_SERVER_ONLY != null)
+            Destroy(springJoint2D_SERVER_ONLY);
         distanceJoint2D_SERVER_ONLY = null;
         springJoint2D_SERVER_ONLY = null;
     }
