@@ -78,8 +78,8 @@ namespace pelverio
 
             //Set new behavior state
             current_ENUM_Bot_Behaviour_State = behaviour_State;
-            // Hunt_and_attack has no branch here, so selecting it keeps the previous state object
-            // as current and the previous state is not restarted.
+            // Each state type has its own branch, which sets that state object as current and
+            // starts it.
             if (behaviour_State == ENUM_Bot_Behaviour_State_Type.Idle)
             {
                 current_IBot_Behaviour_State = behaviour_State_Idle;
@@ -100,6 +100,11 @@ namespace pelverio
             {
                 current_IBot_Behaviour_State = behaviour_State_Defend_Capture_Point;
                 behaviour_State_Defend_Capture_Point.Start_behaviour_state();
+            }
+            else if (behaviour_State == ENUM_Bot_Behaviour_State_Type.Hunt_and_attack_specific_enemy)
+            {
+                current_IBot_Behaviour_State = behaviour_State_Hunt_and_Attack_Player;
+                behaviour_State_Hunt_and_Attack_Player.Start_behaviour_state();
             }
 
             Debug.Log($"[Set_new_bot_behaviour_state] bot_id: {bot_Entity_Drone.Get_Ship().player.getSyncVar_playerID()}, behaviour: {current_IBot_Behaviour_State.Get_Behavour_State_String()}");
