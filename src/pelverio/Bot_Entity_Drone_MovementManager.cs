@@ -25,6 +25,7 @@ namespace pelverio
         [SerializeField] Transform t_target_position;
         [SerializeField] Pathfinding.RVO.RVOController rvoController;
         private float repath_interval = 0.5f;
+        private Coroutine repath_coroutine;
 
         private Vector2 walkable_node_position_closest_to_target_position;
 
@@ -68,7 +69,13 @@ namespace pelverio
         {
             // START AT ENGINE FIXTURE COORDINATES
             t_target_position.position = bot_Entity_Drone.Get_Ship().mainShipBody.engineFixture.transform.position;
-            StartCoroutine(Coroutine_set_path_to_walkable_node_closest_to_position_after_seconds());
+            Restart_Repath_Coroutine();
+        }
+
+        private void Restart_Repath_Coroutine()
+        {
+            if (repath_coroutine != null) StopCoroutine(repath_coroutine);
+            repath_coroutine = StartCoroutine(Coroutine_set_path_to_walkable_node_closest_to_position_after_seconds());
         }
 
 
@@ -76,6 +83,7 @@ namespace pelverio
         IEnumerator Coroutine_set_path_to_walkable_node_closest_to_position_after_seconds()
         {
             yield return new WaitForSeconds(repath_interval);
+            repath_coroutine = null;
             Set_Path_to_walkable_node_closest_to_position(t_target_position.position);
         }
 
@@ -161,6 +169,7 @@ namespace pelverio
             if (closest_Node_that_is_walkable == null)
             {
                 bot_Entity_Drone.Get_Behaviour_State_Manager().Get_current_IBot_Behaviour_State().Do_when_path_fails();
+                Restart_Repath_Coroutine();
                 return false;
             }
 
@@ -210,7 +219,7 @@ namespace pelverio
 
             // Restarted after both success and failure, so this loop is the only thing that keeps
             // the drone repathing; a failed path is retried after the same interval.
-            StartCoroutine(Coroutine_set_path_to_walkable_node_closest_to_position_after_seconds());
+            Restart_Repath_Coroutine();
         }
 
 
