@@ -181,6 +181,7 @@ namespace pelverio
 
             for (int i = 0; i < bot_WeaponManager.Get_Ship().weaponManager.getList_ShipFixture_Weapons().Count; i++)
             {
+                if (bot_WeaponManager.Get_Ship().weaponManager.getList_ShipFixture_Weapons()[i] == null) continue;
                 update_aiming_position_for_weapon_fixture(i);
             }
         }
