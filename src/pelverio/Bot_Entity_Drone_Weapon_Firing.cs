@@ -34,8 +34,9 @@ namespace pelverio
         {
             for (int i = 0; i < bot_weaponManager.Get_Ship().weaponManager.getList_ShipFixture_Weapons().Count; i++)
             {
-                // There is no null check here, unlike the pass above; destroyed fixtures skip that
-                // pass, so they keep their previous flag.
+                // Same null check as the pass above; destroyed fixtures skip that pass, so they
+                // keep their previous flag and are skipped here too.
+                if (bot_weaponManager.Get_Ship().weaponManager.getList_ShipFixture_Weapons()[i] == null || bot_weaponManager.Get_Ship().weaponManager.getList_ShipFixture_Weapons()[i].shipFixture.isDestroyed) continue;
                 if (!bot_weaponManager.Get_Ship().weaponManager.getList_ShipFixture_Weapons()[i].Get_is_can_fire_at_target_BOTS_ONLY()) continue;
 
                 bot_weaponManager.Get_Ship().weaponManager.getList_ShipFixture_Weapons()[i].fireWeapon();
