@@ -64,12 +64,13 @@ namespace pelverio
 
                 // Moves the target forward whole days until it is not in the past, keeping the
                 // same time of day. The advanced value is kept, so later ticks rarely loop.
-                while (target_time_of_day_unix_time < current_unix_time)
+                while (target_time_of_day_unix_time + _danish_winter_time_correction(target_time_of_day_unix_time) < current_unix_time)
                 {
                     target_time_of_day_unix_time += number_of_seconds_in_24_hours;
                 }
 
-                STATIC_time_until_next_scheduled_match_in_seconds = target_time_of_day_unix_time - current_unix_time;
+                STATIC_time_until_next_scheduled_match_in_seconds = target_time_of_day_unix_time
+                    + _danish_winter_time_correction(target_time_of_day_unix_time) - current_unix_time;
                 STATIC_countdown_string_to_display = get_time_until_next_scheduled_match_string();
 
                 if (On_Countdown_to_next_scheduled_match_changed != null)
@@ -102,6 +103,20 @@ namespace pelverio
         void _update_current_unix_time()
         {
             current_unix_time = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        }
+
+        // The base target is a summer-time instant; in standard time 9 PM local is one hour later in UTC.
+        long _danish_winter_time_correction(long unix_time)
+        {
+            System.DateTime utc = System.DateTimeOffset.FromUnixTimeSeconds(unix_time).UtcDateTime;
+            bool is_summer_time = utc >= _last_sunday_at_one_utc(utc.Year, 3) && utc < _last_sunday_at_one_utc(utc.Year, 10);
+            return is_summer_time ? 0 : 60 * 60;
+        }
+
+        System.DateTime _last_sunday_at_one_utc(int year, int month)
+        {
+            System.DateTime last_day = new System.DateTime(year, month, System.DateTime.DaysInMonth(year, month), 1, 0, 0, System.DateTimeKind.Utc);
+            return last_day.AddDays(-(int)last_day.DayOfWeek);
         }
 
         void do_On_Countdown_to_next_scheduled_match_changed()

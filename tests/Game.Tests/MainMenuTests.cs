@@ -89,16 +89,19 @@ public class MainMenuTests : InOwnDirectory
         TMP_Text label = Boot.Get<TMP_Text>(countdown, "tmp_MainMenu_countdown");
         FieldInfo target = typeof(Countdown_to_next_scheduled_match).GetField("target_time_of_day_unix_time", BindingFlags.Instance | BindingFlags.NonPublic);
 
-        // The given clock: the daily match time is 1 h 2 min 5 s from now, set two days back.
+        // The given clock: the daily match time is 1 h 2 min 5 s from now, set two days back. The
+        // target is kept in Danish summer time, so in standard time the match is an hour after it.
         long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        long standardTimeHour = TimeZoneInfo.FindSystemTimeZoneById("Europe/Copenhagen")
+            .IsDaylightSavingTime(DateTimeOffset.FromUnixTimeSeconds(now)) ? 0 : 60 * 60;
         countdownObject.SetActive(false);
-        target.SetValue(countdown, now + 3725 - 2 * 24 * 60 * 60);
+        target.SetValue(countdown, now + 3725 - 2 * 24 * 60 * 60 - standardTimeHour);
         countdownObject.SetActive(true);
         Assert.Contains(label.text, new[] { "Next scheduled match: 01:02:05", "Next scheduled match: 01:02:04" });
 
         // Ten minutes after the match time it shows "Now!".
         countdownObject.SetActive(false);
-        target.SetValue(countdown, DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 600);
+        target.SetValue(countdown, DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 600 - standardTimeHour);
         countdownObject.SetActive(true);
         Assert.Equal("Next scheduled match: Now!", label.text);
         Assert.Equal("Now!", Countdown_to_next_scheduled_match.STATIC_countdown_string_to_display);
