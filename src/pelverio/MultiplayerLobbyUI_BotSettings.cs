@@ -92,7 +92,7 @@ namespace pelverio
         }
         public void OnValueChanged_default_bot_difficulty_Previous() // This is to work with the arrow's OnClick option
         {
-            if (!Get_is_OnValueChanged_available()) return;
+            if (!Get_is_OnEndEdit_available()) return;
 
             // Wraps around: stepping back from 0 goes to the last difficulty. With five names,
             // that is 4.
@@ -109,7 +109,7 @@ namespace pelverio
         }
         public void OnValueChanged_default_bot_difficulty_Next() // This is to work with the arrow's OnClick option
         {
-            if (!Get_is_OnValueChanged_available()) return;
+            if (!Get_is_OnEndEdit_available()) return;
 
             int _int = default_bot_difficulty.Get_SideArrows().GetOption_selected() + 1;
             // Stepping past the last difficulty wraps to 0.
@@ -170,7 +170,7 @@ namespace pelverio
 
         /// <summary>
         /// Looser than the end-edit gate. It checks only for an active server, not the lobby or the
-        /// settings object, so the difficulty arrows can still sync when the lobby is locked.
+        /// settings object, so it is used only for live edits that do not sync.
         /// </summary>
         public bool Get_is_OnValueChanged_available()
         {
