@@ -11,7 +11,8 @@ namespace pelverio {
     /// Holds the bot settings used by a server; only the last three fields and the two flags below
     /// have a networked counterpart in Struct_Networked_ServerSettings_Bots.
     /// </summary>
-    public class Struct_Settings_Bots : MonoBehaviour {
+    [System.Serializable]
+    public class Struct_Settings_Bots {
         public bool is_enable_bots;
 
         public bool is_fill_bots_team_1;
@@ -49,10 +50,11 @@ namespace pelverio {
         public AdjustableGameSetting_Int bot_drone_energy_shield_health;
 
 
+        public Struct_Settings_Bots() : this(true) { }
+
         /// <summary>
-        /// A MonoBehaviour is normally created by Unity through AddComponent, so this constructor
-        /// only runs when called directly; isDefaultSettings is ignored and the same defaults are
-        /// always set.
+        /// Plain serializable data; the parameterless constructor sets the same defaults.
+        /// isDefaultSettings is ignored and the same defaults are always set.
         /// </summary>
         public Struct_Settings_Bots(bool isDefaultSettings) {
             is_enable_bots = true;
