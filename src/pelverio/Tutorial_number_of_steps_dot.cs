@@ -117,6 +117,8 @@ namespace pelverio
                 t_flash_effect_MAIN.DOComplete();
                 t_flash_image_1.DOComplete();
                 t_flash_image_2.DOComplete();
+                t_flash_image_1.DOKill();
+                t_flash_image_2.DOKill();
             }
         }
 
