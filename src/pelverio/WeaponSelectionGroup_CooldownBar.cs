@@ -53,7 +53,7 @@ namespace pelverio
 
             if ( this.shipFixture_Weapon.Get_time_until_weapon_can_fire_again_after_firing_or_changing_weapon() == 0 )
             {
-                this.cooldown_bar_progress_until_can_fire = 0; //This is just here to avoid div by 0
+                this.cooldown_bar_progress_until_can_fire = 1; //This is just here to avoid div by 0
             }
             else
             {
