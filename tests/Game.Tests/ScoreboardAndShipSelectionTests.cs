@@ -61,4 +61,31 @@ public class ScoreboardAndShipSelectionTests : InMatch
         Assert.Equal(captureThePointManager.getSyncVar_score_team2().ToString(), Boot.Get<TMP_Text>(scoreboard, "tmp_team2_score").text);
         Assert.StartsWith("1/", Boot.Get<TMP_Text>(scoreboard, "tmp_team2_numberOfPlayers").text);
     }
+
+    [Fact]
+    public void ThePlayerWhoseShipsTheHostChoseLeaves_TheStatusBarAsksTheHostForANewShip()
+    {
+        SaveShipAndMap();
+        GameManager game = HostMatch();
+        NetworkConnectionToClient connection = NetworkServer.ConnectRemoteClient(1, OtherPlayerID.ToString());
+        connection.identity.GetComponent<NetworkInGamePlayer>().network_commands.Cmd_SendLocalShipStorageToServer(new NetworkedShipStoragePacketWithPlayerInfo(OtherPlayerID, new List<NetworkedShipPacket>
+        {
+            new NetworkedShipPacket(11, new Short_2DArray_Packet(Fighter()), "Flyer", "", 0, 0f),
+        }));
+        EngineLoop.RunFrames(5);
+        ShipSelector selector = game.inGameUIManager.getShipSelector();
+        Boot.Get<TMP_Dropdown>(selector, "playerList_dropDown").value = Boot.Get<List<ulong>>(selector, "list_dropDown_playerNamesOptions_playerIDs").IndexOf(OtherPlayerID);
+        selector.OnClickShipInShipList(Assert.Single(Boot.Get<List<ShipInShipListButtonData>>(selector, "list_ShipsInShipList")));
+        selector.OnClick_SelectNewShipToSpawnWith(null);
+
+        // The other player leaves before the match begins; its ships go with it.
+        connection.Disconnect();
+        Player host = game.getLocalNetworkInGamePlayer().getPlayer();
+        for (int step = 0; step < 100 && game.getGameSyncVars().get_GAME_STATE_NUMBER() != 5; step++) EngineLoop.RunFrames(10);
+        Assert.True(host.getSyncVar_isPlayerForcedToSelectNewShipAfterShipStorageRemoval());
+
+        GameStatusInfoBar statusBar = game.inGameUIManager.getGameStatusInfoBar();
+        Assert.Equal(StringSettings.INGAME_GAME_STATUS_INFO_BAR_SELECTED_SHIP_UNAVAILABLE_SELECT_NEW_SHIP, Boot.Get<TMP_Text>(statusBar, "tmp_text").GetComponent<I2.Loc.Localize>().Term);
+        Assert.True(Boot.Get<TMP_Text>(statusBar, "tmp_text").enabled);
+    }
 }
