@@ -112,4 +112,30 @@ public class MapMakerTests : InOwnDirectory
         maps.OnClick_ConfirmDeleteMap(null);
         Assert.False(File.Exists(file));
     }
+
+    [Fact]
+    public void SelectingAnotherInventoryItemOutsideTheWorldArea_LeavesOnePreviewAtTheCursor()
+    {
+        Boot.StartAndRun();
+        GameMaster.GM.getMainMenuManager().OnClick_Maps();
+        GameMaster.GM.GetMapStorageManager().OnClick_CreateNewMap(null);
+        EngineLoop.RunFrames(5);
+        MapMakerUIManager editorUI = GameMaster.GM.getMapMakerManager().getMapMakerUIManager();
+        Transform cursorPreview = Boot.Get<GameObject>(editorUI, "obj_selected_inventory_item_sprite_followCursorPosition").transform;
+
+        editorUI.OnClick_objectCategory_PlayerSpawning(null);
+        editorUI.OnClick_subCategory_PlayerSpawning_SpawnPoint(null);
+        UnityEngine.Object.FindObjectOfType<MapMaker_Inventory_Object>().OnBeginDrag();
+        EngineLoop.RunFrames(1);
+        editorUI.OnClick_objectCategory_GameObjectives(null);
+        editorUI.OnClick_subCategory_GameObjectives_CaptureThePoint(null);
+        MapMaker_Inventory_Object capturePoint = UnityEngine.Object.FindObjectOfType<MapMaker_Inventory_Object>();
+        capturePoint.OnBeginDrag();
+        EngineLoop.RunFrames(2);
+        Assert.Equal(1, cursorPreview.childCount);
+        capturePoint.OnEndDrag();
+        EngineLoop.RunFrames(2);
+        Assert.Equal(0, cursorPreview.childCount);
+    }
+
 }
