@@ -112,4 +112,18 @@ public class HangarTests : InOwnDirectory
         EngineLoop.RunFrames(1);
         Assert.Equal(flyable, Boot.Find<ShipBuilder_BuildingGridManager>().getShipInt2DArray_to_edit());
     }
+
+    [Fact]
+    public void AnEditStaysUnsavedAndIsAutosavedAfterPastingAnIdenticalCopy()
+    {
+        ShipBuilder_BuildingGridManager grid = OpenHangarWithNewShip();
+        Boot.Get<GameObject>(Boot.Find<ShipBuilderManager>(), "obj_toggle_mirrorVertically").GetComponent<Toggle>().isOn = false;
+        Place(grid, InventoryGroupType.NormalBlock, 0, 5, 5);
+        grid.OnClick_CopyShip();
+        grid.OnClick_PasteShip();
+
+        EngineLoop.RunFrames(150);
+        string file = Path.GetFullPath("Ships/Custom ships/CustomShip1.ship1");
+        Assert.Equal((short)(BlockSettings.regular_square * 10), ShipStorageManager_ShipFileManager.Get_SavedShip_v1_from_full_file_path(file).shipBlockIntArray[5, 5]);
+    }
 }
