@@ -40,4 +40,17 @@ public class LobbySettingsTests : InOwnDirectory
         Assert.Equal(defaults.shockwave_size.value, Static_Local_ServerSettings.struct_Networked_ServerSettings_Weapon_Shockwave_Blaster.shockwave_size);
         Assert.Equal(defaults.shockwave_size.value, GameMaster.GM.getNetworkMaster().getServerSettings_Networked_Weapons().Get_syncVar_Struct_Networked_ServerSettings_Weapon_Shockwave_Blaster().shockwave_size);
     }
+
+    [Fact]
+    public void AShortSettingTypedAboveTheShortRangeIsClampedToItsMaximum()
+    {
+        HostedLobby.Start();
+        MultiplayerLobbyUI_Weapon_GrapplingHook grapplingPanel = GameMaster.GM.getMultiplayerLobbyManager().getMultiplayerLobbyUI().getMultiplayerLobbyUI_Weapons().Get_MultiplayerLobbyUI_Weapon_GrapplingHook();
+
+        grapplingPanel.OnEndEdit_grappling_line_max_distance("99999");
+        EngineLoop.RunFrames(1);
+
+        Assert.Equal(GameSettingsManager.defaultGameSettings.getGameSettings().weapon_GrapplingHook.grappling_line_max_distance.max_value,
+            GameMaster.GM.getNetworkMaster().getServerSettings_Networked_Weapons().Get_syncVar_Struct_Networked_ServerSettings_Weapon_GrapplingHook().grappling_line_max_distance);
+    }
 }
