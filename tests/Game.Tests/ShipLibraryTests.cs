@@ -46,4 +46,24 @@ public class ShipLibraryTests : InOwnDirectory
 
         Assert.Equal(selected, ShipsSelectedForCombatManager.STATIC_LIST_SHIP_IDS_SELECTED_FOR_COMBAT);
     }
+
+    [Fact]
+    public void ADeletedShipAheadOfTooManySelectedShipsStillLeavesTwentySelectedAtTheNextStart()
+    {
+        Boot.StartAndRun();
+        GameMaster.GM.getMainMenuManager().OnClick_Hangar();
+        EngineLoop.RunFrames(3);
+        for (int i = 0; i < 21; i++) Boot.Find<ShipStorageManager>().OnClick_CreateNewShip(null);
+        ulong[] ships = ShipStorageManager_ShipFileManager.DICTIONARY_ALL_SHIP_IDs_FULL_FILE_PATH.Keys.ToArray();
+        Boot.Stop();
+        using (BinaryWriter writer = new BinaryWriter(File.Create(ShipsSelectedForCombatManager.ShipsSelectedForCombatManager_SavedFile_filePath)))
+        {
+            writer.Write(12345UL);
+            foreach (ulong ship in ships) writer.Write(ship);
+        }
+
+        Boot.StartAndRun(seed: 1);
+
+        Assert.Equal(ships.Take(FinalSettings.Max_Number_of_Ships_selected_for_combat), ShipsSelectedForCombatManager.STATIC_LIST_SHIP_IDS_SELECTED_FOR_COMBAT);
+    }
 }
