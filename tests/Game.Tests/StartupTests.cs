@@ -34,5 +34,22 @@ public class StartupTests : InOwnDirectory
         Assert.Equal(original, ShipStorageManager_ShipFileManager.DICTIONARY_ALL_SHIP_IDs_FULL_FILE_PATH[ShipId(original)]);
     }
 
+    [Fact]
+    public void AnUnreadableShipFileIsSkippedAndTheOtherShipsStillLoadAtTheNextStart()
+    {
+        Boot.StartAndRun();
+        GameMaster.GM.getMainMenuManager().OnClick_Hangar();
+        EngineLoop.RunFrames(3);
+        Boot.Find<ShipStorageManager>().OnClick_CreateNewShip(null);
+        string ship = Path.GetFullPath("Ships/Custom ships/CustomShip1.ship1");
+        File.WriteAllText("Ships/Custom ships/Broken.ship1", "not a ship");
+        ShipsSelectedForCombatManager.STATIC_DICTIONARY_SHIPS_SELECTED_FOR_COMBAT = null; // as a new process starts
+
+        Boot.StartAndRun(seed: 1);
+
+        Assert.Equal(ship, ShipStorageManager_ShipFileManager.DICTIONARY_ALL_SHIP_IDs_FULL_FILE_PATH[ShipId(ship)]);
+        Assert.NotNull(ShipsSelectedForCombatManager.STATIC_DICTIONARY_SHIPS_SELECTED_FOR_COMBAT);
+    }
+
     private static ulong ShipId(string file) => ShipStorageManager_ShipFileManager.Get_SavedShip_v1_from_full_file_path(file).shipID;
 }
