@@ -72,4 +72,32 @@ public class MatchFromStartTests : InMatch
         Assert.True(game.getGameSyncVars().getSyncVar_isGameEnded());
         Assert.Equal(FinalSettings.team2Number, game.getGameSyncVars().getSyncVar_winningTeamNumber());
     }
+
+    [Fact]
+    public void HostedMatchAgainstALobbyBot_TheDroneRepathsAboutTwiceASecond_AndTheRateDoesNotGrowAsItFlies()
+    {
+        SaveShipAndMap();
+        GameManager game = HostMatch();
+        Struct_MultiplayerLobbyPlayer lobbyBot = MultiplayerLobbyManager.STATIC_list_Struct_MultiplayerLobbyPlayer_BOT_PLAYERS_at_game_start.Single();
+        game.inGameUIManager.getShipSelector().OnClick_SelectNewShipToSpawnWith(null);
+        Bot_Entity_Drone drone = null;
+        for (int frame = 0; frame < 5000 && drone?.Get_Behaviour_State_Manager().Get_current_IBot_Behaviour_State() == null; frame++)
+        {
+            EngineLoop.RunFrames(1);
+            drone = game.playerManager.dictionary_PlayerID_Player.GetValueOrDefault(lobbyBot.playerID)?.getActiveShip()?.Get_Bot_Entity_Drone();
+        }
+        Bot_Entity_Drone_Thruster thruster = drone.GetComponent<Bot_Entity_Drone_Thruster>();
+
+        // After ten seconds of flying, in which its behaviours set new destinations, the drone still
+        // gets a path only from its one half-second repath and from those destinations.
+        EngineLoop.RunFrames(600);
+        int paths = 0;
+        object lastPath = Boot.Get<object>(thruster, "path");
+        for (int frame = 0; frame < 600; frame++)
+        {
+            EngineLoop.RunFrames(1);
+            if (!ReferenceEquals(lastPath, lastPath = Boot.Get<object>(thruster, "path"))) paths++;
+        }
+        Assert.InRange(paths, 10, 60);
+    }
 }
