@@ -45,7 +45,7 @@ public class ShipBuilder_ShipSelector_ShipButton : MonoBehaviour
             if ((isHovered && multiplier_isHovered != 1) || (!isHovered && multiplier_isHovered != 0))
             {
                 updateLerp_time();
-                multiplier_isHovered = Mathf.Lerp(lerp_from_value, lerp_to_value, (float)current_lerp_t);
+                multiplier_isHovered = Mathf.Lerp(lerp_from_value, lerp_to_value, current_lerp_t);
                 updateHoveredLerpValues();
             }
         }

@@ -348,14 +348,14 @@ public class ShipFixture_ShieldGenerator_UI_Visual : MonoBehaviour
             // Both the scale and the position of the bars are rebuilt each frame, and these also
             // replace renderer colors that carry full content alpha.
             rectangleSprite_shieldHealthBar.transform.localScale = new Vector3(0, shieldHealthBarHeight, 1);
-            rectangleSprite_shieldHealthBar.transform.localPosition = new Vector3(-(frameContentMaxWidth / PPM / 2) + (frameContentMaxWidth / PPM) / ((float)shieldGeneratorFixture.shieldGeneratorShield.max_health / (float)shieldGeneratorFixture.shieldGeneratorShield.shield_current_health) / 2, rectangleSprite_shieldHealthBar.transform.localPosition.y);
+            rectangleSprite_shieldHealthBar.transform.localPosition = new Vector3(-(frameContentMaxWidth / PPM / 2) + (frameContentMaxWidth / PPM) / ((float)shieldGeneratorFixture.shieldGeneratorShield.max_health / shieldGeneratorFixture.shieldGeneratorShield.shield_current_health) / 2, rectangleSprite_shieldHealthBar.transform.localPosition.y);
         }
         else if (shieldGeneratorFixture.shieldGeneratorShield.isShieldBroken == false && shieldGeneratorFixture.shieldGeneratorShield.isShieldFullHealth == false)
         {
             rectangleSprite_shieldHealthBar.spriteRenderer.color = color_shieldHealthBar_notFull;
 
-            rectangleSprite_shieldHealthBar.transform.localScale = new Vector3(frameContentMaxWidth / ((float)shieldGeneratorFixture.shieldGeneratorShield.max_health / (float)shieldGeneratorFixture.shieldGeneratorShield.shield_current_health), shieldHealthBarHeight, 1);
-            rectangleSprite_shieldHealthBar.transform.localPosition = new Vector3(-(frameContentMaxWidth / PPM / 2) + (frameContentMaxWidth / PPM) / ((float)shieldGeneratorFixture.shieldGeneratorShield.max_health / (float)shieldGeneratorFixture.shieldGeneratorShield.shield_current_health) / 2, rectangleSprite_shieldHealthBar.transform.localPosition.y);
+            rectangleSprite_shieldHealthBar.transform.localScale = new Vector3(frameContentMaxWidth / ((float)shieldGeneratorFixture.shieldGeneratorShield.max_health / shieldGeneratorFixture.shieldGeneratorShield.shield_current_health), shieldHealthBarHeight, 1);
+            rectangleSprite_shieldHealthBar.transform.localPosition = new Vector3(-(frameContentMaxWidth / PPM / 2) + (frameContentMaxWidth / PPM) / ((float)shieldGeneratorFixture.shieldGeneratorShield.max_health / shieldGeneratorFixture.shieldGeneratorShield.shield_current_health) / 2, rectangleSprite_shieldHealthBar.transform.localPosition.y);
 
             // The flag makes the reset to full width run once, on the frame the shield returns to
             // full health, instead of every frame.
@@ -406,8 +406,8 @@ public class ShipFixture_ShieldGenerator_UI_Visual : MonoBehaviour
             rectangleSprite_rechargeShieldBar.spriteRenderer.color = color_rechargeShieldBar_repairingBrokenShield;
 
             // At zero elapsed time the divisor is infinite, so the width comes out as 0.
-            rectangleSprite_rechargeShieldBar.transform.localScale = new Vector3(frameContentMaxWidth / ((float)shieldGeneratorFixture.shieldGeneratorShield.recharge_timeToRepairShieldAfterBreaking / (float)shieldGeneratorFixture.shieldGeneratorShield.shield_time_elapsed_since_shield_broke), rechargeShieldBarHeight, 1);
-            rectangleSprite_rechargeShieldBar.transform.localPosition = new Vector3(-(frameContentMaxWidth / PPM / 2) + (frameContentMaxWidth / PPM) / ((float)shieldGeneratorFixture.shieldGeneratorShield.recharge_timeToRepairShieldAfterBreaking / (float)shieldGeneratorFixture.shieldGeneratorShield.shield_time_elapsed_since_shield_broke) / 2, rectangleSprite_rechargeShieldBar.transform.localPosition.y);
+            rectangleSprite_rechargeShieldBar.transform.localScale = new Vector3(frameContentMaxWidth / (shieldGeneratorFixture.shieldGeneratorShield.recharge_timeToRepairShieldAfterBreaking / shieldGeneratorFixture.shieldGeneratorShield.shield_time_elapsed_since_shield_broke), rechargeShieldBarHeight, 1);
+            rectangleSprite_rechargeShieldBar.transform.localPosition = new Vector3(-(frameContentMaxWidth / PPM / 2) + (frameContentMaxWidth / PPM) / (shieldGeneratorFixture.shieldGeneratorShield.recharge_timeToRepairShieldAfterBreaking / shieldGeneratorFixture.shieldGeneratorShield.shield_time_elapsed_since_shield_broke) / 2, rectangleSprite_rechargeShieldBar.transform.localPosition.y);
 
             isNeedUpdateRechargeShieldBar = true;
         }
@@ -415,8 +415,8 @@ public class ShipFixture_ShieldGenerator_UI_Visual : MonoBehaviour
         {
             rectangleSprite_rechargeShieldBar.spriteRenderer.color = color_rechargeShieldBar_cooldownAfterTakingDamage;
 
-            rectangleSprite_rechargeShieldBar.transform.localScale = new Vector3(frameContentMaxWidth / ((float)shieldGeneratorFixture.shieldGeneratorShield.recharge_waitTimeAfterTakingDamage / (float)shieldGeneratorFixture.shieldGeneratorShield.shield_time_elapsed_since_taken_damage), rechargeShieldBarHeight, 1);
-            rectangleSprite_rechargeShieldBar.transform.localPosition = new Vector3(-(frameContentMaxWidth / PPM / 2) + (frameContentMaxWidth / PPM) / ((float)shieldGeneratorFixture.shieldGeneratorShield.recharge_waitTimeAfterTakingDamage / (float)shieldGeneratorFixture.shieldGeneratorShield.shield_time_elapsed_since_taken_damage) / 2, rectangleSprite_rechargeShieldBar.transform.localPosition.y);
+            rectangleSprite_rechargeShieldBar.transform.localScale = new Vector3(frameContentMaxWidth / (shieldGeneratorFixture.shieldGeneratorShield.recharge_waitTimeAfterTakingDamage / shieldGeneratorFixture.shieldGeneratorShield.shield_time_elapsed_since_taken_damage), rechargeShieldBarHeight, 1);
+            rectangleSprite_rechargeShieldBar.transform.localPosition = new Vector3(-(frameContentMaxWidth / PPM / 2) + (frameContentMaxWidth / PPM) / (shieldGeneratorFixture.shieldGeneratorShield.recharge_waitTimeAfterTakingDamage / shieldGeneratorFixture.shieldGeneratorShield.shield_time_elapsed_since_taken_damage) / 2, rectangleSprite_rechargeShieldBar.transform.localPosition.y);
 
             isNeedUpdateRechargeShieldBar = true;
         }
@@ -424,8 +424,8 @@ public class ShipFixture_ShieldGenerator_UI_Visual : MonoBehaviour
         {
             rectangleSprite_rechargeShieldBar.spriteRenderer.color = color_rechargeShieldBar_recharging;
 
-            rectangleSprite_rechargeShieldBar.transform.localScale = new Vector3(frameContentMaxWidth / ((float)shieldGeneratorFixture.shieldGeneratorShield.rechargeTime / (float)shieldGeneratorFixture.shieldGeneratorShield.shield_time_elapsed_recharge), rechargeShieldBarHeight, 1);
-            rectangleSprite_rechargeShieldBar.transform.localPosition = new Vector3(-(frameContentMaxWidth / PPM / 2) + (frameContentMaxWidth / PPM) / ((float)shieldGeneratorFixture.shieldGeneratorShield.rechargeTime / (float)shieldGeneratorFixture.shieldGeneratorShield.shield_time_elapsed_recharge) / 2, rectangleSprite_rechargeShieldBar.transform.localPosition.y);
+            rectangleSprite_rechargeShieldBar.transform.localScale = new Vector3(frameContentMaxWidth / (shieldGeneratorFixture.shieldGeneratorShield.rechargeTime / shieldGeneratorFixture.shieldGeneratorShield.shield_time_elapsed_recharge), rechargeShieldBarHeight, 1);
+            rectangleSprite_rechargeShieldBar.transform.localPosition = new Vector3(-(frameContentMaxWidth / PPM / 2) + (frameContentMaxWidth / PPM) / (shieldGeneratorFixture.shieldGeneratorShield.rechargeTime / shieldGeneratorFixture.shieldGeneratorShield.shield_time_elapsed_recharge) / 2, rectangleSprite_rechargeShieldBar.transform.localPosition.y);
 
             isNeedUpdateRechargeShieldBar = true;
         }

@@ -705,7 +705,7 @@ public class ShipFixture_Weapon : MonoBehaviour {
 	public void initWeaponBlock_UI_Visual() {
 		GameObject weaponBlock_UI_Visuals_GO = Instantiate(prefab_weaponBlock_UI_Visuals,
 			new Vector3(shipFixture.transform.position.x,
-			shipFixture.transform.position.y, 0), shipFixture.transform.rotation, shipFixture.transform) as GameObject;
+			shipFixture.transform.position.y, 0), shipFixture.transform.rotation, shipFixture.transform);
 		this.weaponBlock_UI_Visuals = weaponBlock_UI_Visuals_GO.GetComponent<ShipFixture_WeaponBlock_UI_Visuals>();
 		this.weaponBlock_UI_Visuals.init(this);
 
@@ -803,7 +803,7 @@ public class ShipFixture_Weapon : MonoBehaviour {
 	}
 
 	public void create_explosion() {
-		GameObject raycastExplosion_GO = Instantiate(prefab_RaycastExplosion, transform.position, Quaternion.identity) as GameObject;
+		GameObject raycastExplosion_GO = Instantiate(prefab_RaycastExplosion, transform.position, Quaternion.identity);
 		RaycastExplosion raycastExplosion = raycastExplosion_GO.GetComponent<RaycastExplosion>();
 		raycastExplosion.initExplosion(
 			isVisualsOnly: !NetworkServer.active,

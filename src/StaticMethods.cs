@@ -636,9 +636,9 @@ public static class StaticMethods
 
         // Only the length of v is used, and the direction of v is discarded. Example: v = (3,4) at
         // 90 degrees gives about (0,5).
-        Vector2 radius = new Vector2((float)(Mathf.Sqrt(-v.x * -v.x + v.y * v.y)), 0);
-        float cs = (float)Mathf.Cos(radians);
-        float sn = (float)Mathf.Sin(radians);
+        Vector2 radius = new Vector2(Mathf.Sqrt(-v.x * -v.x + v.y * v.y), 0);
+        float cs = Mathf.Cos(radians);
+        float sn = Mathf.Sin(radians);
         float px = radius.x * cs - radius.y * sn;
         float py = radius.x * sn + radius.y * cs;
         radius.x = px;

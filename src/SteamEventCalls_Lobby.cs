@@ -273,7 +273,7 @@ public class SteamEventCalls_Lobby : MonoBehaviour
                 Debug.Log("[SteamEventCalls_Lobby] OnLobbyDataUpdateEvent() - Lobby still exist. Updating lobby.");
 
                 // Add or update the lobby
-                GameMaster.GM.getServerListManager().updateLobbyData(LobbyData.Get((ulong)dataUpdated.m_ulSteamIDLobby));
+                GameMaster.GM.getServerListManager().updateLobbyData(LobbyData.Get(dataUpdated.m_ulSteamIDLobby));
             }
             else
             {

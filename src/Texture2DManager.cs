@@ -290,10 +290,10 @@ public class Texture2DManager : MonoBehaviour
                         // 128 in a 512 atlas gives x 0.25 and width 0.125.
                         Vector4 tileUVRect =
                             new Vector4(
-                                (float)spriteRect.x / atlasTextureWidth,
-                                (float)spriteRect.y / atlasTextureHeight,
-                                (float)spriteRect.width / atlasTextureWidth,
-                                (float)spriteRect.height / atlasTextureHeight
+                                spriteRect.x / atlasTextureWidth,
+                                spriteRect.y / atlasTextureHeight,
+                                spriteRect.width / atlasTextureWidth,
+                                spriteRect.height / atlasTextureHeight
                             );
 
 

@@ -98,7 +98,7 @@ namespace pelverio
             if (is_display_Action_Helper_UI)
             {
                 // For example, 75 percent becomes alpha 0.75.
-                canvasGroup_main.alpha = (float)Options_Video_Action_Helper.STATIC_OPACITY_PERCENTAGE / 100f;
+                canvasGroup_main.alpha = Options_Video_Action_Helper.STATIC_OPACITY_PERCENTAGE / 100f;
                 update_should_show_hotkeys_UI();
             }
             else
@@ -263,7 +263,7 @@ namespace pelverio
         public void Set_Player_Action_Helper_Overlay_Size()
         {
             // For example, 150 percent gives a uniform scale of 1.5.
-            rt_position_main.transform.localScale = new Vector2((float)1f * ((float)Options_Video_Action_Helper.STATIC_SIZE_PERCENTAGE / (float)100), (float)1f * ((float)Options_Video_Action_Helper.STATIC_SIZE_PERCENTAGE / (float)100));
+            rt_position_main.transform.localScale = new Vector2(1f * (Options_Video_Action_Helper.STATIC_SIZE_PERCENTAGE / (float)100), 1f * (Options_Video_Action_Helper.STATIC_SIZE_PERCENTAGE / (float)100));
         }
 
         public void Set_Player_Action_Helper_Overlay_Opacity()
@@ -272,7 +272,7 @@ namespace pelverio
             // Leaves the alpha alone while nothing is shown, so an options change cannot make
             // hidden buttons visible.
             if (!action_Helper_Hotkey_UI_Open_Ship_Selecter.Get_is_show() && !action_Helper_Hotkey_UI_Self_Destruct.Get_is_show()) return;
-            canvasGroup_main.alpha = (float)Options_Video_Action_Helper.STATIC_OPACITY_PERCENTAGE / 100f;
+            canvasGroup_main.alpha = Options_Video_Action_Helper.STATIC_OPACITY_PERCENTAGE / 100f;
         }
 
         public void hideUIOnGameEnd()

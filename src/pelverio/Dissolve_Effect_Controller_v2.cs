@@ -178,7 +178,7 @@ namespace pelverio
             }
 
             //apply bloom exposure math
-            float intensity_multiplier = (float)Mathf.Pow(2, bloom_intensity);
+            float intensity_multiplier = Mathf.Pow(2, bloom_intensity);
             color_dissolve = new Color(color.r * intensity_multiplier, color.g * intensity_multiplier, color.b * intensity_multiplier); //RGB
 
             material_DissolveShader_copy.SetColor("_DissolveColor", color_dissolve);
@@ -210,7 +210,7 @@ namespace pelverio
             }
 
             //apply bloom exposure math
-            float intensity_multiplier = (float)Mathf.Pow(2, bloom_intensity);
+            float intensity_multiplier = Mathf.Pow(2, bloom_intensity);
             color_dissolve = new Color(color.r * intensity_multiplier, color.g * intensity_multiplier, color.b * intensity_multiplier); //RGB
 
             material_DissolveShader_copy.SetColor("_DissolveColor", color_dissolve);

@@ -49,7 +49,7 @@ namespace pelverio
         {
             // Computed before the cap, so with the base of 4 the multiplier is 2^4 = 16 while
             // intensity is clamped to 1.
-            color_glow_intensity_multiplier = 1.0f * (float)Mathf.Pow(2, color_glow_intensity_current);
+            color_glow_intensity_multiplier = 1.0f * Mathf.Pow(2, color_glow_intensity_current);
 
             // Intensity is capped at 1 for the colour factor only; the exponent above already used
             // the uncapped value.
