@@ -1297,7 +1297,7 @@ public class ShipSelector : MonoBehaviour
     public void updateNumberOfAvailableWeapons(short weaponID, bool isUpdateButtonText)
     {
         // Weapon ID 0 is the empty slot and has no inventory entry to update.
-        if (weaponID == 0)
+        if (weaponID == FinalSettings.weapon_NoWeapon_EmptyWeaponSlot_itemID)
             return;
 
         WeaponInInventoryData weaponInInventoryData_ofWeaponType = null;
@@ -1351,7 +1351,7 @@ public class ShipSelector : MonoBehaviour
     {
         // An empty slot can always be assigned, so 0 returns a count that always passes the > 0
         // checks.
-        if (weaponID == 0)
+        if (weaponID == FinalSettings.weapon_NoWeapon_EmptyWeaponSlot_itemID)
             return 99; //an empty weapon slot is always available
 
         WeaponInInventoryData weaponInInventoryData_ofWeaponType = null;
@@ -1773,7 +1773,7 @@ public class ShipSelector : MonoBehaviour
         if (!isPointerHoldingWeapon)
         {
             setIsDragAndDroppingWeapon(false);
-            selectedWeapon_ID = 0;
+            selectedWeapon_ID = FinalSettings.weapon_NoWeapon_EmptyWeaponSlot_itemID;
         }
 
         cursor_shipSelector.setCursorSprites(selectedWeapon_ID);
@@ -1891,14 +1891,14 @@ public class ShipSelector : MonoBehaviour
         {
             // Left click places the held weapon. With nothing held, since the ID is 0, it does
             // nothing.
-            if (selectedWeapon_ID != 0)
+            if (selectedWeapon_ID != FinalSettings.weapon_NoWeapon_EmptyWeaponSlot_itemID)
             {
                 assignWeaponToWeaponSlot(buttonData, selectedWeapon_ID, false);
             }
         }
         else if (pointerData.button == PointerEventData.InputButton.Right)
         {
-            if (buttonData.assigned_weaponID != 0)
+            if (buttonData.assigned_weaponID != FinalSettings.weapon_NoWeapon_EmptyWeaponSlot_itemID)
             {
                 short earlierAssignedWeaponID = buttonData.assigned_weaponID;
 

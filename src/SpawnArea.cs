@@ -262,9 +262,9 @@ public partial class SpawnArea : NetworkBehaviour {
     public void setUp_UI_stuff() {
 
         if (!hasSetUp_UI_stuff && GameMaster.GM.getGameManager() != null && GameMaster.GM.getGameManager().inGameUIManager != null && GameMaster.GM.getGameManager().inGameUIManager.getCompass() != null) {
-            if(spawnArea_teamNumber == 1) {
+            if(spawnArea_teamNumber == FinalSettings.team1Number) {
                 GameMaster.GM.getGameManager().inGameUIManager.getCompass().addCompassArrow(transform.GetChild(0), CompassArrowType.SpawnArea_Team1, transform.GetComponentInChildren<CompassObject_InsideCameraBoundsChecker>(), out CompassArrow tSpawnAreaArrow);
-            } else if(spawnArea_teamNumber == 2) {
+            } else if(spawnArea_teamNumber == FinalSettings.team2Number) {
                 GameMaster.GM.getGameManager().inGameUIManager.getCompass().addCompassArrow(transform.GetChild(0), CompassArrowType.SpawnArea_Team2, transform.GetComponentInChildren<CompassObject_InsideCameraBoundsChecker>(), out CompassArrow tSpawnAreaArrow);
             }
             hasSetUp_UI_stuff = true;
