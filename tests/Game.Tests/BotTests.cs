@@ -8,7 +8,7 @@ using UnityEngine.EventSystems;
 using Xunit;
 
 /// <summary>
-/// Issue 9's bot jobs from the program's start: the host's bot buttons in a lobby hosted from the
+/// The bot jobs from the program's start: the host's bot buttons in a lobby hosted from the
 /// server list (the lobby's bot in a match is in MatchFromStartTests).
 /// </summary>
 public class BotTests : InMatch

@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 using Xunit;
 
 /// <summary>
-/// Issue 10's language job: the main menu's language picker opens by itself on the first start,
+/// The language job: the main menu's language picker opens by itself on the first start,
 /// choosing a row changes the language and saves the choice, and on the next start it stays shut and the language is kept.
 /// </summary>
 public class LanguageSelectionTests : InOwnDirectory

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 8's server settings job on a host: a weapon setting changed in the lobby is clamped to its
+/// The server settings job on a host: a weapon setting changed in the lobby is clamped to its
 /// limits, reaches Static_Local_ServerSettings through the SyncVar's hook and cancels the ready
 /// state; resetting the advanced settings brings the defaults back.
 /// </summary>

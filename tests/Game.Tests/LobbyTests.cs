@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// Issue 8's lobby job on a host: the player joins the spectators, then team 1; the host can start
+/// The lobby job on a host: the player joins the spectators, then team 1; the host can start
 /// only once a map has room for the team and everyone is ready, and the start loads the game scene.
 /// </summary>
 public class LobbyTests : InOwnDirectory

@@ -2,7 +2,7 @@ using I2.Loc;
 using TMPro;
 using Xunit;
 
-/// <summary>Issue 4's localization job: LocalizationMaster switches the language and a Localize shows its term in it.</summary>
+/// <summary>The localization job: LocalizationMaster switches the language and a Localize shows its term in it.</summary>
 public class LocalizationTests : InOwnDirectory
 {
     private readonly string previousLanguage = LocalizationManager.CurrentLanguage;

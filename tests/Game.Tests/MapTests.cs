@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 8's map job: a map made in the map maker is saved as a .map4 file; in the lobby the
+/// The map job: a map made in the map maker is saved as a .map4 file; in the lobby the
 /// selected map goes to the client as a packet and the client's save stores it under ./Maps/Downloads,
 /// with a number added since a map of that name is there already. (Editing a saved map back into
 /// the map maker is MapMakerTests' job.)

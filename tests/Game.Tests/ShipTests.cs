@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 7's jobs in a match hosted from the start against a lobby bot, with the ship the player
+/// The ship jobs in a match hosted from the start against a lobby bot, with the ship the player
 /// saved and selects: the ship is built from the saved block array and the camera follows it, its weapon fires, damage
 /// destroys a fixture (the destroyed-fixture packet, and a body that breaks in two), and the
 /// self-destruct ends the ship.

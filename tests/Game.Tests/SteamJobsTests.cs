@@ -10,7 +10,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 5's jobs through the offline Steam stand-ins, from the program's start: hosting a lobby, the server list, the
+/// The Steam jobs through the offline Steam stand-ins, from the program's start: hosting a lobby, the server list, the
 /// three achievements, the feedback form and its daily limit, and the demo edition's limits.
 /// </summary>
 public class SteamJobsTests : InOwnDirectory

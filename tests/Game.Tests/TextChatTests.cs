@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Issue 10's text chat job on a host: the chat box hears the pointer enter and leave, messages reach the chat with the sender's name, a team
+/// The text chat job on a host: the chat box hears the pointer enter and leave, messages reach the chat with the sender's name, a team
 /// message only its team, /roll answers with a system message, rich text can't open, muted players
 /// are not shown and an empty message sends nothing.
 /// </summary>
