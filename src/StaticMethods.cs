@@ -238,11 +238,11 @@ public static class StaticMethods
 
         if (cross.z > 0)
         {
-            // The cross is more up than a straight line: p3 is rotated left of p2 with respect to p1. Inside the circle.
+            // The cross points up: the point lies clockwise of p2 with respect to p1, right of the line. Inside the circle.
             return true;
         }
 
-        // p3 is right of p2 w/respect to p1. Outside the tested circle.
+        // The point lies left of the line. Outside the tested circle.
         return false;
     }
 
