@@ -228,7 +228,7 @@ public static class StaticMethods
     public static bool get_is_point_to_the_right_of_line(Vector2 point, Vector2 line_p1, Vector2 line_p2)
     {
         Vector3 line_p1_to_point_normalized = (point - line_p1).normalized;
-        Vector3 cross = Vector3.Cross(line_p1_to_point_normalized, (Vector3)(line_p2 - line_p1));
+        Vector3 cross = Vector3.Cross(line_p1_to_point_normalized, line_p2 - line_p1);
 
         if (cross == Vector3.zero)
         {
@@ -1206,7 +1206,7 @@ public static class StaticMethods
         byte parsedValue = adjustableGameSetting_Byte.min_value;
         if (formatedString != "")
         {
-            parsedValue = (byte)Math.Min(int.Parse(formatedString), (int)adjustableGameSetting_Byte.max_value);
+            parsedValue = (byte)Math.Min(int.Parse(formatedString), adjustableGameSetting_Byte.max_value);
         }
 
         if (parsedValue < adjustableGameSetting_Byte.min_value)
@@ -1226,7 +1226,7 @@ public static class StaticMethods
         short parsedValue = adjustableGameSetting_Short.min_value;
         if (formatedString != "")
         {
-            parsedValue = (short)Math.Min(int.Parse(formatedString), (int)adjustableGameSetting_Short.max_value);
+            parsedValue = (short)Math.Min(int.Parse(formatedString), adjustableGameSetting_Short.max_value);
         }
 
         if (parsedValue < adjustableGameSetting_Short.min_value)
