@@ -86,7 +86,7 @@ public class MultiplayerLobbyUI_GameMode : MonoBehaviour
     }
 
     public void OnValueChanged_PREVIOUS_game_mode() {
-        if (!Get_is_OnValueChanged_available()) return;
+        if (!Get_is_OnEndEdit_available()) return;
 
         // Stepping wraps around the enum: going back from 0 selects the last mode, and going
         // forward from the last mode selects 0.
@@ -102,7 +102,7 @@ public class MultiplayerLobbyUI_GameMode : MonoBehaviour
     }
 
     public void OnValueChanged_NEXT_game_mode() {
-        if (!Get_is_OnValueChanged_available()) return;
+        if (!Get_is_OnEndEdit_available()) return;
 
         int next_game_mode = game_mode.Get_SideArrows().GetOption_selected() + 1;
         if (next_game_mode > System.Enum.GetNames(typeof(Enum_GameMode)).Length - 1) next_game_mode = 0;

@@ -104,7 +104,7 @@ public class MultiplayerLobbyUI_Server : MonoBehaviour
     public void OnValueChanged_PREVIOUS_is_server_Public_FriendsOnly_Private()
     {
         // Only an active server may change settings; clients that press the arrows get no effect.
-        if(!Get_is_OnValueChanged_available())
+        if(!Get_is_OnEndEdit_available())
             return;
         // Stepping back from the first option wraps to the last one, so the arrows cycle. The
         // option count comes from the enum's names, which means the enum's declaration order has
@@ -126,7 +126,7 @@ public class MultiplayerLobbyUI_Server : MonoBehaviour
     }
     public void OnValueChanged_NEXT_is_server_Public_FriendsOnly_Private()
     {
-        if(!Get_is_OnValueChanged_available())
+        if(!Get_is_OnEndEdit_available())
             return;
         // Stepping forward past the last option wraps to 0. With three enum names the result is 0,
         // 1, 2 and then 0 again.
@@ -145,7 +145,7 @@ public class MultiplayerLobbyUI_Server : MonoBehaviour
     }
     public void OnValueChanged_PREVIOUS_who_can_join_game_in_progress()
     {
-        if(!Get_is_OnValueChanged_available())
+        if(!Get_is_OnEndEdit_available())
             return;
         int current_selected = who_can_join_game_in_progress.Get_SideArrows().GetOption_selected()-1;
         if(current_selected<0)
@@ -160,7 +160,7 @@ public class MultiplayerLobbyUI_Server : MonoBehaviour
     }
     public void OnValueChanged_NEXT_who_can_join_game_in_progress()
     {
-        if(!Get_is_OnValueChanged_available())
+        if(!Get_is_OnEndEdit_available())
             return;
         int current_selected = who_can_join_game_in_progress.Get_SideArrows().GetOption_selected()+1;
         if(current_selected>System.Enum.GetNames(typeof(Enum_who_can_join_game_in_progress)).Length-1)

@@ -377,8 +377,8 @@ public class MultiplayerLobbyUI_Ship : MonoBehaviour
     public void OnValueChanged_radar_mode_Previous()
     {
         // Arrow clicks have no separate commit step, so this handler changes the value and sends
-        // it to the network in one go. It uses only the server check.
-        if (!Get_is_OnValueChanged_available()) return;
+        // it to the network in one go. It uses the full check of a commit step.
+        if (!Get_is_OnEndEdit_available()) return;
 
         // calc wanted index
         int input_index = radar_mode.Get_SideArrows().GetOption_selected() - 1;
@@ -398,7 +398,7 @@ public class MultiplayerLobbyUI_Ship : MonoBehaviour
     }
     public void OnValueChanged_radar_mode_Next()
     {
-        if (!Get_is_OnValueChanged_available()) return;
+        if (!Get_is_OnEndEdit_available()) return;
 
         // calc wanted index
         int input_index = radar_mode.Get_SideArrows().GetOption_selected() + 1;
