@@ -52,9 +52,8 @@ public class MultiplayerLobbyUI : MonoBehaviour
     }
 
     /// <summary>
-    /// The raycast and interactable flags are set the opposite way to alpha: when visible the group
-    /// blocks no input and cannot be used, and when hidden it blocks input and can be used. Callers
-    /// rely on this mapping.
+    /// The raycast and interactable flags follow alpha: when visible the group takes input and can
+    /// be used, and when hidden it lets input through to the UI below.
     /// </summary>
     public void setCanvasActive(bool isCanvasActive)
     {
@@ -62,14 +61,14 @@ public class MultiplayerLobbyUI : MonoBehaviour
         if (isCanvasActive)
         {
             canvasGroup.alpha = 1;
-            canvasGroup.blocksRaycasts = false;
-            canvasGroup.interactable = false;
+            canvasGroup.blocksRaycasts = true;
+            canvasGroup.interactable = true;
         }
         else if (!isCanvasActive)
         {
             canvasGroup.alpha = 0;
-            canvasGroup.blocksRaycasts = true;
-            canvasGroup.interactable = true;
+            canvasGroup.blocksRaycasts = false;
+            canvasGroup.interactable = false;
         }
     }
 
