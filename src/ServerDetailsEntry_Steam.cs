@@ -87,10 +87,12 @@ public class ServerDetailsEntry_Steam : MonoBehaviour
 
 
         _serverName.text = lobby[SteamLobby_DataKeys.Key_ServerName];
-        // int.Parse throws if the game mode or status value is missing or not a number, leaving
-        // the row half filled.
-        _gameMode.GetComponent<Localize>().SetTerm(StringSettings.getGameModeString(int.Parse(lobby[SteamLobby_DataKeys.Key_GameMode])));
-        _serverStatus.GetComponent<Localize>().SetTerm(getServerStatusString(int.Parse(lobby[SteamLobby_DataKeys.Key_GameStatus])));
+        // A game mode or status that is missing or not a number reads as 0, which both lookups
+        // treat as unknown.
+        int.TryParse(lobby[SteamLobby_DataKeys.Key_GameMode], out int gameMode);
+        int.TryParse(lobby[SteamLobby_DataKeys.Key_GameStatus], out int gameStatus);
+        _gameMode.GetComponent<Localize>().SetTerm(StringSettings.getGameModeString(gameMode));
+        _serverStatus.GetComponent<Localize>().SetTerm(getServerStatusString(gameStatus));
         _players.text = string.Format("{0} / {1}", lobby.MemberCount, lobby.MaxMembers);
         
 

@@ -85,6 +85,26 @@ public class SteamJobsTests : InOwnDirectory
     }
 
     [Fact]
+    public void Refresh_ListsALobbyWithoutGameModeOrStatus_AndFillsTheLobbyListedAfterIt()
+    {
+        Boot.StartAndRun();
+        LobbyData bareLobby = MakePublicLobby(OtherHostID, GameMaster.gameVersionNumber);
+        bareLobby[SteamLobby_DataKeys.Key_GameMode] = "";
+        bareLobby[SteamLobby_DataKeys.Key_GameStatus] = "";
+        LobbyData laterLobby = MakePublicLobby(OtherHostID + 1, GameMaster.gameVersionNumber);
+        ServerListManager serverList = HostedLobby.OpenServerList();
+
+        serverList.OnClick_Refresh();
+
+        var entries = serverList.getServerListCanvas().getList_entries();
+        Assert.Equal(new[] { bareLobby.SteamId.m_SteamID, laterLobby.SteamId.m_SteamID }, entries.Select(entry => entry.getLobbyID()));
+        Assert.Equal("1 / 8", Boot.Get<TextMeshProUGUI>(entries[0], "_players").text);
+        Assert.Equal("1 / 8", Boot.Get<TextMeshProUGUI>(entries[1], "_players").text);
+        Assert.Equal("Capture the Point", Boot.Get<TextMeshProUGUI>(entries[1], "_gameMode").text);
+        Assert.Equal("In lobby", Boot.Get<TextMeshProUGUI>(entries[1], "_serverStatus").text);
+    }
+
+    [Fact]
     public void AchievementRules_UnlockTheirAchievements_AndNotOnOtherEvents()
     {
         HostedLobby.Start();
