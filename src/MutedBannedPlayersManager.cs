@@ -63,11 +63,28 @@ public class MutedBannedPlayersManager
             // system types; any other type in the file makes Deserialize throw.
             bf.Binder = new MutedBannedPlayersStorageBinder();
             System.IO.FileStream file = System.IO.File.Open(filePath_MutedBannedPlayersStorage, System.IO.FileMode.Open);
-            MutedBannedPlayersStorage data = (MutedBannedPlayersStorage)bf.Deserialize(file);
+            MutedBannedPlayersStorage data = null;
 
-            file.Close();
+            try
+            {
+                data = (MutedBannedPlayersStorage)bf.Deserialize(file);
+            }
+            catch (Exception e)
+            {
+                Debug.Log("[MutedBannedPlayersManager] Error reading " + filePath_MutedBannedPlayersStorage + ", starting a new list. Error: " + e);
+            }
+            finally
+            {
+                file.Close();
+            }
             
             mutedBannedPlayersStorage = data;
+
+            // An unreadable file is replaced by a new, empty list, written once the file is closed.
+            if (data == null)
+            {
+                createNew_MutedBannedPlayersStorage();
+            }
         }
         else
         {

@@ -113,11 +113,23 @@ public class ModerationTests : InOwnDirectory
         Assert.True(NetworkServer.connections.ContainsKey(2));
         Assert.Equal((5, 0), list.getNumberOfMutedAndBannedPlayers());
 
-        // The binder lets no other type out of the file.
+        // The binder lets no other type out of the file: none is made, and the list starts anew.
         HostedLobby.Stop();
         using (FileStream file = File.Create("MutedBannedPlayersStorage.dat"))
-            new BinaryFormatter().Serialize(file, new List<Version> { new Version(1, 0) });
-        Assert.Throws<SerializationException>(() => new MutedBannedPlayersManager());
+            new BinaryFormatter().Serialize(file, new List<OtherType> { new OtherType() });
+        OtherType.made = false;
+        Assert.Empty(new MutedBannedPlayersManager().getMutedBannedPlayersStorage().getDictionary_MutedBannedPlayers());
+        Assert.False(OtherType.made);
+    }
+
+    /// <summary>A type the ban list never holds; it tells when one is made from the file.</summary>
+    [Serializable]
+    private class OtherType
+    {
+        public static bool made;
+
+        [OnDeserialized]
+        private void Made(StreamingContext context) => made = true;
     }
 }
 

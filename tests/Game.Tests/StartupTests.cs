@@ -51,5 +51,18 @@ public class StartupTests : InOwnDirectory
         Assert.NotNull(ShipsSelectedForCombatManager.STATIC_DICTIONARY_SHIPS_SELECTED_FOR_COMBAT);
     }
 
+    [Fact]
+    public void AnUnreadableBanListIsStartedAnewAndABanMadeThenIsKeptAtTheNextStart()
+    {
+        const ulong otherPlayerID = 76561190000000123;
+        File.WriteAllText("MutedBannedPlayersStorage.dat", ""); // as a save cut off before its first byte leaves it
+
+        Boot.StartAndRun();
+        GameMaster.GM.getMutedBannedPlayersManager().banPlayer(otherPlayerID, "Other", System.DateTime.Now.AddDays(7));
+        Boot.StartAndRun(seed: 1);
+
+        Assert.True(GameMaster.GM.getMutedBannedPlayersManager().isPlayerBanned(otherPlayerID));
+    }
+
     private static ulong ShipId(string file) => ShipStorageManager_ShipFileManager.Get_SavedShip_v1_from_full_file_path(file).shipID;
 }
