@@ -332,11 +332,10 @@ public class MapStorageManager : MonoBehaviour
             {
                 BinaryFormatter bf = new BinaryFormatter();
                 FileStream file = File.Open(fi[i].FullName, FileMode.Open);
+                MapSelecter_MapObject mapObject = Instantiate(prefab_MapSelecter_MapObject, transform_ScrollView_content);
 
                 try
                 {
-                    MapSelecter_MapObject mapObject = Instantiate(prefab_MapSelecter_MapObject, transform_ScrollView_content);
-
                     if (fi[i].Extension == FinalSettings.fileExtension_SavedMap_v4)
                     {
                         SavedMap_v4 savedMap_v4 = (SavedMap_v4)bf.Deserialize(file);
@@ -380,7 +379,8 @@ public class MapStorageManager : MonoBehaviour
                 catch (System.Exception e)
                 {
                     Debug.Log("[MapStorageManager] Error casting map " + fi[i].FullName + ". Error: " + e);
-                    throw;
+                    list_MapSelecter_MapObjects.Remove(mapObject);
+                    Destroy(mapObject.gameObject);
                 }
                 finally
                 {

@@ -55,4 +55,21 @@ public class MapTests : InOwnDirectory
         Assert.Equal(saved.mapID, downloaded.mapID);
         Assert.Equal(2, downloaded.get_list_containing_map_objects_in_category(MapSettings.MAP_OBJECT_CATEGORY_OUTER_MAP_BORDER).Count);
     }
+
+    /// <summary>The maps listed in the map selecter's open folder, by file name.</summary>
+    private static string[] ListedMaps() =>
+        UnityEngine.Object.FindObjectsOfType<MapSelecter_MapObject>().Select(m => Path.GetFileName(m.getMapPath())).ToArray();
+
+    [Fact]
+    public void OpeningAFolderWithAnUnreadableMap_ListsTheOtherMapsAndNoBlankOne()
+    {
+        InMatch.SaveShipAndMap();
+        File.WriteAllText("Maps/Custom maps/Broken.map4", "not a map");
+        Boot.StartAndRun(5);
+        GameMaster.GM.getMainMenuManager().OnClick_Maps();
+        GameMaster.GM.GetMapStorageManager().OnClick_FolderObject(Path.GetFullPath("Maps/Custom maps"));
+        EngineLoop.RunFrames(1);
+
+        Assert.Equal(new[] { "Duel.map4" }, ListedMaps());
+    }
 }
