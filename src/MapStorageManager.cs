@@ -473,7 +473,6 @@ public class MapStorageManager : MonoBehaviour
                 catch (System.Exception e)
                 {
                     Debug.Log("[MapStorageManager] add_all_mapIDs_from_downloads_folder_to_list(). Error casting map " + fi[i].FullName + ". Error: " + e);
-                    throw;
                 }
                 finally
                 {

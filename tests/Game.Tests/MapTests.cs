@@ -72,4 +72,17 @@ public class MapTests : InOwnDirectory
 
         Assert.Equal(new[] { "Duel.map4" }, ListedMaps());
     }
+
+    [Fact]
+    public void AnUnreadableMapAtStart_TheOtherMapsAreStillFoundAndCanBeHosted()
+    {
+        InMatch.SaveShipAndMap();
+        Directory.CreateDirectory("Maps/Downloads");
+        File.WriteAllText("Maps/Downloads/Broken.map4", "not a map");
+        MapStorageManager.STATIC_TOTAL_NUMBER_OF_MAPS = 0; // as a new process starts
+        Boot.StartAndRun();
+
+        Assert.Equal(new ulong[] { 4242 }, GameMaster.GM.GetMapStorageManager().getList_mapIDs_UInt_in_all_Map_folders());
+        Assert.True(MapStorageManager.STATIC_DOES_MAP_FOLDERS_CONTAIN_ANY_MAPS());
+    }
 }
