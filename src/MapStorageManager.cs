@@ -331,6 +331,7 @@ public class MapStorageManager : MonoBehaviour
             if (File.Exists(fi[i].FullName))
             {
                 BinaryFormatter bf = new BinaryFormatter();
+                bf.Binder = new MapFileTypesBinder();
                 FileStream file = File.Open(fi[i].FullName, FileMode.Open);
                 MapSelecter_MapObject mapObject = Instantiate(prefab_MapSelecter_MapObject, transform_ScrollView_content);
 
@@ -453,6 +454,7 @@ public class MapStorageManager : MonoBehaviour
             if (File.Exists(fi[i].FullName))
             {
                 BinaryFormatter bf = new BinaryFormatter();
+                bf.Binder = new MapFileTypesBinder();
                 FileStream file = File.Open(fi[i].FullName, FileMode.Open);
                 try
                 {
@@ -968,4 +970,58 @@ public class MapStorageManager : MonoBehaviour
         scrollRect_Folders_and_Maps.verticalNormalizedPosition += change / maxScrollPos;
     }
 
+}
+
+// only the map's own types may be read back from a map file
+sealed class MapFileTypesBinder : System.Runtime.Serialization.SerializationBinder
+{
+    public override System.Type BindToType(string assemblyName, string typeName)
+    {
+        System.Type type = System.Type.GetType(typeName + ", " + assemblyName);
+        if (type == null || !isAllowedType(type))
+        {
+            throw new System.Runtime.Serialization.SerializationException("Type not allowed in a map file: " + typeName);
+        }
+        return type;
+    }
+
+    // arrays and generic arguments are checked recursively, so a List<X> is allowed only if X is a map type too
+    static bool isAllowedType(System.Type type)
+    {
+        if (type.IsArray)
+        {
+            return isAllowedType(type.GetElementType());
+        }
+
+        if (type.IsPrimitive || type == typeof(SavedMap_v4) || type == typeof(Vector2_Serializable))
+        {
+            return true;
+        }
+
+        if (typeof(MapData_v4).IsAssignableFrom(type))
+        {
+            return type.Assembly == typeof(MapData_v4).Assembly;
+        }
+
+        if (type.IsGenericType)
+        {
+            System.Type definition = type.GetGenericTypeDefinition();
+            if (definition != typeof(Dictionary<,>) && definition != typeof(KeyValuePair<,>) && definition != typeof(List<>) &&
+                definition.FullName != "System.Collections.Generic.GenericEqualityComparer`1")
+            {
+                return false;
+            }
+
+            foreach (System.Type argument in type.GetGenericArguments())
+            {
+                if (!isAllowedType(argument))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        return false;
+    }
 }

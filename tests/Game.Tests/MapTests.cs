@@ -1,6 +1,7 @@
 using System.Linq;
 using System;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
@@ -85,4 +86,37 @@ public class MapTests : InOwnDirectory
         Assert.Equal(new ulong[] { 4242 }, GameMaster.GM.GetMapStorageManager().getList_mapIDs_UInt_in_all_Map_folders());
         Assert.True(MapStorageManager.STATIC_DOES_MAP_FOLDERS_CONTAIN_ANY_MAPS());
     }
+
+    /// <summary>Saves InMatch's map holding a ForeignMapData object to the given path.</summary>
+    public static void SaveMapNamingAForeignType(string path)
+    {
+        InMatch.SaveShipAndMap(more: new ForeignMapData());
+        File.Move("Maps/Custom maps/Duel.map4", path);
+    }
+
+    [Fact]
+    public void AMapFileNamingATypeOutsideTheMapTypes_IsNotReadAtStartNorListed_TheMapBesideItIs()
+    {
+        SaveMapNamingAForeignType("Maps/Custom maps/Foreign.map4");
+        InMatch.SaveShipAndMap();
+        ForeignMapData.Built = false;
+        Boot.StartAndRun(5);
+        Assert.False(ForeignMapData.Built);
+        GameMaster.GM.getMainMenuManager().OnClick_Maps();
+        GameMaster.GM.GetMapStorageManager().OnClick_FolderObject(Path.GetFullPath("Maps/Custom maps"));
+        EngineLoop.RunFrames(1);
+
+        Assert.False(ForeignMapData.Built);
+        Assert.Equal(new[] { "Duel.map4" }, ListedMaps());
+    }
+}
+
+/// <summary>A map object of a type outside the game's map types, as a map file from elsewhere may name; it marks when reading a file builds it.</summary>
+[Serializable]
+public class ForeignMapData : MapData_v4
+{
+    public static bool Built;
+
+    [OnDeserialized]
+    private void OnBuilt(StreamingContext context) => Built = true;
 }
