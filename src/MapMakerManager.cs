@@ -166,6 +166,7 @@ public class MapMakerManager : MonoBehaviour
             if (File.Exists(LOAD_MAP_FROM_FILE_PATH))
             {
                 BinaryFormatter binaryFormatter = new BinaryFormatter();
+                binaryFormatter.Binder = new MapFileTypesBinder();
                 FileStream file = File.Open(LOAD_MAP_FROM_FILE_PATH, FileMode.Open);
                 try
                 {
