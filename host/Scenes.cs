@@ -268,6 +268,8 @@ public static class Scenes
         scene.Wire<InGameUIManager>(ui => UnityEngine.Object.DestroyImmediate(ui.getShipSelector().gameObject));
         // A scoreboard card is a UI piece the scoreboard lines up by its width.
         scene.Wire<Scoreboard>(board => board.prefab_Scoreboard_PlayerCard = SceneLoader.Prefab("prefab_Scoreboard_PlayerCard", typeof(RectTransform), typeof(Scoreboard_PlayerCard)));
+        // A group of the active weapons bar is a UI piece the bar lines up in its background.
+        scene.Wire<ActiveWeaponsBar>(bar => bar.prefab_WeaponSelectionGroup = SceneLoader.Prefab("prefab_WeaponSelectionGroup", typeof(RectTransform), typeof(ActiveWeaponIDGroup)));
         // The ship selector draws the previewed ship on the preview image, where the weapon slot buttons go, holds the choice of
         // what to do when respawning; a button of its weapon inventory holds the weapon's data and takes clicks.
         scene.Wire<ShipSelector>(selector =>

@@ -141,11 +141,10 @@ public class ActiveWeaponsBar : MonoBehaviour
             ).getShipByShipID(
             GameMaster.GM.getGameManager().getLocalNetworkInGamePlayer().getPlayer().getActiveShip().getShipID()).preferredWeaponLayout;
 
-        // Called before createWeaponGroups, so the Count check inside still sees the previous
-        // group count. updateChangeInWeapons shows the bar again after rebuilding.
-        setShowActiveWeaponsBar(true);
-
+        // Shown after createWeaponGroups, so the Count check inside sees the new ship's groups.
         createWeaponGroups();
+
+        setShowActiveWeaponsBar(true);
     }
 
     /// <summary>

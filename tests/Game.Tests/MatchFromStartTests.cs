@@ -3,13 +3,15 @@ using System.Collections.Generic;
 using System.Linq;
 using pelverio;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 /// <summary>
 /// A whole match on the host from the program's start: the player hosts from the server list,
 /// takes team 1 in the lobby against a bot on team 2, starts, picks a ship and waits; the bot's
 /// drone flies to the capture point, takes it, turns to another task once its team holds it, and
-/// its team scores and wins when the time is up.
+/// its team scores and wins when the time is up. The player's first ship, given a weapon in the
+/// ship selector, shows the active weapons bar.
 /// </summary>
 public class MatchFromStartTests : InMatch
 {
@@ -99,5 +101,29 @@ public class MatchFromStartTests : InMatch
             if (!ReferenceEquals(lastPath, lastPath = Boot.Get<object>(thruster, "path"))) paths++;
         }
         Assert.InRange(paths, 10, 60);
+    }
+
+    [Fact]
+    public void HostedMatch_TheFirstShipGivenAWeaponInTheShipSelector_ShowsTheActiveWeaponsBar()
+    {
+        SaveShipAndMap(Fighter((7, 10)));
+        GameManager game = HostMatch();
+        ShipSelector selector = game.inGameUIManager.getShipSelector();
+        // The player picks up a laser gun from the inventory, clicks it into the ship's weapon slot, selects the
+        // ship and closes the selector before the match starts.
+        PointerEventData left = new PointerEventData(null) { button = PointerEventData.InputButton.Left };
+        Boot.Get<List<WeaponInInventoryData>>(selector, "list_weaponsInInventory").Single(weapon => weapon.weaponID == FinalSettings.weapon_LaserGun_itemID)
+            .GetComponent<EventTrigger>().OnPointerDown(left);
+        Boot.Get<List<ShipPreviewWeaponSlotData>>(selector, "list_ShipPreview_CurrentWeaponSlotButtons").Single().GetComponent<EventTrigger>().OnPointerClick(left);
+        selector.OnClick_SelectNewShipToSpawnWith(null);
+        EngineLoop.RunFrames(5);
+        selector.OnClick_ScreenBackground(null);
+        Assert.False(selector.isShipSelectorMenuOpen);
+
+        Assert.NotNull(ActiveShip(game.getLocalNetworkInGamePlayer().getPlayer()));
+        EngineLoop.RunFrames(2);
+        ActiveWeaponsBar bar = game.inGameUIManager.getActiveWeaponsBar();
+        Assert.Equal(FinalSettings.weapon_LaserGun_itemID, Assert.Single(Boot.Get<List<ActiveWeaponIDGroup>>(bar, "list_weaponSelectionGroups")).getWeaponID());
+        Assert.True(Boot.Get<bool>(bar, "isShowActiveWeaponsBar"));
     }
 }
