@@ -11,7 +11,8 @@ using Xunit;
 /// takes team 1 in the lobby against a bot on team 2, starts, picks a ship and waits; the bot's
 /// drone flies to the capture point, takes it, turns to another task once its team holds it, and
 /// its team scores and wins when the time is up. The player's first ship, given a weapon in the
-/// ship selector, shows the active weapons bar.
+/// ship selector, shows the active weapons bar; the compass points at the player's own spawn point
+/// only while it is the player's.
 /// </summary>
 public class MatchFromStartTests : InMatch
 {
@@ -125,5 +126,45 @@ public class MatchFromStartTests : InMatch
         ActiveWeaponsBar bar = game.inGameUIManager.getActiveWeaponsBar();
         Assert.Equal(FinalSettings.weapon_LaserGun_itemID, Assert.Single(Boot.Get<List<ActiveWeaponIDGroup>>(bar, "list_weaponSelectionGroups")).getWeaponID());
         Assert.True(Boot.Get<bool>(bar, "isShowActiveWeaponsBar"));
+    }
+
+    [Fact]
+    public void HostedMatch_ChangingTeams_TheCompassPointsOnlyAtThePlayersCurrentSpawnPoint()
+    {
+        SaveShipAndMap();
+        GameManager game = HostMatch(withBot: false);
+        Player host = game.getLocalNetworkInGamePlayer().getPlayer();
+        ShipSelector selector = game.inGameUIManager.getShipSelector();
+        ShipSpawnPoint[] SpawnPointsOnCompass() => Boot.Get<List<CompassArrow>>(game.inGameUIManager.getCompass(), "list_compassArrows")
+            .Select(arrow => arrow.getTransform_to_point_towards().GetComponentInParent<ShipSpawnPoint>()).Where(point => point != null).ToArray();
+        // The player flies a ship, then leaves the team from the escape menu (Escape closes the ship selector first).
+        void FlyThenLeaveTeam()
+        {
+            selector.OnClick_SelectNewShipToSpawnWith(null);
+            Assert.NotNull(ActiveShip(host));
+            if (selector.isShipSelectorMenuOpen) Boot.Action(Player_Input_Manager.STATIC_Action_Map_name_In_Game_Controls, "InGame_EscapeButton").Trigger(true);
+            Boot.Action(Player_Input_Manager.STATIC_Action_Map_name_In_Game_Controls, "InGame_EscapeButton").Trigger(true);
+            game.inGameUIManager.getEscMenu_UI().OnClick_ChangeTeam();
+            game.inGameUIManager.getEscMenu_UI().OnClick_ChangeTeam_ConfirmationWindow_Confirm();
+            for (int step = 0; step < 100 && !game.inGameUIManager.getTeamSelector().getIsTeamSelectorOpen(); step++) EngineLoop.RunFrames(10);
+        }
+
+        ShipSpawnPoint team1Point = host.shipSpawnPoint;
+        Assert.Equal(new[] { team1Point }, SpawnPointsOnCompass());
+        FlyThenLeaveTeam();
+        Assert.Empty(SpawnPointsOnCompass());
+        game.inGameUIManager.getTeamSelector().OnClick_RequestToJoin_Team2();
+        EngineLoop.RunFrames(5);
+        ShipSpawnPoint team2Point = host.shipSpawnPoint;
+        Assert.NotSame(team1Point, team2Point);
+        Assert.Equal(new[] { team2Point }, SpawnPointsOnCompass());
+
+        // Back in team 1, its spawn point is the player's again and the compass points at it again.
+        FlyThenLeaveTeam();
+        Assert.Empty(SpawnPointsOnCompass());
+        game.inGameUIManager.getTeamSelector().OnClick_RequestToJoin_Team1();
+        EngineLoop.RunFrames(5);
+        Assert.Same(team1Point, host.shipSpawnPoint);
+        Assert.Equal(new[] { team1Point }, SpawnPointsOnCompass());
     }
 }
