@@ -797,8 +797,8 @@ public class Minimap_TerrainManager : MonoBehaviour
 
     }
     /// <summary>
-    /// The capture-point marker is removed only when the terrain object itself was tracked. A point
-    /// added for an untracked object stays on the minimap.
+    /// The capture-point marker is removed whether or not the terrain object itself was tracked,
+    /// as add_Minimap_UI_DynamicTerrain_Object adds it either way.
     /// </summary>
     public void remove_Minimap_UI_DynamicTerrain_Object(DynamicTerrainObject dynamicTerrainObject)
     {
@@ -811,13 +811,13 @@ public class Minimap_TerrainManager : MonoBehaviour
 
             this.list_DynamicTerrainObject.RemoveAt(index);
             this.list_Minimap_UI_DynamicTerrain_Object.RemoveAt(index);
+        }
 
-            if (dynamicTerrainObject.getIsCaptureThePoint_Point())
-            {
-                // Happens after the terrain lists have been updated. The point is found in its own
-                // lists, so its index is not affected.
-                this.remove_Minimap_UI_CaptureThePoint_Point_Object(dynamicTerrainObject.transform.GetComponent<CaptureThePoint_Point>());
-            }
+        if (dynamicTerrainObject.getIsCaptureThePoint_Point())
+        {
+            // The point is found in its own lists, so its index is not affected by the terrain
+            // lists.
+            this.remove_Minimap_UI_CaptureThePoint_Point_Object(dynamicTerrainObject.transform.GetComponent<CaptureThePoint_Point>());
         }
     }
 

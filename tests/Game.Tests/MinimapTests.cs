@@ -7,7 +7,8 @@ using Xunit;
 /// The minimap of a loaded map: in a hosted match on a map with a spawn area, a team shield, an
 /// outside-bounds area, the outer border (300 by 200) and an asteroid besides the two ship spawn
 /// points, the minimap has one marker per object, placed where the map puts the object and sized
-/// from the map's data, faded to the terrain alpha of the options.
+/// from the map's data, faded to the terrain alpha of the options. Leaving the match takes the
+/// terrain objects' markers off the minimap, the capture point's too.
 /// </summary>
 public class MinimapTests : InMatch
 {
@@ -68,5 +69,33 @@ public class MinimapTests : InMatch
         Minimap_UI_DynamicTerrain_Object asteroid = Assert.Single(Markers<Minimap_UI_DynamicTerrain_Object>("list_Minimap_UI_DynamicTerrain_Object"));
         AssertPlaced(new Vector2(0f, -80f), asteroid);
         Assert.All(new Component[] { spawnArea, teamShield, outside, border, asteroid }, marker => Assert.Equal(Options_Video_Map_and_minimap.STATIC_MINIMAP_TERRAIN_ALPHA / 100f, marker.GetComponentInChildren<UnityEngine.UI.Image>().color.a, 3));
+    }
+
+    [Fact]
+    public void DisconnectingFromTheMatch_TakesTheTerrainMarkersOffTheMinimap_TheCapturePointsToo()
+    {
+        SaveShipAndMap();
+        GameManager game = HostMatch(withBot: false);
+        EngineLoop.RunFrames(5);
+        Minimap_TerrainManager terrain = game.inGameUIManager.getMinimapManager().getMinimap_TerrainManager();
+        // The asteroid has its terrain marker; the capture point on its own has only its point's marker.
+        Assert.Single(Boot.Get<List<DynamicTerrainObject>>(terrain, "list_DynamicTerrainObject"));
+        Assert.Single(Boot.Get<List<CaptureThePoint_Point>>(terrain, "list_CaptureThePoint_Points"));
+
+        // The player selects a ship; Escape closes the ship selector, then opens the escape menu.
+        game.inGameUIManager.getShipSelector().OnClick_SelectNewShipToSpawnWith(null);
+        EngineLoop.RunFrames(5);
+        Boot.Action(pelverio.Player_Input_Manager.STATIC_Action_Map_name_In_Game_Controls, "InGame_EscapeButton").Trigger(true);
+        Boot.Action(pelverio.Player_Input_Manager.STATIC_Action_Map_name_In_Game_Controls, "InGame_EscapeButton").Trigger(true);
+        EscMenu_UI escMenu = game.inGameUIManager.getEscMenu_UI();
+        Assert.True(escMenu.getIsEscMenu_open());
+        escMenu.OnClick_Disconnect();
+        escMenu.OnClick_Disconnect_ConfirmationWindow_Confirm();
+        EngineLoop.RunFrames(3);
+
+        Assert.Equal(FinalSettings.sceneName_mainMenu, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Empty(Boot.Get<List<DynamicTerrainObject>>(terrain, "list_DynamicTerrainObject"));
+        Assert.Empty(Boot.Get<List<CaptureThePoint_Point>>(terrain, "list_CaptureThePoint_Points"));
+        Assert.Empty(Boot.Get<List<Minimap_UI_CaptureThePoint_Point_Object>>(terrain, "list_Minimap_UI_CaptureThePoint_Point_Object"));
     }
 }
