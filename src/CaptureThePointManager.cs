@@ -359,8 +359,8 @@ public class CaptureThePointManager : NetworkBehaviour {
                     // if all points are neutral then the game has been tied.
 
                     if (list_CaptureThePoint_Points.Count == 1) {
-                        // Only 1 point. just set the game end to whichever team holds the point
-                        setGameEnd(list_CaptureThePoint_Points[0].getSyncVar_pointCapturedByTeamNumber());
+                        // Only 1 point. just set the game end to whichever team holds the point (a draw if neither team holds it)
+                        setGameEnd(list_CaptureThePoint_Points[0].getSyncVar_pointCapturedByTeamNumber() == FinalSettings.teamNumber_Neutral ? FinalSettings.teamNumber_noTeamSelected : list_CaptureThePoint_Points[0].getSyncVar_pointCapturedByTeamNumber());
                     } else {
                         // multiple CaptureThePoint_Points, find out which team holds the most points
                         int team1_captureThePoint_PointsCount = 0;

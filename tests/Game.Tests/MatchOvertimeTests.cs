@@ -50,4 +50,34 @@ public class MatchOvertimeTests : InMatch
         Assert.Equal(FinalSettings.team2Number, match.getSyncVar_winningTeamNumber());
         Assert.True(captureThePointManager.getSyncVar_score_team2() > captureThePointManager.getSyncVar_score_team1());
     }
+
+    /// <summary>
+    /// Time runs out with overtime off, the only point never taken (the player stays at its spawn, and
+    /// there is no bot) and no score: the match ends as a draw, and the match-end view opens.
+    /// </summary>
+    [Fact]
+    public void TimeRunsOutWithoutOvertime_ThePointNeverTakenAndNoScore_TheMatchIsADraw()
+    {
+        SaveShipAndMap();
+        GameManager game = HostMatch(withBot: false, lobbySettings: () =>
+        {
+            Struct_Networked_ServerSettings_GameMode gameMode = Static_Local_ServerSettings.struct_Networked_ServerSettings_GameMode;
+            gameMode.is_enable_overtime = false;
+            Static_Local_ServerSettings.struct_Networked_ServerSettings_GameMode = gameMode;
+            pelverio.Struct_Networked_ServerSettings_Bots bots = Static_Local_ServerSettings.struct_Networked_ServerSettings_Bots;
+            bots.is_balance_teams_with_bots = false;
+            Static_Local_ServerSettings.struct_Networked_ServerSettings_Bots = bots;
+        });
+        game.inGameUIManager.getShipSelector().OnClick_SelectNewShipToSpawnWith(null);
+        GameSyncVars match = game.getGameSyncVars();
+        CaptureThePointManager captureThePointManager = game.gameObjectiveManager.getCaptureThePointManager();
+        for (int step = 0; step < 100 && !match.getSyncVar_isGameEnded(); step++) EngineLoop.RunFrames(60);
+        EngineLoop.RunFrames(300);
+
+        Assert.Equal(FinalSettings.teamNumber_Neutral, captureThePointManager.Get_list_CaptureThePoint_Points().Single().getSyncVar_pointCapturedByTeamNumber());
+        Assert.Equal((0, 0), (captureThePointManager.getSyncVar_score_team1(), captureThePointManager.getSyncVar_score_team2()));
+        Assert.True(match.getSyncVar_isGameEnded());
+        Assert.Equal(FinalSettings.teamNumber_noTeamSelected, match.getSyncVar_winningTeamNumber());
+        Assert.True(game.inGameUIManager.getScoreboard().get_isScoreboardOpen(), "the match-end view opened");
+    }
 }
