@@ -138,40 +138,27 @@ public class MapMakerTests : InOwnDirectory
         Assert.Equal(0, cursorPreview.childCount);
     }
 
-    [Fact]
-    public void EditingAMapFileThatCannotBeReadAnyMore_OpensANewMapInTheEditor()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void EditingAMapFileThatCannotBeReadAnyMore_OrNamesATypeOutsideTheMapTypes_OpensANewMapInTheEditor(bool namingAForeignType)
     {
+        if (namingAForeignType) MapTests.SaveMapNamingAForeignType("Foreign.map4");
         InMatch.SaveShipAndMap();
         Boot.StartAndRun();
         MapStorageManager maps = GameMaster.GM.GetMapStorageManager();
         GameMaster.GM.getMainMenuManager().OnClick_Maps();
         maps.OnClick_FolderObject(Path.GetFullPath("Maps/Custom maps"));
         Boot.Find<MapSelecter_MapObject>().OnPointerClick(null);
-        File.WriteAllText("Maps/Custom maps/Duel.map4", "not a map");
-        maps.OnClick_EditMap(null);
-        EngineLoop.RunFrames(5);
-
-        Assert.Equal(FinalSettings.sceneName_mapMakerScene, SceneManager.GetActiveScene().name);
-        Assert.False(GameMaster.GM.getLoadingScreenUI().getIsShowing());
-        Assert.Equal(new Vector2(ClientSettings.MAPMAKER_MAPSIZE_NEW_MAP, ClientSettings.MAPMAKER_MAPSIZE_NEW_MAP), GameMaster.GM.getMapMakerManager().getMapSize());
-    }
-
-    [Fact]
-    public void EditingAMapFileNamingATypeOutsideTheMapTypes_OpensANewMapWithoutReadingIt()
-    {
-        MapTests.SaveMapNamingAForeignType("Foreign.map4");
-        InMatch.SaveShipAndMap();
-        Boot.StartAndRun();
-        MapStorageManager maps = GameMaster.GM.GetMapStorageManager();
-        GameMaster.GM.getMainMenuManager().OnClick_Maps();
-        maps.OnClick_FolderObject(Path.GetFullPath("Maps/Custom maps"));
-        Boot.Find<MapSelecter_MapObject>().OnPointerClick(null);
-        File.Copy("Foreign.map4", "Maps/Custom maps/Duel.map4", true);
+        if (namingAForeignType) File.Copy("Foreign.map4", "Maps/Custom maps/Duel.map4", true);
+        else File.WriteAllText("Maps/Custom maps/Duel.map4", "not a map");
         ForeignMapData.Built = false;
         maps.OnClick_EditMap(null);
         EngineLoop.RunFrames(5);
 
         Assert.False(ForeignMapData.Built);
+        Assert.Equal(FinalSettings.sceneName_mapMakerScene, SceneManager.GetActiveScene().name);
+        Assert.False(GameMaster.GM.getLoadingScreenUI().getIsShowing());
         Assert.Equal(new Vector2(ClientSettings.MAPMAKER_MAPSIZE_NEW_MAP, ClientSettings.MAPMAKER_MAPSIZE_NEW_MAP), GameMaster.GM.getMapMakerManager().getMapSize());
     }
 }
